@@ -1,0 +1,82 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+
+namespace MP3Fader
+{
+	/// <summary>
+	/// Zentrale Datenbank Klasse mit Durchsuchen und Hinzufügen + Database_Connection string
+	/// </summary>
+	public class Datenbank
+	{
+		/// <summary>
+		/// Stays empty until a path is given through the constructor or setDatenbankname, so
+		/// queries before that fail with -1.
+		/// </summary>
+		private string _oleVerbindung="";
+		public Datenbank(){}
+		public Datenbank(string Datenbank)
+		{
+			// The path is appended unchanged and must point to a Jet database file.
+			_oleVerbindung="Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Datenbank;
+		}
+		public void setDatenbankname(string Datenbankname)
+		{
+			_oleVerbindung="Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Datenbankname;
+		}
+		/// <summary>
+		/// Returns the number of affected rows, or -1 on failure, showing the error text in a
+		/// message box first.
+		/// </summary>
+		public int ExecuteNonQuery(string sql)
+		{	
+			try
+			{
+				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
+				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
+				OleConnection.Open();	
+				int counter=Cmd.ExecuteNonQuery();
+				OleConnection.Close();
+				return (counter);
+			}
+			catch (SqlException )
+			{
+				return(-1);
+			}
+			catch(Exception e)
+			{
+				MessageBox.Show(e.Message);
+				return(-1);
+			}
+		}
+		/// <summary>
+		/// Fills the table "Tabelle" in the given DataSet and returns that table's row count, or -1
+		/// after any failure.
+		/// </summary>
+		public int ExecuteQuery(ref DataSet ds, string sql)
+		{	
+			try
+			{
+				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
+				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
+				OleConnection.Open();	
+				int counter=Cmd.ExecuteNonQuery();
+				OleDbDataAdapter da = new OleDbDataAdapter(Cmd); 
+				da.Fill(ds,"Tabelle");
+				OleConnection.Close();			
+				return (ds.Tables["Tabelle"].Rows.Count);
+			}
+			catch (SqlException )
+			{
+				return(-1);
+			}
+			catch(Exception e)
+			{
+				MessageBox.Show(e.Message);
+				return(-1);
+			}
+		}		
+	}
+}
