@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using System.Threading;
 using yeti.MMedia;
 using System.Media;
-using yeti.MMedia.mp3;
 using mp3info;
 using LEDButton;
 

@@ -9,7 +9,6 @@ namespace MP3Fader
 	using System.IO;
 	
 	using yeti.MMedia;
-	using yeti.MMedia.mp3;
 	using id3lib;
 	 
 	public partial class FrmMain : System.Windows.Forms.Form
@@ -770,6 +769,13 @@ namespace MP3Fader
 							getCDFolders();
 							//alle Titel einlesen, infos holen und in die DB eintragen
 							getAllCDFiles(CDdir);
+							//den CD-Namen bei den eben eingelesenen Titeln eintragen
+							OleDbConnection cdConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\DBMP3.mdb");
+							OleDbCommand cdNameCmd = new OleDbCommand("UPDATE CDTitel SET CDName=@cdName WHERE CDName IS NULL", cdConn);
+							cdNameCmd.Parameters.Add("@cdName", SqlDbType.VarChar).Value = getCDName(currCDPath);
+							cdConn.Open();
+							cdNameCmd.ExecuteNonQuery();
+							cdConn.Close();
 							//virtuelle Ordner erstellen nach Genre
 							createVirtualCDFolders();
 

@@ -95,16 +95,6 @@ namespace MP3Fader
 			LvFiles.SelectedItems.Clear();    		
 		}
 		
-		/// <summary>
-		/// Escapes a value for a double-quoted SQL literal by doubling each quote. For example, a"b
-		/// becomes a""b. Null passes through unchanged.
-		/// </summary>
-		private string sqlText( string value ){
-			if ( value == null )
-				return value;
-			return value.Replace( "\"", "\"\"" );
-		}
-		
 		private void MiListeLeeren_Click(object sender, System.EventArgs e){
 				
 		}
@@ -562,7 +552,7 @@ namespace MP3Fader
 		}
 
 		/// <summary>
-		/// Returns the text after the last backslash. The loop stops at index 2, so the first two
+		/// Returns the text after the last backslash or slash. The loop stops at index 2, so the first two
 		/// characters are never scanned. For example, "C:\a\b.mp3" gives "b.mp3".
 		/// </summary>
 		public string getFilename( string path){
@@ -570,7 +560,7 @@ namespace MP3Fader
 			string name = "";
 			char[] charPath = path.ToCharArray();
 			for ( int i = len -1; i > 1; i-- ){
-				if ( charPath[i].ToString() != "\\")
+				if ( charPath[i].ToString() != "\\" && charPath[i] != '/' )
 					name = name + charPath[i].ToString();
 				else
 					break;

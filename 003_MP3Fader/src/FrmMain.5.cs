@@ -249,14 +249,14 @@ namespace MP3Fader
         private void initGraphics()
         {
             // The images are loaded from files in sourcePath, and a missing file throws here.
-            TLeisteDefault = new Bitmap(sourcePath + "\\TLeisteDefault.jpg");
-            TLeistePlay = new Bitmap(sourcePath + "\\TLeistePlay.jpg");
-            TLeistePause = new Bitmap(sourcePath + "\\TLeistePause.jpg");
-            TLeisteVor = new Bitmap(sourcePath + "\\TLeisteVor.jpg");
-            TLeisteZurueck = new Bitmap(sourcePath + "\\TLeisteZurück.jpg");
-            TLeisteStop = new Bitmap(sourcePath + "\\TLeisteStop.jpg");
-            BtnShuffleAn = new Bitmap(sourcePath + "\\BtnShuffleAn.jpg");
-            BtnShuffleAus = new Bitmap(sourcePath + "\\BtnShuffleAus.jpg");
+            TLeisteDefault = new Bitmap(Path.Combine(sourcePath, "TLeisteDefault.jpg"));
+            TLeistePlay = new Bitmap(Path.Combine(sourcePath, "TLeistePlay.jpg"));
+            TLeistePause = new Bitmap(Path.Combine(sourcePath, "TLeistePause.jpg"));
+            TLeisteVor = new Bitmap(Path.Combine(sourcePath, "TLeisteVor.jpg"));
+            TLeisteZurueck = new Bitmap(Path.Combine(sourcePath, "TLeisteZurück.jpg"));
+            TLeisteStop = new Bitmap(Path.Combine(sourcePath, "TLeisteStop.jpg"));
+            BtnShuffleAn = new Bitmap(Path.Combine(sourcePath, "BtnShuffleAn.jpg"));
+            BtnShuffleAus = new Bitmap(Path.Combine(sourcePath, "BtnShuffleAus.jpg"));
         }
 
         private void readVolume()

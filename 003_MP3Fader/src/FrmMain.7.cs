@@ -1,7 +1,4 @@
 namespace MP3Fader {
-	using BaseProject.Kernel;
-	using BaseProject.Kernel.Win32API;
-	using BaseProject.Kernel.Directorys;
 	using System;
 	using System.IO;
 	using System.Data;
@@ -11,7 +8,6 @@ namespace MP3Fader {
 	using System.Diagnostics;
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
-	using BaseProject.Kernel.VisualDesign;
 	using System.Security.Cryptography;
 
 	/// <summary>

@@ -6,7 +6,6 @@
 	using System.Threading;
 	using System.IO;
 
-	using ID3Genies;
 	using Microsoft.DirectX.AudioVideoPlayback;
 
 namespace MP3Fader
@@ -45,15 +44,6 @@ namespace MP3Fader
 		private Image BtnShuffleAus;
 		public string name;
 		public string brennordner;
-		/// <summary>
-		/// Members are numbered implicitly from 0, so reordering them changes their underlying int
-		/// values.
-		/// </summary>
-		enum PressedState : int
-		{
-			Pressed,
-			NotPressed
-		}
 		/// <summary>
 		/// The two folder-view toggles start in opposite states, with the genre tree pressed and
 		/// the custom-folder tree not pressed.
@@ -122,26 +112,8 @@ namespace MP3Fader
 		/// from the executable's folder rather than the working directory, so it stays the same
 		/// however the program is started.
 		/// </summary>
-		private string sourcePath = System.Windows.Forms.Application.StartupPath + "\\Sources";
-		/// <summary>
-		/// LeftPlayer is 0 and RightPlayer is 1 by implicit numbering.
-		/// </summary>
-		enum CurrentPlayer
-		{
-			LeftPlayer,
-			RightPlayer
-		}
+		private string sourcePath = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Sources");
 		private CurrentPlayer fillListPlayer;
-		/// <summary>
-		/// play is 0, pause is 1 and stop is 2 by implicit numbering. A cast or stored number
-		/// depends on this order.
-		/// </summary>
-		enum PositionStates
-		{
-			play,
-			pause,
-			stop
-		}
 		private PositionStates playerState;
 		private int iL = 0;
 		private int iR = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using Apex.Mpeg;
 
 namespace MP3Fader
 {
@@ -11,7 +12,7 @@ namespace MP3Fader
 	{
 		private string fileName;
 		private TimeSpan playTime;
-		private ID3Tag id3Tag = MP3Fader.ID3Tag.Empty;
+		private ID3Tag id3Tag = Apex.Mpeg.ID3Tag.Empty;
 		private MpegAudioHeaderInfo headerInfo = MpegAudioHeaderInfo.Empty;
 		private byte [] id3Info = new byte [30];
 		private byte [] header;
@@ -46,7 +47,7 @@ namespace MP3Fader
 				fileName = value;
 				// Clearing the cached values forces the next property read to parse the new file.
 				headerInfo = MpegAudioHeaderInfo.Empty;
-				id3Tag = MP3Fader.ID3Tag.Empty;
+				id3Tag = Apex.Mpeg.ID3Tag.Empty;
 				playTime = TimeSpan.Zero;
 			}
 		}
@@ -61,7 +62,7 @@ namespace MP3Fader
 			{
 				// Empty doubles as "not yet read", so a file without a tag is opened again on
 				// every access.
-				if (id3Tag.Equals(MP3Fader.ID3Tag.Empty))
+				if (id3Tag.Equals(Apex.Mpeg.ID3Tag.Empty))
 					id3Tag = GetID3Tag(FileName);
 				return id3Tag;
 			}
@@ -108,7 +109,7 @@ namespace MP3Fader
 			long fileSize = (long)fileInfo.Length;
 			// An ID3v1 tag is the last 128 bytes of the file and holds no audio, so it is left out
 			// of the size.
-			if (!this.ID3Tag.Equals(MP3Fader.ID3Tag.Empty))
+			if (!this.ID3Tag.Equals(Apex.Mpeg.ID3Tag.Empty))
 				fileSize -= 128;
 	
 			TimeSpan timeSpan = TimeSpan.Zero;
@@ -132,7 +133,7 @@ namespace MP3Fader
 		/// <returns></returns>
 		private ID3Tag GetID3Tag(string filename)
 		{	
-			ID3Tag id3Tag = MP3Fader.ID3Tag.Empty; 
+			ID3Tag id3Tag = Apex.Mpeg.ID3Tag.Empty; 
 			Stream fileData;
 
 			fileData = File.OpenRead( filename );
