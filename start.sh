@@ -1,0 +1,7 @@
+#!/bin/bash
+# Builds MP3Fader and runs it under Mono from its output folder.
+set -e
+root="$(cd "$(dirname "$0")" && pwd)"
+dotnet build "$root/003_MP3Fader/MP3Fader.csproj"
+cd "$root/003_MP3Fader/bin/Debug/net48"
+MONO_IOMAP=all PATH="$root/stubs/bin:$PATH" exec mono MP3Fader.exe
