@@ -355,7 +355,7 @@ namespace MP3Fader
 			// MiActivate
 			// 
 			this.MiActivate.Index = 5;
-			this.MiActivate.Text = "&Vollversion aktivieren...";
+			this.MiActivate.Text = "&Aktivieren...";
 			this.MiActivate.Click += new System.EventHandler(this.MiActivate_Click);
 			// 
 			// CmLvFiles

@@ -1,0 +1,264 @@
+using System;
+using System.IO;
+using System.Data;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace MP3Fader
+{
+	/// <summary>
+	/// Erster Programmstart: Musikordner wählen und einlesen.
+	/// Das Einlesen läuft über das Hauptfenster wie MiMusikordner_Click.
+	/// </summary>
+	public class FrmLoadMusikordner : System.Windows.Forms.Form
+	{
+		private FrmMain parForm;
+		private System.Windows.Forms.Button BtnOK;
+		private System.Windows.Forms.Button BtnAbbrechen;
+		private System.Windows.Forms.Button BtnDurchsuchen;
+		private System.Windows.Forms.TextBox TbMusikordner;
+		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
+		private System.ComponentModel.Container components = null;
+
+		/// <summary>
+		/// Konstruktor
+		/// </summary>
+		/// <param name="parent">Hauptfenster, in das der Musikordner eingelesen wird</param>
+		public FrmLoadMusikordner(FrmMain parent)
+		{
+			InitializeComponent();
+			parForm = parent;
+		}
+
+		/// <summary>
+		/// entfernt benutzte Ressource
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Vom Windows Form-Designer generierter Code
+		/// <summary>
+		/// Erforderliche Methode für die Designerunterstützung. 
+		/// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.BtnOK = new System.Windows.Forms.Button();
+			this.BtnAbbrechen = new System.Windows.Forms.Button();
+			this.BtnDurchsuchen = new System.Windows.Forms.Button();
+			this.TbMusikordner = new System.Windows.Forms.TextBox();
+			this.label1 = new System.Windows.Forms.Label();
+			this.label3 = new System.Windows.Forms.Label();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.label2 = new System.Windows.Forms.Label();
+			this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
+			this.panel1.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// BtnOK
+			// 
+			this.BtnOK.BackColor = System.Drawing.SystemColors.Control;
+			this.BtnOK.Enabled = false;
+			this.BtnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.BtnOK.Location = new System.Drawing.Point(176, 176);
+			this.BtnOK.Name = "BtnOK";
+			this.BtnOK.Size = new System.Drawing.Size(104, 24);
+			this.BtnOK.TabIndex = 2;
+			this.BtnOK.Text = "Einlesen";
+			this.BtnOK.Click += new System.EventHandler(this.BtnOK_Click);
+			// 
+			// BtnAbbrechen
+			// 
+			this.BtnAbbrechen.BackColor = System.Drawing.SystemColors.Control;
+			this.BtnAbbrechen.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.BtnAbbrechen.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.BtnAbbrechen.Location = new System.Drawing.Point(288, 176);
+			this.BtnAbbrechen.Name = "BtnAbbrechen";
+			this.BtnAbbrechen.Size = new System.Drawing.Size(104, 24);
+			this.BtnAbbrechen.TabIndex = 3;
+			this.BtnAbbrechen.Text = "Abbrechen";
+			// 
+			// BtnDurchsuchen
+			// 
+			this.BtnDurchsuchen.BackColor = System.Drawing.SystemColors.Control;
+			this.BtnDurchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.BtnDurchsuchen.Location = new System.Drawing.Point(312, 136);
+			this.BtnDurchsuchen.Name = "BtnDurchsuchen";
+			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnDurchsuchen.TabIndex = 1;
+			this.BtnDurchsuchen.Text = "Durchsuchen";
+			this.BtnDurchsuchen.Click += new System.EventHandler(this.BtnDurchsuchen_Click);
+			// 
+			// TbMusikordner
+			// 
+			this.TbMusikordner.Location = new System.Drawing.Point(8, 136);
+			this.TbMusikordner.Name = "TbMusikordner";
+			this.TbMusikordner.Size = new System.Drawing.Size(296, 20);
+			this.TbMusikordner.TabIndex = 0;
+			this.TbMusikordner.Text = "";
+			this.TbMusikordner.TextChanged += new System.EventHandler(this.TbMusikordner_TextChanged);
+			// 
+			// label1
+			// 
+			this.label1.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.label1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.label1.Location = new System.Drawing.Point(8, 72);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(384, 40);
+			this.label1.TabIndex = 4;
+			this.label1.Text = "Wählen Sie den Ordner, in dem Ihre MP3-Dateien liegen. Alle Titel darin werden eingel" +
+				"esen und nach Genre sortiert.";
+			// 
+			// label3
+			// 
+			this.label3.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.label3.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.label3.Location = new System.Drawing.Point(8, 120);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(112, 16);
+			this.label3.TabIndex = 5;
+			this.label3.Text = "Musikordner";
+			// 
+			// panel1
+			// 
+			this.panel1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right)));
+			this.panel1.BackColor = System.Drawing.SystemColors.Desktop;
+			this.panel1.Controls.Add(this.label2);
+			this.panel1.Location = new System.Drawing.Point(0, 16);
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(408, 40);
+			this.panel1.TabIndex = 6;
+			// 
+			// label2
+			// 
+			this.label2.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.label2.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.label2.ForeColor = System.Drawing.Color.White;
+			this.label2.Location = new System.Drawing.Point(8, 8);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(280, 24);
+			this.label2.TabIndex = 3;
+			this.label2.Text = "Musikordner laden";
+			// 
+			// folderBrowserDialog1
+			// 
+			this.folderBrowserDialog1.Description = "Musikordner wählen";
+			this.folderBrowserDialog1.ShowNewFolderButton = true;
+			// 
+			// FrmLoadMusikordner
+			// 
+			this.AcceptButton = this.BtnOK;
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.BackColor = System.Drawing.Color.LightSteelBlue;
+			this.CancelButton = this.BtnAbbrechen;
+			this.ClientSize = new System.Drawing.Size(402, 208);
+			this.Controls.Add(this.BtnOK);
+			this.Controls.Add(this.BtnAbbrechen);
+			this.Controls.Add(this.BtnDurchsuchen);
+			this.Controls.Add(this.TbMusikordner);
+			this.Controls.Add(this.label1);
+			this.Controls.Add(this.label3);
+			this.Controls.Add(this.panel1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			this.Name = "FrmLoadMusikordner";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Musikordner laden";
+			this.panel1.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		/// <summary>
+		/// Einlesen erst möglich, wenn ein Ordner angegeben ist.
+		/// </summary>
+		private void TbMusikordner_TextChanged(object sender, System.EventArgs e)
+		{
+			if(TbMusikordner.Text.Length > 0)
+				BtnOK.Enabled = true;
+			else
+				BtnOK.Enabled = false;
+		}
+
+		/// <summary>
+		/// Öffnet den Ordnerdialog.
+		/// </summary>
+		private void BtnDurchsuchen_Click(object sender, System.EventArgs e)
+		{
+			if(folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+				TbMusikordner.Text = folderBrowserDialog1.SelectedPath;
+		}
+
+		/// <summary>
+		/// Liest den Musikordner ein wie MiMusikordner_Click im Hauptfenster. Erst nach dem
+		/// Einlesen wird ShowWillkommen auf "n" gesetzt, damit der nächste Start normal lädt.
+		/// Bei einem Fehler bleibt das Fenster offen und ein anderer Ordner kann gewählt werden.
+		/// </summary>
+		private void BtnOK_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
+				// LoadMOrd "y" während des Einlesens, damit createVirtualFolders die Tags liest.
+				mySettings.writeElementValue("LoadMOrd","y");
+				parForm.setMusikordner(TbMusikordner.Text);
+				parForm.AlGenre.Clear();
+				parForm.AlGenre.Add("Ohne Genre");
+				parForm.loadMusikordner();
+				parForm.clearDB();
+				parForm.getAllFiles(parForm.dir);
+				parForm.loadMOrdner = parForm.checkLoadMOrdner();
+				parForm.createVirtualFolders();
+				if(parForm.frmLoading != null)
+				{
+					parForm.frmLoading.Dispose();
+					parForm.formCount = 0;
+				}
+				parForm.TvFolders.Focus();
+				if(parForm.TvFolders.Nodes[0].Nodes.Count > 0)
+					parForm.TvFolders.SelectedNode = parForm.TvFolders.Nodes[0].Nodes[0];
+				parForm.currNode = parForm.TvFolders.SelectedNode;
+
+				string queryString = "SELECT COUNT(*) FROM CDTitel";
+				DataSet ds = new DataSet(); 
+
+				parForm.db.ExecuteQuery(ref ds,queryString);
+				
+				// Anzahl der Titel
+				int allTitels = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+				if(allTitels > 0)
+					parForm.createVirtualCDFolders(); 
+				mySettings.writeElementValue("LoadMOrd","n");
+
+				// Willkommen nur beim ersten Start
+				mySettings.writeElementValue("ShowWillkommen","n");
+				this.DialogResult = DialogResult.OK;
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.Message,"Fehler");
+				if(parForm.frmLoading != null)
+				{
+					parForm.frmLoading.Dispose();
+					parForm.formCount = 0;
+				}
+			}
+		}
+	}
+}
