@@ -288,6 +288,13 @@ namespace MP3Fader
 		#endregion
 
 		#region ListView1-Ereignisse
+		private void LvList_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			//Klickpunkt für MiDelete_Click merken, bei rechter Maustaste Kontextmenü zeigen
+			this.pt = new Point(e.X, e.Y);
+			if(e.Button == MouseButtons.Right) this.CmLvList.Show(this.LvList, this.pt);
+		}
+
 		private void LvList_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			// Only ListViewItem[] payloads get the Copy effect; anything else leaves the effect at

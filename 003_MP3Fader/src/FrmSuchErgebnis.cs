@@ -5,6 +5,8 @@ namespace MP3Fader
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Data;
+	using System.Data.OleDb;
+	using System.Collections;
 	using System.IO;
 	using XmlManager;
 
@@ -460,12 +462,22 @@ namespace MP3Fader
 		}
 		
 		/// <summary>
-		/// Eintrag in MPlayer spielen
+		/// Eintrag im linken Player spielen: die markierten Titel werden seine Playlist und der
+		/// erste wird gespielt (wie beim Ziehen auf die leere Playlist)
 		/// </summary>
 		/// <param name="sender">sender Objekt</param>
 		/// <param name="e">Funktionsargumente</param>
 		private void MiAbspielen_Click(object sender, System.EventArgs e)
 		{
+			int anzahl = this.LvSuchErgebnis.SelectedItems.Count;
+			if (anzahl == 0) return;
+			string[] pfade = new string[anzahl];
+			for (int i = 0; i < anzahl; i++)
+				pfade[i] = this.holePfad(this.LvSuchErgebnis.SelectedItems[i].Text);
+			this.parForm.currTitleIndexL = 0;
+			this.parForm.TmrAnimateDisplayL.Start();
+			this.parForm.fillPlayList(pfade, FrmMain.CurrentPlayer.PlayerLeft);
+			this.parForm.play(FrmMain.CurrentPlayer.PlayerLeft);
 		}
 		
 		/// <summary>
@@ -479,10 +491,53 @@ namespace MP3Fader
 		}
 		
 		/// <summary>
-		/// Hinzufügen zur Playlist, doppelte Einträge werden nicht Übernommen
+		/// Hinzufügen zur Playlist des linken Players, doppelte Einträge werden nicht Übernommen
 		/// </summary>
 		private void addToPlaylist()
 		{
+			ArrayList liste = new ArrayList();
+			if (this.parForm.playListL != null)
+				liste.AddRange(this.parForm.playListL);
+			int alteAnzahl = liste.Count;
+			for (int i = 0; i < this.LvSuchErgebnis.SelectedItems.Count; i++)
+			{
+				string pfad = this.holePfad(this.LvSuchErgebnis.SelectedItems[i].Text);
+				if (!liste.Contains(pfad))
+					liste.Add(pfad);
+			}
+			if (liste.Count == alteAnzahl) return;
+			//leere Playlist beginnt beim ersten Titel, sonst bleibt der aktuelle Titel
+			if (alteAnzahl == 0)
+				this.parForm.currTitleIndexL = 0;
+			this.parForm.fillPlayList((string[])liste.ToArray(typeof(string)), FrmMain.CurrentPlayer.PlayerLeft);
+			this.parForm.TmrAnimateDisplayL.Start();
+		}
+
+		/// <summary>
+		/// Pfad eines Titels, zuerst in Titel, dann im CD-Archiv gesucht
+		/// </summary>
+		/// <param name="name">Name des Titels</param>
+		/// <returns>Pfad</returns>
+		private string holePfad(string name)
+		{
+			string pfad = null;
+			foreach (string tabelle in new string[] {"Titel", "CDTitel"})
+			{
+				OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
+				OleDbCommand cmd = new OleDbCommand("SELECT Pfad FROM " + tabelle + " WHERE Name=@name", con);
+				cmd.Parameters.Add("@name", SqlDbType.VarChar).Value = name;
+				System.Data.DataSet ds = new System.Data.DataSet();
+				con.Open();
+				OleDbDataAdapter da = new OleDbDataAdapter(cmd);
+				da.Fill(ds, "Tabelle");
+				con.Close();
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					pfad = ds.Tables[0].Rows[0][0].ToString();
+					break;
+				}
+			}
+			return pfad;
 		}
 		
 		/// <summary>
