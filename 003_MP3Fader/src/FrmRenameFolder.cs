@@ -32,7 +32,7 @@ namespace MP3Fader
 		{
 			InitializeComponent();
 			// die Anzahl " (n)" am Ende gehört nicht zum Namen
-			int pos = folderText.LastIndexOf(" (");
+			int pos = folderText.IndexOf(" (");
 			this.alterName = pos > 0 ? folderText.Substring(0, pos) : folderText;
 			this.LblAlterName.Text = this.alterName;
 			this.TbNeuerName.Text = this.alterName;
