@@ -567,6 +567,7 @@ namespace MP3Fader
 			// 
 			// toolBar3
 			// 
+			this.toolBar3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.toolBar3.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
 			this.toolBar3.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
 				this.TbbChooseBrennordner,
@@ -654,6 +655,7 @@ namespace MP3Fader
 			// 
 			// toolBar4
 			// 
+			this.toolBar4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.toolBar4.Appearance = System.Windows.Forms.ToolBarAppearance.Flat;
 			this.toolBar4.Buttons.AddRange(new System.Windows.Forms.ToolBarButton[] {
 				this.TbbUpdate});
@@ -1247,7 +1249,7 @@ namespace MP3Fader
 			this.panel3.Controls.Add(this.PbListeLeerenR);
 			this.panel3.Controls.Add(this.PbTitelHochR);
 			this.panel3.Controls.Add(this.PbTitelRunterR);
-			this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.panel3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.panel3.BackColor = System.Drawing.Color.LightSteelBlue;
 			this.panel3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.panel3.Location = new System.Drawing.Point(596, 446);
@@ -1526,6 +1528,7 @@ namespace MP3Fader
 			// 
 			// pictureBox7
 			// 
+			this.pictureBox7.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.pictureBox7.BackColor = System.Drawing.Color.SteelBlue;
 			this.pictureBox7.Location = new System.Drawing.Point(424, 446);
 			this.pictureBox7.Name = "pictureBox7";
@@ -1534,6 +1537,7 @@ namespace MP3Fader
 			// 
 			// label3
 			// 
+			this.label3.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.label3.Location = new System.Drawing.Point(424, 452);
 			this.label3.Name = "label3";
@@ -1543,6 +1547,7 @@ namespace MP3Fader
 			// 
 			// PbFadeLeft
 			// 
+			this.PbFadeLeft.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.PbFadeLeft.BackColor = System.Drawing.Color.SteelBlue;
 			this.PbFadeLeft.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PbFadeLeft.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1556,6 +1561,7 @@ namespace MP3Fader
 			// 
 			// PbFadeRight
 			// 
+			this.PbFadeRight.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.PbFadeRight.BackColor = System.Drawing.Color.SteelBlue;
 			this.PbFadeRight.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PbFadeRight.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1569,6 +1575,7 @@ namespace MP3Fader
 			// 
 			// label4
 			// 
+			this.label4.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.label4.Location = new System.Drawing.Point(424, 504);
 			this.label4.Name = "label4";
@@ -1579,6 +1586,7 @@ namespace MP3Fader
 			// 
 			// PbPlayBoth
 			// 
+			this.PbPlayBoth.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.PbPlayBoth.BackColor = System.Drawing.Color.SteelBlue;
 			this.PbPlayBoth.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PbPlayBoth.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1592,6 +1600,7 @@ namespace MP3Fader
 			// 
 			// PbPauseBoth
 			// 
+			this.PbPauseBoth.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.PbPauseBoth.BackColor = System.Drawing.Color.SteelBlue;
 			this.PbPauseBoth.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PbPauseBoth.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1605,6 +1614,7 @@ namespace MP3Fader
 			// 
 			// PbStopBoth
 			// 
+			this.PbStopBoth.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.PbStopBoth.BackColor = System.Drawing.Color.SteelBlue;
 			this.PbStopBoth.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.PbStopBoth.Cursor = System.Windows.Forms.Cursors.Hand;
@@ -1618,6 +1628,7 @@ namespace MP3Fader
 			// 
 			// pictureBox12
 			// 
+			this.pictureBox12.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.pictureBox12.BackColor = System.Drawing.Color.SteelBlue;
 			this.pictureBox12.Location = new System.Drawing.Point(424, 550);
 			this.pictureBox12.Name = "pictureBox12";
@@ -1626,6 +1637,7 @@ namespace MP3Fader
 			// 
 			// LedBAutoFade
 			// 
+			this.LedBAutoFade.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.LedBAutoFade.Location = new System.Drawing.Point(440, 556);
 			this.LedBAutoFade.Name = "LedBAutoFade";
 			this.LedBAutoFade.Size = new System.Drawing.Size(31, 36);
@@ -1636,6 +1648,7 @@ namespace MP3Fader
 			// 
 			// ledButton2
 			// 
+			this.ledButton2.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.ledButton2.Location = new System.Drawing.Point(492, 556);
 			this.ledButton2.Name = "ledButton2";
 			this.ledButton2.Size = new System.Drawing.Size(31, 36);
@@ -1643,6 +1656,7 @@ namespace MP3Fader
 			// 
 			// LedBFadeOut
 			// 
+			this.LedBFadeOut.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.LedBFadeOut.Location = new System.Drawing.Point(544, 556);
 			this.LedBFadeOut.Name = "LedBFadeOut";
 			this.LedBFadeOut.Size = new System.Drawing.Size(31, 36);
@@ -1653,6 +1667,7 @@ namespace MP3Fader
 			// 
 			// label5
 			// 
+			this.label5.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.label5.Location = new System.Drawing.Point(424, 594);
 			this.label5.Name = "label5";
@@ -1662,6 +1677,7 @@ namespace MP3Fader
 			// 
 			// CbSecToEnd
 			// 
+			this.CbSecToEnd.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.CbSecToEnd.Items.AddRange(new object[] {
 				"5",
 				"10",
@@ -1679,6 +1695,7 @@ namespace MP3Fader
 			// 
 			// CbZahlDazu
 			// 
+			this.CbZahlDazu.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.CbZahlDazu.Items.AddRange(new object[] {
 				"50",
 				"100",
@@ -1695,6 +1712,7 @@ namespace MP3Fader
 			// 
 			// LblToolTip
 			// 
+			this.LblToolTip.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.LblToolTip.BackColor = System.Drawing.SystemColors.Info;
 			this.LblToolTip.Location = new System.Drawing.Point(424, 640);
 			this.LblToolTip.Name = "LblToolTip";
@@ -1705,6 +1723,7 @@ namespace MP3Fader
 			// 
 			// LblDemo
 			// 
+			this.LblDemo.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.LblDemo.ForeColor = System.Drawing.Color.Red;
 			this.LblDemo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.LblDemo.Location = new System.Drawing.Point(424, 672);
@@ -1716,6 +1735,7 @@ namespace MP3Fader
 			// 
 			// pictureBox8
 			// 
+			this.pictureBox8.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.pictureBox8.BackColor = System.Drawing.Color.SteelBlue;
 			this.pictureBox8.Location = new System.Drawing.Point(424, 694);
 			this.pictureBox8.Name = "pictureBox8";
@@ -1843,7 +1863,6 @@ namespace MP3Fader
 			// FrmMain
 			// 
 			this.AllowDrop = true;
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.Color.LightSteelBlue;
 			this.ClientSize = new System.Drawing.Size(1016, 720);
 			this.Controls.Add(this.LblDemo);
