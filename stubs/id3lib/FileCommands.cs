@@ -1,7 +1,6 @@
-// Ersatz für id3lib.FileCommands: schreibt den ID3v1-Tag (die letzten 128 Bytes) einer MP3-Datei.
+// Ersatz für id3lib.FileCommands: schreibt den ID3v1-Tag (die letzten 128 Bytes) einer MP3-Datei über TagLibSharp.
 using System;
 using System.IO;
-using System.Text;
 
 namespace id3lib
 {
@@ -13,39 +12,29 @@ namespace id3lib
 		/// </summary>
 		public static void updateMP3Tag(ref MP3 mp3)
 		{
-			byte[] tag = new byte[128];
-			tag[0] = (byte)'T';
-			tag[1] = (byte)'A';
-			tag[2] = (byte)'G';
-			put(tag, 3, 30, mp3.id3Title);
-			put(tag, 33, 30, mp3.id3Artist);
-			put(tag, 63, 30, mp3.id3Album);
-			put(tag, 93, 4, mp3.id3Year);
-			put(tag, 97, 30, mp3.id3Comment);
-			tag[127] = mp3.id3Genre;
-
-			using(FileStream fs = new FileStream(mp3.fileComplete, FileMode.Open, FileAccess.ReadWrite))
+			using(TagLib.File file = TagLib.File.Create(mp3.fileComplete, TagLib.ReadStyle.None))
 			{
-				byte[] old = new byte[3];
-				if(fs.Length >= 128)
-				{
-					fs.Seek(-128, SeekOrigin.End);
-					fs.Read(old, 0, 3);
-				}
-				if(old[0] == 'T' && old[1] == 'A' && old[2] == 'G')
-					fs.Seek(-128, SeekOrigin.End);
-				else
-					fs.Seek(0, SeekOrigin.End);
-				fs.Write(tag, 0, 128);
-			}
-		}
+				TagLib.Id3v1.Tag tag = (TagLib.Id3v1.Tag)file.GetTag(TagLib.TagTypes.Id3v1, true);
+				tag.Title = mp3.id3Title;
+				tag.Performers = new string[] { mp3.id3Artist };
+				tag.Album = mp3.id3Album;
+				uint year;
+				tag.Year = uint.TryParse(mp3.id3Year, out year) ? year : 0;
+				tag.Comment = mp3.id3Comment;
+				string genre = TagLib.Genres.IndexToAudio(mp3.id3Genre);
+				tag.Genres = genre == null ? new string[0] : new string[] { genre };
+				// TagLib legt beim Öffnen auch einen ID3v2-Tag an; nur Tags, die schon in der Datei stehen, bleiben.
+				file.RemoveTags(~(file.TagTypesOnDisk | TagLib.TagTypes.Id3v1));
+				file.Save();
 
-		private static void put(byte[] tag, int start, int length, string value)
-		{
-			if(value == null)
-				return;
-			byte[] b = Encoding.GetEncoding(28591).GetBytes(value);
-			Array.Copy(b, 0, tag, start, Math.Min(b.Length, length));
+				// Ein Genre-Byte, das TagLib nicht benennen kann (über 147), wird selbst ans Ende des Tags geschrieben.
+				if(genre == null && mp3.id3Genre != 255)
+				{
+					file.Mode = TagLib.File.AccessMode.Write;
+					file.Seek(-1, SeekOrigin.End);
+					file.WriteBlock(new TagLib.ByteVector(mp3.id3Genre));
+				}
+			}
 		}
 	}
 }

@@ -1,13 +1,10 @@
-// Ersatz für mp3info.ID3v1: liest den ID3v1-Tag (die letzten 128 Bytes) einer MP3-Datei.
+// Ersatz für mp3info.ID3v1: liest den ID3v1-Tag (die letzten 128 Bytes) einer MP3-Datei über TagLibSharp.
 using System;
-using System.IO;
-using System.Text;
 
 namespace mp3info
 {
 	/// <summary>
-	/// ID3v1-Tag einer Datei: "TAG", Titel 30, Interpret 30, Album 30, Jahr 4, Kommentar 30,
-	/// Genre 1 Byte. Texte enden am ersten NUL.
+	/// ID3v1-Tag einer Datei: Titel, Interpret, Album, Jahr, Kommentar (Latin-1) und Genre-Byte.
 	/// </summary>
 	public class ID3v1
 	{
@@ -31,31 +28,21 @@ namespace mp3info
 		/// </summary>
 		public void Read()
 		{
-			byte[] tag = new byte[128];
-			using(FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+			using(TagLib.File file = TagLib.File.Create(filename, TagLib.ReadStyle.None))
 			{
-				if(fs.Length < 128)
+				// TagLib legt beim Öffnen einen leeren Tag an; gelesen wird nur einer, der in der Datei steht.
+				if((file.TagTypesOnDisk & TagLib.TagTypes.Id3v1) == 0)
 					return;
-				fs.Seek(-128, SeekOrigin.End);
-				fs.Read(tag, 0, 128);
+				TagLib.Id3v1.Tag tag = (TagLib.Id3v1.Tag)file.GetTag(TagLib.TagTypes.Id3v1, false);
+
+				Title = tag.Title;
+				Artist = string.Join(";", tag.Performers);
+				Album = tag.Album;
+				Year = tag.Year > 0 ? tag.Year.ToString() : null;
+				Comment = tag.Comment;
+				// TagLib nennt nur die Genres 0 bis 147; das Byte selbst steht am Ende des Tags.
+				GenreID = tag.Render()[127];
 			}
-			if(tag[0] != 'T' || tag[1] != 'A' || tag[2] != 'G')
-				return;
-
-			Title = text(tag, 3, 30);
-			Artist = text(tag, 33, 30);
-			Album = text(tag, 63, 30);
-			Year = text(tag, 93, 4);
-			Comment = text(tag, 97, 30);
-			GenreID = tag[127];
-		}
-
-		private static string text(byte[] tag, int start, int length)
-		{
-			int end = start;
-			while(end < start + length && tag[end] != 0)
-				end++;
-			return Encoding.GetEncoding(28591).GetString(tag, start, end - start).TrimEnd(' ');
 		}
 	}
 }
