@@ -17,11 +17,11 @@ namespace yeti.MMedia.Mp3
 		[DllImport(Lame)] private static extern int lame_set_in_samplerate(IntPtr gfp, int rate);
 		[DllImport(Lame)] private static extern int lame_set_num_channels(IntPtr gfp, int channels);
 		[DllImport(Lame)] private static extern int lame_set_brate(IntPtr gfp, int kbps);
+		[DllImport(Lame)] private static extern int lame_set_bWriteVbrTag(IntPtr gfp, int write);
 		[DllImport(Lame)] private static extern int lame_init_params(IntPtr gfp);
 		[DllImport(Lame)] private static extern int lame_encode_buffer_interleaved(IntPtr gfp, short[] pcm, int samplesPerChannel, byte[] mp3buf, int mp3bufSize);
 		[DllImport(Lame)] private static extern int lame_encode_buffer(IntPtr gfp, short[] left, short[] right, int samplesPerChannel, byte[] mp3buf, int mp3bufSize);
 		[DllImport(Lame)] private static extern int lame_encode_flush(IntPtr gfp, byte[] mp3buf, int mp3bufSize);
-		[DllImport(Lame)] private static extern IntPtr lame_get_lametag_frame(IntPtr gfp, byte[] buffer, IntPtr size);
 		[DllImport(Lame)] private static extern int lame_close(IntPtr gfp);
 
 		private IntPtr gfp;
@@ -39,6 +39,8 @@ namespace yeti.MMedia.Mp3
 			lame_set_in_samplerate(gfp, format.SamplesPerSec);
 			lame_set_num_channels(gfp, format.Channels);
 			lame_set_brate(gfp, bitrate);
+			// kein LAME-Kopfrahmen: jeder Rahmen ist Klang, die Spielzeit aus Dateigröße und Bitrate stimmt
+			lame_set_bWriteVbrTag(gfp, 0);
 			if(lame_init_params(gfp) < 0)
 			{
 				lame_close(gfp);
@@ -64,16 +66,12 @@ namespace yeti.MMedia.Mp3
 			output.Write(mp3buf, 0, n);
 		}
 
-		/// <summary>Schreibt die letzten Rahmen, füllt den LAME-Kopfrahmen (Länge für Player) und schließt die Datei.</summary>
+		/// <summary>Schreibt die letzten Rahmen und schließt die Datei.</summary>
 		public void Close()
 		{
 			int n = lame_encode_flush(gfp, mp3buf, mp3buf.Length);
 			if(n > 0)
 				output.Write(mp3buf, 0, n);
-			// LAME hält den ersten Rahmen dafür frei
-			n = (int)lame_get_lametag_frame(gfp, mp3buf, (IntPtr)mp3buf.Length);
-			output.Seek(0, SeekOrigin.Begin);
-			output.Write(mp3buf, 0, n);
 			lame_close(gfp);
 			output.Close();
 		}
