@@ -103,7 +103,7 @@ namespace MP3Fader
 			this.BtnCDEinlesen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnCDEinlesen.Location = new System.Drawing.Point(80, 24);
 			this.BtnCDEinlesen.Name = "BtnCDEinlesen";
-			this.BtnCDEinlesen.Size = new System.Drawing.Size(104, 21);
+			this.BtnCDEinlesen.Size = new System.Drawing.Size(104, 24);
 			this.BtnCDEinlesen.TabIndex = 2;
 			this.BtnCDEinlesen.Text = "CD einlesen";
 			this.BtnCDEinlesen.Click += new System.EventHandler(this.BtnCDEinlesen_Click);
@@ -145,7 +145,7 @@ namespace MP3Fader
 			this.BtnDurchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnDurchsuchen.Location = new System.Drawing.Point(312, 264);
 			this.BtnDurchsuchen.Name = "BtnDurchsuchen";
-			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 24);
 			this.BtnDurchsuchen.TabIndex = 7;
 			this.BtnDurchsuchen.Text = "Durchsuchen";
 			this.BtnDurchsuchen.Click += new System.EventHandler(this.BtnDurchsuchen_Click);

@@ -99,7 +99,7 @@ namespace MP3Fader
 			this.BtnWavDurchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnWavDurchsuchen.Location = new System.Drawing.Point(312, 24);
 			this.BtnWavDurchsuchen.Name = "BtnWavDurchsuchen";
-			this.BtnWavDurchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnWavDurchsuchen.Size = new System.Drawing.Size(80, 24);
 			this.BtnWavDurchsuchen.TabIndex = 2;
 			this.BtnWavDurchsuchen.Text = "Durchsuchen";
 			this.BtnWavDurchsuchen.Click += new System.EventHandler(this.BtnWavDurchsuchen_Click);
@@ -125,7 +125,7 @@ namespace MP3Fader
 			this.BtnMp3Durchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnMp3Durchsuchen.Location = new System.Drawing.Point(312, 72);
 			this.BtnMp3Durchsuchen.Name = "BtnMp3Durchsuchen";
-			this.BtnMp3Durchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnMp3Durchsuchen.Size = new System.Drawing.Size(80, 24);
 			this.BtnMp3Durchsuchen.TabIndex = 5;
 			this.BtnMp3Durchsuchen.Text = "Durchsuchen";
 			this.BtnMp3Durchsuchen.Click += new System.EventHandler(this.BtnMp3Durchsuchen_Click);
