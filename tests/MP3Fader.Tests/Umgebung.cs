@@ -47,6 +47,9 @@ namespace MP3Fader.Tests
 			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e) {
 				aktuelle.Unerwartet.Add(e.Exception.ToString());
 			};
+			// Monos Dateidialog beginnt im zuletzt benutzten Ordner (~/.mono/mwf_config), sonst auf dem
+			// Desktop; fehlen beide (gelöschter Testordner, kein ~/Desktop), meldet er das beim Bestätigen
+			Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetTempPath());
 			if (Path.GetFullPath(Ausgabe).TrimEnd('/') == Path.GetFullPath(ProgrammOrdner).TrimEnd('/'))
 				return;
 			foreach (string datei in Directory.GetFiles(Path.Combine(Ausgabe, "Sources"))) {
