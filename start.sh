@@ -4,4 +4,6 @@ set -e
 root="$(cd "$(dirname "$0")" && pwd)"
 dotnet build "$root/003_MP3Fader/MP3Fader.csproj"
 cd "$root/003_MP3Fader/bin/Debug/net48"
+# Monos Dateidialog fällt auf den Desktop-Ordner zurück; ohne ~/Desktop nimmt er das Home-Verzeichnis
+[ -d "$HOME/Desktop" ] || export XDG_DESKTOP_DIR="${XDG_DESKTOP_DIR:-$HOME}"
 MONO_IOMAP=all PATH="$root/stubs/bin:$PATH" exec mono MP3Fader.exe
