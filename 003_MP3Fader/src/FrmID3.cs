@@ -737,6 +737,7 @@ namespace MP3Fader
                             // file.
                             for (int index = 0; index < titelAnzahl; index++) {
                                 string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(titelListe[index]) + "\"";
+                                ds.Clear();
                                 db.ExecuteQuery(ref ds, sql);
                                 this.mp3Info = new MpegAudioFile();
                                 titel = ds.Tables[0].Rows[0][4].ToString();
@@ -976,6 +977,7 @@ namespace MP3Fader
 
                     for (int index = 0; index < titelAnzahl; index++) {
                         string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(titelListe[index]) + "\"";
+                        ds.Clear();
                         db.ExecuteQuery(ref ds, sql);
                         this.mp3Info = new MpegAudioFile();
                         titel = ds.Tables[0].Rows[0][4].ToString();

@@ -347,6 +347,7 @@ namespace MP3Fader
 						string deleteString = "DELETE FROM Titel WHERE Pfad=\"" + sPath.Replace("\"", "\"\"") + "\"";
 						db.ExecuteNonQuery(deleteString);
 						loadWithoutFileAccess();
+						return;
 					}
 				}
 

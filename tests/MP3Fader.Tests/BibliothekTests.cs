@@ -400,13 +400,7 @@ namespace MP3Fader.Tests
 				u.Mp3(Ton, "e.mp3");
 				FrmMain main = starte(u, u.Musik);
 				File.Delete(a);
-				// showDBFiles löscht die Zeile und lädt neu (loadWithoutFileAccess füllt die Liste
-				// schon), gibt danach aber dsItem mit der Lücke des fehlenden Titels an AddRange,
-				// das wirft; das Programm verschluckt es (Application_ThreadException ist leer).
-				try {
-					zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
-				} catch (SystemException) {
-				}
+				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
 				u.KeineFehler();
 				Assert.DoesNotContain("a.mp3", namen(main));
 				Assert.Contains("e.mp3", namen(main));
@@ -527,7 +521,7 @@ namespace MP3Fader.Tests
 
 		// Mehrere Titel: ein leeres Feld behält den Wert jedes einzelnen Titels (Titel, Interpret,
 		// Genre), in der Zeile und im Tag.
-		[Fact(Skip = "FrmID3.BtnOk_Click (mehrere Titel) füllt ds in der Schleife, ohne es zu leeren: Rows[0] ist immer der erste Titel")]
+		[Fact]
 		public void Regel_MehrereTitel_LeereFelderBehaltenWerteJedesTitels()
 		{
 			using (U u = new U()) {
