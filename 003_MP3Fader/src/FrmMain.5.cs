@@ -385,6 +385,9 @@ namespace MP3Fader
             }
             // The current title is marked white, so currTitleIndexL/R must be a valid index into
             // the new list.
+            // Auf dem UI-Thread, der die Liste gerade benutzen kann (Mono reicht den Zugriff nicht weiter)
+            Invoke((MethodInvoker)delegate
+            {
             if (fillListPlayer == CurrentPlayer.PlayerLeft)
             {
                 LvPlaylistL.Items.Clear();
@@ -397,6 +400,7 @@ namespace MP3Fader
                 LvPlaylistR.Items.AddRange(LviTitel);
                 LvPlaylistR.Items[currTitleIndexR].ForeColor = Color.White;
             }
+            });
         }
 
         /// <summary>
@@ -459,7 +463,7 @@ namespace MP3Fader
                             currTitleL = getFilename(files[0]) + " || ";
                             fillPlayList(files, CurrentPlayer.PlayerLeft);
                             TmrAnimateDisplayL.Start();
-                            for (int i = 0; i < playListL.Length; i++) LvPlaylistL.Items[i].ForeColor = Color.LightSkyBlue;
+                            for (int i = 0; i < LvPlaylistL.Items.Count; i++) LvPlaylistL.Items[i].ForeColor = Color.LightSkyBlue;
                             LvPlaylistL.Items[currTitleIndexL].ForeColor = Color.White;
                         }
                     }
@@ -501,7 +505,7 @@ namespace MP3Fader
                             currTitleR = getFilename(files[0]) + " || ";
                             fillPlayList(files, CurrentPlayer.PlayerRight);
                             TmrAnimateDisplayR.Start();
-                            for (int i = 0; i < playListR.Length; i++) LvPlaylistR.Items[i].ForeColor = Color.LightSkyBlue;
+                            for (int i = 0; i < LvPlaylistR.Items.Count; i++) LvPlaylistR.Items[i].ForeColor = Color.LightSkyBlue;
                             LvPlaylistR.Items[currTitleIndexR].ForeColor = Color.White;
                         }
                     }

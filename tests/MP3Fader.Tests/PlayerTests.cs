@@ -27,7 +27,7 @@ namespace MP3Fader.Tests
 				// FrmPlaylist: Datei wählen, Titel hineinziehen, Liste schreiben
 				U.Rufe(m, "toolBar1_ButtonClick", U.Feld(m, "toolBar1"), new ToolBarButtonClickEventArgs((ToolBarButton)U.Feld(m, "TbbPlaylistNeu")));
 				FrmPlaylist fp = Offen<FrmPlaylist>();
-				u.DateiWahl(liste);
+				Datei(u, fp, "saveFileDialog1", liste);
 				U.Klick(fp, "BtnDurchsuchen_Click");
 				U.Rufe(fp, "LvList_DragDrop", U.Feld(fp, "LvList"), Daten(m, "c.mp3", "a.mp3"));
 				u.Meldung(DialogResult.OK);
@@ -35,21 +35,19 @@ namespace MP3Fader.Tests
 				Assert.Equal(new[] { Pfad(u, "c.mp3"), Pfad(u, "a.mp3") }, File.ReadAllLines(liste));
 
 				// linkes Deck lädt sie (Knopf) und spielt, rechtes (Menü)
-				u.DateiWahl(liste);
+				Datei(u, m, "openFileDialog2", liste);
 				U.Klick(m, "PbListeOeffnenL_Click");
-				Assert.True(U.Warte(() => m.LvPlaylistL.Items.Count == 2 && m.LvPlaylistL.Items[0].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 2)));
 				Assert.Equal(Pfad(u, "c.mp3"), m.currPathL);
 				Assert.Equal(StateFlags.Running, m.audioFileL.State);
-				Nochmal(m, "openFileDialog2");
-				u.DateiWahl(liste);
+				Datei(u, m, "openFileDialog2", liste);
 				U.Klick(m, "MiLoadListR_Click");
-				Assert.True(U.Warte(() => m.LvPlaylistR.Items.Count == 2));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 2)));
 				Assert.Equal(new[] { Pfad(u, "c.mp3"), Pfad(u, "a.mp3") }, m.playListR);
 
 				// speichern und leeren
 				string kopie = Path.Combine(u.Ordner, "kopie.mpp");
-				U.Rufe(m, "PbTitelRunterL_Click", null, EventArgs.Empty);	// nichts ausgewählt: bleibt
-				u.DateiWahl(kopie);
+				Datei(u, m, "saveFileDialog1", kopie);
 				U.Klick(m, "PbListeSpeichernL_Click");
 				Assert.Equal(File.ReadAllLines(liste), File.ReadAllLines(kopie));
 				U.Klick(m, "PbListeLeerenL_Click");
@@ -67,12 +65,12 @@ namespace MP3Fader.Tests
 				FrmMain m = Starte(u);
 				// auf das leere Deck gezogen: füllt es und spielt den ersten
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3"));
-				Assert.True(U.Warte(() => m.LvPlaylistL.Items[0].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 2)));
 				Assert.Equal(Pfad(u, "a.mp3"), m.currPathL);
 				Assert.Equal(StateFlags.Running, m.audioFileL.State);
 				// auf das volle Deck: hängt an, der laufende Titel bleibt
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "c.mp3"));
-				Assert.True(U.Warte(() => m.LvPlaylistL.Items.Count == 3 && m.LvPlaylistL.Items[2].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 3)));
 				Assert.Equal(new[] { Pfad(u, "a.mp3"), Pfad(u, "b.mp3"), Pfad(u, "c.mp3") }, m.playListL);
 				Assert.Equal(0, m.currTitleIndexL);
 
@@ -117,7 +115,7 @@ namespace MP3Fader.Tests
 			using (U u = new U("AutoFade", "n")) {
 				FrmMain m = Starte(u);
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3", "c.mp3"));
-				Assert.True(U.Warte(() => m.LvPlaylistL.Items[0].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 3)));
 				Audio l = m.audioFileL;
 
 				// Lautstärke und Balance gehen an das Gerät
@@ -179,7 +177,7 @@ namespace MP3Fader.Tests
 
 				// beide Decks
 				U.Rufe(m, "LvPlaylistR_DragDrop", m.LvPlaylistR, Daten(m, "b.mp3"));
-				Assert.True(U.Warte(() => m.LvPlaylistR.Items.Count == 1 && m.LvPlaylistR.Items[0].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 1)));
 				U.Klick(m, "PbPauseBoth_Click");
 				Assert.Equal(StateFlags.Paused, l.State);
 				Assert.Equal(StateFlags.Paused, m.audioFileR.State);
@@ -212,8 +210,9 @@ namespace MP3Fader.Tests
 
 				// links a, b laut; rechts c leise und angehalten
 				U.Rufe(m, "LvPlaylistR_DragDrop", m.LvPlaylistR, Daten(m, "c.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 1)));
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3"));
-				Assert.True(U.Warte(() => m.LvPlaylistL.Items.Count == 2 && m.LvPlaylistL.Items[1].Text == "Niemand - Lange Stille"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 2)));
 				Leiste(m, "SbVolumeR").Value = -6000;
 				U.Rufe(m, "stop", Deck.PlayerRight);
 				Leiste(m, "SbVolumeL").Value = -200;
@@ -256,6 +255,7 @@ namespace MP3Fader.Tests
 
 				// Demoton alle 20 Sekunden über winmm, der Titeltakt läuft weiter
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 1)));
 				Timer takt = (Timer)U.Feld(m, "TmrTitleL");
 				U.SetzeFeld(m, "tmpSec", 0);
 				string ohne = Mitschnitt(2, () => {
@@ -311,6 +311,131 @@ namespace MP3Fader.Tests
 
 		#endregion
 
+		#region Regeln
+
+		[Fact]
+		public void Regeln_TitelWechsel()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3", "c.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 3)));
+
+				// zurück auf dem ersten Titel tut nichts (auch die Position bleibt)
+				m.audioFileL.CurrentPosition = 10;
+				U.Rufe(m, "zurueck", Deck.PlayerLeft);
+				Assert.Equal(0, m.currTitleIndexL);
+				Assert.True(m.audioFileL.CurrentPosition >= 10);
+
+				// ein endender Titel spielt den nächsten
+				m.audioFileL.CurrentPosition = m.audioFileL.Duration - 0.2;
+				Assert.True(U.Warte(() => m.currTitleIndexL == 1));
+				Assert.Equal(StateFlags.Running, m.audioFileL.State);
+				Assert.True(m.audioFileL.CurrentPosition < 5);
+
+				// den laufenden Titel nach oben schieben: er bleibt der laufende
+				Waehle(m.LvPlaylistL, 1);
+				U.Klick(m, "PbTitelHochL_Click");
+				Assert.Equal(0, m.currTitleIndexL);
+				Assert.Equal(Pfad(u, "b.mp3"), m.playListL[m.currTitleIndexL]);
+
+				// der laufende Titel lässt sich nicht löschen; ein Eintrag darüber schon, der Titel bleibt
+				Waehle(m.LvPlaylistL, 0);
+				U.Rufe(m, "LvPlaylistL_KeyDown", m.LvPlaylistL, new KeyEventArgs(Keys.Delete));
+				Assert.Equal(3, m.playListL.Length);
+				Waehle(m.LvPlaylistL, 2);
+				U.Klick(m, "PbTitelHochL_Click");		// b, c, a
+				Waehle(m.LvPlaylistL, 1);
+				U.Klick(m, "PbTitelHochL_Click");		// c, b, a: b läuft an Stelle 1
+				Assert.Equal(1, m.currTitleIndexL);
+				Waehle(m.LvPlaylistL, 0);
+				U.Rufe(m, "LvPlaylistL_KeyDown", m.LvPlaylistL, new KeyEventArgs(Keys.Delete));
+				Assert.Equal(0, m.currTitleIndexL);
+				Assert.Equal(Pfad(u, "b.mp3"), m.playListL[m.currTitleIndexL]);
+
+				// vor auf dem letzten Titel springt nicht an den Anfang
+				U.Rufe(m, "vor", Deck.PlayerLeft);
+				Assert.Equal(1, m.currTitleIndexL);
+				U.Rufe(m, "vor", Deck.PlayerLeft);
+				Assert.Equal(1, m.currTitleIndexL);
+				u.KeineFehler();
+			}
+		}
+
+		[Fact]
+		public void Regeln_ZufallOhneWiederholung()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3", "c.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 3)));
+				U.Klick(m, "PbShuffleL_Click");
+				int[] gespielt = new int[3];
+				for (int i = 0; i < 3; i++) {
+					U.Rufe(m, "vor", Deck.PlayerLeft);
+					gespielt[i] = m.currTitleIndexL;
+				}
+				Array.Sort(gespielt);
+				Assert.Equal(new[] { 0, 1, 2 }, gespielt);
+				// alle gespielt: nichts mehr; aus- und wieder einschalten fängt neu an
+				m.audioFileL.CurrentPosition = 7;
+				U.Rufe(m, "vor", Deck.PlayerLeft);
+				Assert.True(m.audioFileL.CurrentPosition >= 7);
+				U.Klick(m, "PbShuffleL_Click");
+				U.Klick(m, "PbShuffleL_Click");
+				U.Rufe(m, "vor", Deck.PlayerLeft);
+				Assert.True(m.audioFileL.CurrentPosition < 5);
+				u.KeineFehler();
+			}
+		}
+
+		[Fact]
+		public void Regeln_Ueberblenden()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				// keine Zahl: Schrittweite 250 und Vorlauf 20 s, beide gespeichert
+				Box(m, "CbZahlDazu", "schnell");
+				Assert.Equal("250", u.Einstellung("zahlDazu"));
+				Box(m, "CbSecToEnd", "bald");
+				Assert.Equal("20", u.Einstellung("secToEnd"));
+
+				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 1)));
+				U.Rufe(m, "LvPlaylistR_DragDrop", m.LvPlaylistR, Daten(m, "b.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 1)));
+				Leiste(m, "SbVolumeR").Value = -6000;
+				Leiste(m, "SbVolumeL").Value = -6000;
+				Leiste(m, "SbVolumeR").Value = -130;		// lauteres Deck: das Ziel
+
+				// nach links: der letzte Schritt landet genau auf -130, nicht darüber
+				U.Klick(m, "PbFadeLeft_Click");
+				Assert.True(U.Warte(() => m.audioFileR.State == StateFlags.Stopped, 15000));
+				Assert.Equal(-130, Leiste(m, "SbVolumeL").Value);
+				// ein zweiter Knopfdruck während einer Blende startet keine zweite
+				Assert.False(((Timer)U.Feld(m, "TmrFadeTo")).Enabled);
+				u.KeineFehler();
+			}
+		}
+
+		[Fact]
+		public void Regeln_PlaylistdateiMitCRLF()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				string liste = Path.Combine(u.Ordner, "windows.mpp");
+				File.WriteAllText(liste, Pfad(u, "b.mp3") + "\r\n" + Pfad(u, "a.mp3") + "\r\n");
+				Datei(u, m, "openFileDialog2", liste);
+				U.Klick(m, "PbListeOeffnenR_Click");
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 2)));
+				Assert.Equal(new[] { Pfad(u, "b.mp3"), Pfad(u, "a.mp3") }, m.playListR);
+				Assert.Equal(StateFlags.Running, m.audioFileR.State);
+				u.KeineFehler();
+			}
+		}
+
+		#endregion
+
 		#region Hilfen
 
 		/// <summary>Programm mit a.mp3, b.mp3, c.mp3 (je 30 s, Genre Ambient) im eingelesenen Musikordner.</summary>
@@ -353,12 +478,17 @@ namespace MP3Fader.Tests
 		}
 
 		/// <summary>
-		/// Ein Dateidialog, der schon einmal beantwortet wurde, ist dasselbe Formular: für
-		/// Umgebung wieder unbeantwortet machen.
+		/// Bereitet die nächste Antwort im Dateidialog vor: er beginnt im Testordner (sonst in dem,
+		/// den Mono sich vom letzten Lauf gemerkt hat, oder im fehlenden ~/Desktop mit einer
+		/// Meldung), und ein schon einmal beantworteter Dialog (dasselbe Formular) gilt wieder als
+		/// unbeantwortet.
 		/// </summary>
-		static void Nochmal(object besitzer, string dialog)
+		static void Datei(U u, object besitzer, string dialog, string pfad)
 		{
-			((Form)U.Feld(U.Feld(besitzer, dialog), "form", typeof(FileDialog))).Tag = null;
+			FileDialog d = (FileDialog)U.Feld(besitzer, dialog);
+			d.InitialDirectory = u.Ordner;
+			((Form)U.Feld(d, "form", typeof(FileDialog))).Tag = null;
+			u.DateiWahl(pfad);
 		}
 
 		static void Waehle(ListView liste, int index)
@@ -366,6 +496,17 @@ namespace MP3Fader.Tests
 			liste.SelectedItems.Clear();
 			liste.Items[index].Selected = true;
 			liste.Items[index].Focused = true;
+		}
+
+		/// <summary>Der Füllthread hat die n Einträge mit Interpret - Titel aus der Datenbank gezeigt.</summary>
+		static bool Gefuellt(ListView liste, int n)
+		{
+			if (liste.Items.Count != n)
+				return false;
+			foreach (ListViewItem item in liste.Items)
+				if (item.Text != "Niemand - Lange Stille")
+					return false;
+			return true;
 		}
 
 		static HScrollBar Leiste(FrmMain m, string name)
