@@ -369,14 +369,16 @@ namespace MP3Fader.Tests
 				FrmMain m = Starte(u);
 				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3", "c.mp3"));
 				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 3)));
+				U.Rufe(m, "LvPlaylistL_DragDrop", m.LvPlaylistL, Daten(m, "a.mp3", "b.mp3", "c.mp3"));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 6)));
 				U.Klick(m, "PbShuffleL_Click");
-				int[] gespielt = new int[3];
-				for (int i = 0; i < 3; i++) {
+				int[] gespielt = new int[6];
+				for (int i = 0; i < 6; i++) {
 					U.Rufe(m, "vor", Deck.PlayerLeft);
 					gespielt[i] = m.currTitleIndexL;
 				}
 				Array.Sort(gespielt);
-				Assert.Equal(new[] { 0, 1, 2 }, gespielt);
+				Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, gespielt);
 				// alle gespielt: nichts mehr; aus- und wieder einschalten fängt neu an
 				m.audioFileL.CurrentPosition = 7;
 				U.Rufe(m, "vor", Deck.PlayerLeft);
