@@ -469,14 +469,17 @@ namespace MP3Fader
 		/// <param name="e">Funktionsargumente</param>
 		private void MiAbspielen_Click(object sender, System.EventArgs e)
 		{
-			int anzahl = this.LvSuchErgebnis.SelectedItems.Count;
-			if (anzahl == 0) return;
-			string[] pfade = new string[anzahl];
-			for (int i = 0; i < anzahl; i++)
-				pfade[i] = this.holePfad(this.LvSuchErgebnis.SelectedItems[i].Text);
+			ArrayList pfade = new ArrayList();
+			for (int i = 0; i < this.LvSuchErgebnis.SelectedItems.Count; i++)
+			{
+				string pfad = this.holeSpielbarenPfad(this.LvSuchErgebnis.SelectedItems[i].Text);
+				if (pfad != null)
+					pfade.Add(pfad);
+			}
+			if (pfade.Count == 0) return;
 			this.parForm.currTitleIndexL = 0;
 			this.parForm.TmrAnimateDisplayL.Start();
-			this.parForm.fillPlayList(pfade, FrmMain.CurrentPlayer.PlayerLeft);
+			this.parForm.fillPlayList((string[])pfade.ToArray(typeof(string)), FrmMain.CurrentPlayer.PlayerLeft);
 			this.parForm.play(FrmMain.CurrentPlayer.PlayerLeft);
 		}
 		
@@ -501,8 +504,8 @@ namespace MP3Fader
 			int alteAnzahl = liste.Count;
 			for (int i = 0; i < this.LvSuchErgebnis.SelectedItems.Count; i++)
 			{
-				string pfad = this.holePfad(this.LvSuchErgebnis.SelectedItems[i].Text);
-				if (!liste.Contains(pfad))
+				string pfad = this.holeSpielbarenPfad(this.LvSuchErgebnis.SelectedItems[i].Text);
+				if (pfad != null && !liste.Contains(pfad))
 					liste.Add(pfad);
 			}
 			if (liste.Count == alteAnzahl) return;
@@ -520,24 +523,52 @@ namespace MP3Fader
 		/// <returns>Pfad</returns>
 		private string holePfad(string name)
 		{
-			string pfad = null;
-			foreach (string tabelle in new string[] {"Titel", "CDTitel"})
-			{
-				OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-				OleDbCommand cmd = new OleDbCommand("SELECT Pfad FROM " + tabelle + " WHERE Name=@name", con);
-				cmd.Parameters.Add("@name", SqlDbType.VarChar).Value = name;
-				System.Data.DataSet ds = new System.Data.DataSet();
-				con.Open();
-				OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-				da.Fill(ds, "Tabelle");
-				con.Close();
-				if (ds.Tables[0].Rows.Count > 0)
-				{
-					pfad = ds.Tables[0].Rows[0][0].ToString();
-					break;
-				}
-			}
+			string pfad = this.holeWert("SELECT Pfad FROM Titel WHERE Name=@wert", name);
+			if (pfad == null)
+				pfad = this.holeWert("SELECT Pfad FROM CDTitel WHERE Name=@wert", name);
 			return pfad;
+		}
+
+		/// <summary>
+		/// Pfad eines Titels zum Abspielen; liegt er auf einer nicht eingelegten CD, wird wie beim
+		/// Abspielen im Hauptfenster nach ihr gefragt
+		/// </summary>
+		/// <param name="name">Name des Titels</param>
+		/// <returns>Pfad, null wenn der Titel nicht erreichbar ist</returns>
+		private string holeSpielbarenPfad(string name)
+		{
+			string pfad = this.holePfad(name);
+			if (pfad == null || File.Exists(pfad))
+				return pfad;
+			string cdName = this.holeWert("SELECT CDName FROM CDTitel WHERE Pfad=@wert", pfad);
+			if (cdName == null)
+			{
+				MessageBox.Show("Titel kann nicht gefunden werden. Evtl. wurde er\naußerhalb des Managers gelöscht oder umbenannt.", "Hinweis", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return null;
+			}
+			FrmCDHinweis fCDH = new FrmCDHinweis(cdName, this.parForm, pfad, this.parForm.getFilename(pfad));
+			return fCDH.ShowDialog() == DialogResult.OK ? pfad : null;
+		}
+
+		/// <summary>
+		/// Erster Wert einer Abfrage mit dem Parameter @wert
+		/// </summary>
+		/// <param name="sql">Abfrage</param>
+		/// <param name="wert">Wert für @wert</param>
+		/// <returns>Wert, null wenn keine Zeile gefunden wird</returns>
+		private string holeWert(string sql, string wert)
+		{
+			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
+			OleDbCommand cmd = new OleDbCommand(sql, con);
+			cmd.Parameters.Add("@wert", SqlDbType.VarChar).Value = wert;
+			System.Data.DataSet ds = new System.Data.DataSet();
+			con.Open();
+			OleDbDataAdapter da = new OleDbDataAdapter(cmd);
+			da.Fill(ds, "Tabelle");
+			con.Close();
+			if (ds.Tables[0].Rows.Count > 0)
+				return ds.Tables[0].Rows[0][0].ToString();
+			return null;
 		}
 		
 		/// <summary>
