@@ -716,7 +716,7 @@ namespace MP3Fader
             TreeNode node = TvFolders.GetNodeAt(p);
             // While dragging, the node under the cursor is selected, except for the root and
             // "CD-Archiv". TvFolders_DragDrop uses the selected node as the target.
-            if (node != null && node != TvFolders.Nodes[0] && node.Text != "CD-Archiv")
+            if (node != null && node != TvFolders.Nodes[0] && node != TvFolders.Nodes[1])
             {
                 TvFolders.SelectedNode = node;
             }
@@ -734,7 +734,7 @@ namespace MP3Fader
             if (e.Data.GetDataPresent(typeof(ListViewItem[])))
             {
                 if (TvFolders.SelectedNode != TvFolders.Nodes[0] &&
-                    TvFolders.SelectedNode.Text != "CD-Archiv")
+                    TvFolders.SelectedNode != TvFolders.Nodes[1])
                 {
                     ListViewItem[] items = (ListViewItem[])e.Data.GetData(typeof(ListViewItem[]));
                     for (int i = 0; i < items.Length; i++)

@@ -224,6 +224,8 @@ namespace MP3Fader.Tests
 				f = Offen<FrmCopyCD>();
 				((RadioButton)U.Feld(f, "MiCopyDB")).Checked = true;
 				((RadioButton)U.Feld(f, "RbTitel")).Checked = true;
+				// Monos Dateidialog begänne sonst im zuletzt benutzten Ordner (~/.mono/mwf_config), den es nicht mehr geben muss
+				((OpenFileDialog)U.Feld(f, "openFileDialog1")).InitialDirectory = u.Ordner;
 				u.DateiWahl(d);
 				// BtnQuelle ruft BtnCD_Click
 				U.Klick(f, "BtnCD_Click");
@@ -474,6 +476,192 @@ namespace MP3Fader.Tests
 				Assert.Equal(new[] { cd }, main.playListL);
 				Assert.Equal(Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running, main.audioFileL.State);
 				Assert.True(U.Warte(() => main.LvPlaylistL.Items.Count == 1));
+			}
+		}
+
+		// --- Regeln beim Ziehen auf ein Genre ---
+
+		[Fact]
+		public void GenreZiehen_OhneGenreSpeichertLeer_WurzelUndCDArchivNehmenNichts()
+		{
+			using (U u = new U()) {
+				CDTitel(u, "cd1.mp3", "/cdrom/cd1.mp3", "Jemand", "Sampler");
+				FrmMain main = Starte(u);
+				string a = Path.Combine(u.Musik, "Rock", "a.mp3");
+				main.TvFolders.SelectedNode = main.TvFolders.Nodes[0];
+				ListViewItem item = main.LvFiles.Items.Cast<ListViewItem>().First(it => it.Text == "a.mp3");
+				// über dem CD-Archiv (mit Anzahl im Text) bleibt die Wurzel gewählt, auf ihr wird nichts abgelegt
+				Ziehe(main, main.TvFolders, main.TvFolders.Nodes[1], "TvFolders", item);
+				Assert.Equal("Rock", u.Abfrage("SELECT Genre FROM Titel WHERE Name='a.mp3'")[0][0]);
+				Assert.Same(main.TvFolders.Nodes[0], main.TvFolders.SelectedNode);
+				Assert.Equal(17, TagGenre(a));
+
+				// "Ohne Genre": leeres Genre in der Zeile, im Tag die Nummer von "Other"
+				Ziehe(main, main.TvFolders, Knoten(main.TvFolders.Nodes[0], "Ohne Genre (0)"), "TvFolders", item);
+				Assert.Equal("", u.Abfrage("SELECT Genre FROM Titel WHERE Name='a.mp3'")[0][0]);
+				Assert.Equal(12, TagGenre(a));
+				Assert.Contains("Ohne Genre (1)", KnotenTexte(main.TvFolders.Nodes[0]));
+				// die Statistik zählt es unter "Ohne Genre"
+				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 3));
+				ListView lv = (ListView)U.Feld(Offen<FrmStatistik>(), "LvStatistik");
+				u.KeineFehler();
+				Assert.Equal("1", lv.Items.Cast<ListViewItem>().First(it => it.Text == "Ohne Genre").SubItems[1].Text);
+			}
+		}
+
+		// --- Duplikate ---
+
+		// Öffnet die Duplikatsuche (toolBar2 Knopf 4) und sucht; bedienen läuft im offenen Dialog,
+		// danach wird er abgebrochen. BeginInvoke: Monos Zeitgeber feuert nicht, solange eine
+		// Antwort läuft, weitere Dialoge in ihr würden sonst nie beantwortet.
+		static void Duplikatsuche(U u, FrmMain main, Action<FrmSucheGleiche> bedienen)
+		{
+			u.Formular<FrmSucheGleiche>(f => f.BeginInvoke((Action)delegate {
+				U.Klick(f, "BtnSuchen_Click");
+				bedienen(f);
+				f.DialogResult = DialogResult.Cancel;
+			}));
+			U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 4));
+		}
+
+		[Fact]
+		public void Duplikate_NeinBehaeltAlle_OhneDuplikatUndOhneTitel()
+		{
+			using (U u = new U()) {
+				string pop = u.Mp3("ton_128k_44k_js_tag.mp3", "Pop/a.mp3");
+				FrmMain main = Starte(u);
+				List<string> texte = new List<string>();
+				int gefunden = 0;
+				bool nichts = false, alleLoeschen = true;
+				// "alle löschen" mit Nein beantwortet
+				Duplikatsuche(u, main, f => {
+					gefunden = ((ListView)U.Feld(f, "LvSuchErgebnis")).Items.Count;
+					u.Meldung(DialogResult.No, texte);
+					U.Klick(f, "BtnDelAll_Click");
+				});
+				Assert.Equal(3, u.Abfrage("SELECT * FROM Titel").Count);
+				Assert.True(File.Exists(pop));
+				// kein Duplikat mehr
+				u.Db.ExecuteNonQuery("DELETE FROM Titel WHERE Name='a.mp3' AND Pfad LIKE '%Pop%'");
+				Duplikatsuche(u, main, f => {
+					nichts = ((Label)U.Feld(f, "LblNichtsGefunden")).Visible;
+					alleLoeschen = ((Button)U.Feld(f, "BtnDelAll")).Enabled;
+				});
+				// gar keine Titel
+				u.Db.ExecuteNonQuery("DELETE FROM Titel");
+				u.Formular<FrmSucheGleiche>(f => f.BeginInvoke((Action)delegate {
+					U.Klick(f, "BtnSuchen_Click");
+					f.DialogResult = DialogResult.Cancel;
+				}));
+				u.Meldung(DialogResult.OK, texte);
+				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 4));
+				u.KeineFehler();
+				Assert.Equal(1, gefunden);
+				Assert.True(nichts);
+				Assert.False(alleLoeschen);
+				Assert.Equal(2, texte.Count);
+				Assert.StartsWith("Sind Sie sicher", texte[0]);
+				Assert.StartsWith("Es wurde kein Titel gefunden!", texte[1]);
+			}
+		}
+
+		// --- Regeln der eigenen Ordner ---
+
+		[Fact]
+		public void EigeneOrdner_NamenMitAnfuehrungszeichenUndApostroph()
+		{
+			using (U u = new U()) {
+				u.Mp3("stille_64k_22k_mono_tag.mp3", "Don't.mp3");
+				FrmMain main = Starte(u);
+				TreeNode wurzel = main.TvOwnFolders.Nodes[0];
+				U.Klick(main, "PbBtnEigene_Click");
+				LegeOrdnerAn(main, "Rock'n \"Roll\"", "Leer");
+
+				// Titel mit Apostroph hinzufügen
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Rock'n \"Roll\" (0)");
+				U.Klick(main, "MiAddTitles_Click_1");
+				FrmOwnFolder f = Offen<FrmOwnFolder>();
+				U.Klick(main, "PbBtnGenre_Click");
+				main.TvFolders.SelectedNode = main.TvFolders.Nodes[0];
+				ZieheInListe(f, main.LvFiles.Items.Cast<ListViewItem>().Where(it => it.Text != "b.mp3").ToArray());
+				U.Klick(f, "BtnOK_Click");
+				U.Klick(main, "PbBtnEigene_Click");
+				Assert.Equal(new[] { "Rock'n \"Roll\" (2)", "Leer (0)" }, KnotenTexte(wurzel));
+
+				// durchsehen, einen Titel wieder herausnehmen
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Rock'n \"Roll\" (2)");
+				Assert.Equal(new[] { "Don't.mp3", "a.mp3" }, Texte(main.LvFiles));
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Rock'n \"Roll\" (2)");
+				U.Klick(main, "MiAddTitles_Click_1");
+				f = Offen<FrmOwnFolder>();
+				ListView liste = (ListView)U.Feld(f, "LvList");
+				Rectangle r = liste.Items.Cast<ListViewItem>().First(it => it.Text == "Don't.mp3").Bounds;
+				U.Rufe(f, "LvList_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0));
+				U.Klick(f, "MiDelete_Click");
+				U.Klick(f, "BtnOK_Click");
+				Assert.Equal(new[] { "Rock'n \"Roll\" (1)", "Leer (0)" }, KnotenTexte(wurzel));
+
+				// umbenennen und auf den anderen Ordner ziehen
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Leer (0)");
+				u.Formular<FrmRenameFolder>(d => {
+					((TextBox)U.Feld(d, "TbNeuerName")).Text = "O'Neil \"Best\"";
+					U.Klick(d, "BtnOK_Click");
+				});
+				U.Klick(main, "MiOrdnerUmbenennen_Click");
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Rock'n \"Roll\" (1)");
+				Ziehe(main, main.TvOwnFolders, Knoten(wurzel, "O'Neil \"Best\" (0)"), "TvOwnFolders", main.LvFiles.Items[0]);
+				Assert.Equal(new[] { "Rock'n \"Roll\" (0)", "O'Neil \"Best\" (1)" }, KnotenTexte(wurzel));
+
+				// löschen
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "O'Neil \"Best\" (1)");
+				u.Meldung(DialogResult.Yes);
+				U.Klick(main, "MiDeleteFolder_Click_1");
+
+				u.KeineFehler();
+				Assert.Equal(new[] { "Rock'n \"Roll\" (0)" }, KnotenTexte(wurzel));
+				Assert.Equal(0, u.Abfrage("SELECT * FROM OwnTitel").Count);
+			}
+		}
+
+		[Fact]
+		public void EigeneOrdner_OhneNameOhneOrdnerwahlUndNeinAendernNichts()
+		{
+			using (U u = new U()) {
+				FrmMain main = Starte(u);
+				TreeNode wurzel = main.TvOwnFolders.Nodes[0];
+				U.Klick(main, "PbBtnEigene_Click");
+				// leerer Name legt nichts an; ohne gewählten Ordner wird nichts abgelegt
+				U.Klick(main, "MiCreateFolder_Click_1");
+				FrmOwnFolder f = Offen<FrmOwnFolder>();
+				U.Klick(f, "BtnCreateFolder_Click");
+				((TextBox)U.Feld(f, "TbFolderName")).Text = "Party";
+				U.Klick(f, "BtnCreateFolder_Click");
+				U.Klick(main, "PbBtnGenre_Click");
+				main.TvFolders.SelectedNode = main.TvFolders.Nodes[0];
+				ZieheInListe(f, main.LvFiles.Items[0]);
+				Assert.Equal(0, ((ListView)U.Feld(f, "LvList")).Items.Count);
+				U.Klick(f, "BtnOK_Click");
+				U.Klick(main, "PbBtnEigene_Click");
+				Assert.Equal(new[] { "Party (0)" }, KnotenTexte(wurzel));
+
+				// Umbenennen mit leerem Namen bleibt offen, Abbrechen lässt den Namen
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Party (0)");
+				bool offen = false;
+				u.Formular<FrmRenameFolder>(d => {
+					((TextBox)U.Feld(d, "TbNeuerName")).Text = "";
+					U.Klick(d, "BtnOK_Click");
+					offen = d.DialogResult == DialogResult.None;
+					d.DialogResult = DialogResult.Cancel;
+				});
+				U.Klick(main, "MiOrdnerUmbenennen_Click");
+				// Löschen mit Nein
+				u.Meldung(DialogResult.No);
+				U.Klick(main, "MiDeleteFolder_Click_1");
+
+				u.KeineFehler();
+				Assert.True(offen);
+				Assert.Equal(new[] { "Party (0)" }, KnotenTexte(wurzel));
+				Assert.Equal(1, u.Abfrage("SELECT * FROM OwnGenres").Count);
 			}
 		}
 	}
