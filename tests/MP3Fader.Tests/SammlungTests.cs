@@ -170,14 +170,17 @@ namespace MP3Fader.Tests
 				FrmMain main = Starte(u);
 				string[] gefunden = null;
 				bool rot = false;
+				int nachEinzeln = 0;
 				u.Formular<FrmSucheGleiche>(f => f.BeginInvoke((Action)delegate {
 					U.Klick(f, "BtnSuchen_Click");
 					ListView lv = (ListView)U.Feld(f, "LvSuchErgebnis");
 					gefunden = Texte(lv);
 					// die erste gelistete Kopie löschen, dann alle übrigen
 					lv.Items[0].Selected = true;
+					string erste = (string)((System.Collections.ArrayList)U.Feld(f, "AlPfade"))[0];
 					U.Klick(f, "MiLoeschen_Click");
 					rot = lv.Items[0].BackColor == Color.Red;
+					nachEinzeln = (File.Exists(erste) ? 1 : 0) + u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3'").Count;
 					u.Meldung(DialogResult.Yes);
 					U.Klick(f, "BtnDelAll_Click");
 				}));
@@ -186,6 +189,8 @@ namespace MP3Fader.Tests
 				u.KeineFehler();
 				Assert.Equal(new[] { "a.mp3", "a.mp3" }, gefunden);
 				Assert.True(rot);
+				// die gelöschte Kopie ist weg, zwei Zeilen bleiben bis "alle löschen"
+				Assert.Equal(2, nachEinzeln);
 				// eine Kopie bleibt, in der Datenbank und auf der Platte
 				Assert.Equal(1, u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3'").Count);
 				string bleibt = (string)u.Abfrage("SELECT Pfad FROM Titel WHERE Name='a.mp3'")[0][0];
