@@ -26,6 +26,7 @@ namespace MP3Fader.Tests
 		public readonly string Musik;
 		public readonly Datenbank Db;
 		public FrmMain Main;
+		readonly List<FrmMain> gestartet = new List<FrmMain>();
 		/// <summary>Titel (Fenstertext) der Dialoge, für die keine Antwort vorgesehen war.</summary>
 		public readonly List<string> Unerwartet = new List<string>();
 
@@ -176,6 +177,7 @@ namespace MP3Fader.Tests
 		public FrmMain Starte()
 		{
 			Main = new FrmMain();
+			gestartet.Add(Main);
 			Main.Show();
 			Pumpe();
 			return Main;
@@ -271,6 +273,13 @@ namespace MP3Fader.Tests
 		{
 			zeitgeber.Stop();
 			zeitgeber.Dispose();
+			// die Player laufen sonst weiter und melden ihr Titelende in einem späteren Test
+			foreach (FrmMain m in gestartet) {
+				if (m.audioFileL != null)
+					m.audioFileL.Stop();
+				if (m.audioFileR != null)
+					m.audioFileR.Stop();
+			}
 			foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
 				f.Dispose();
 			Pumpe(50);
