@@ -552,14 +552,7 @@ namespace MP3Fader.Tests
 		/// <summary>Späterer Start mit musikordner, der beim Start eingelesen wird (LoadMOrd y); Demo-Hinweis mit OK.</summary>
 		static FrmMain starte(U u, string musikordner)
 		{
-			XmlManager.XmlSettings s = new XmlManager.XmlSettings("Einstellungen.xml");
-			s.writeElementValue("ShowWillkommen", "n");
-			s.writeElementValue("Musikordner", musikordner);
-			s.writeElementValue("LoadMOrd", "y");
-			u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
-			FrmMain main = u.Starte();
-			u.KeineFehler();
-			return main;
+			return u.StarteMitMusikordner(musikordner);
 		}
 
 		/// <summary>Eine "CD": Ordner name mit x.mp3 und Teil2/y.mp3 (so viele, wie Daten gegeben sind).</summary>

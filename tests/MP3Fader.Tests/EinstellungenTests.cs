@@ -159,14 +159,7 @@ namespace MP3Fader.Tests
 		{
 			u.Mp3("ton_128k_44k_js_tag.mp3", "a.mp3");
 			u.Mp3("stille_64k_22k_mono_tag.mp3", "b.mp3");
-			u.Formular<FrmWillkommen>(f => f.DialogResult = DialogResult.OK);
-			u.Formular<FrmLoadMusikordner>(f => {
-				((TextBox)U.Feld(f, "TbMusikordner")).Text = u.Musik;
-				U.Klick(f, "BtnOK_Click");
-			});
-			FrmMain main = u.Starte();
-			u.KeineFehler();
-			return main;
+			return u.StarteErstmals();
 		}
 
 		static CheckBox Box(Form f, string name)

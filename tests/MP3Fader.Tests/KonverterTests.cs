@@ -269,14 +269,7 @@ namespace MP3Fader.Tests
 		static FrmMain Starte(U u)
 		{
 			u.Mp3("ton_128k_44k_js_tag.mp3", "a.mp3");
-			u.Formular<FrmWillkommen>(f => f.DialogResult = DialogResult.OK);
-			u.Formular<FrmLoadMusikordner>(f => {
-				((TextBox)U.Feld(f, "TbMusikordner")).Text = u.Musik;
-				U.Klick(f, "BtnOK_Click");
-			});
-			FrmMain main = u.Starte();
-			u.KeineFehler();
-			return main;
+			return u.StarteErstmals();
 		}
 
 		/// <summary>Drückt den Knopf von toolBar5 und gibt das geöffnete Formular zurück.</summary>

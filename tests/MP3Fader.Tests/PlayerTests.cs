@@ -445,16 +445,7 @@ namespace MP3Fader.Tests
 		{
 			foreach (string name in new[] { "a.mp3", "b.mp3", "c.mp3" })
 				u.Mp3("stille_30s_8k_tag.mp3", name);
-			XmlManager.XmlSettings einstellungen = new XmlManager.XmlSettings("Einstellungen.xml");
-			einstellungen.writeElementValue("ShowWillkommen", "n");
-			einstellungen.writeElementValue("LoadMOrd", "y");
-			einstellungen.writeElementValue("Musikordner", u.Musik);
-			u.Formular<FrmDemoHinweis>(f => {
-				if (hinweis != null)
-					hinweis();
-				f.DialogResult = DialogResult.OK;
-			});
-			FrmMain m = u.Starte();
+			FrmMain m = u.StarteMitMusikordner(u.Musik, hinweis);
 			foreach (TreeNode genre in m.TvFolders.Nodes[0].Nodes)
 				if (genre.Text == "Ambient (3)")
 					m.TvFolders.SelectedNode = genre;

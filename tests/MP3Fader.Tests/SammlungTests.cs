@@ -19,13 +19,7 @@ namespace MP3Fader.Tests
 		{
 			u.Mp3("ton_128k_44k_js_tag.mp3", "Rock/a.mp3");
 			u.Mp3("stille_64k_22k_mono_tag.mp3", "b.mp3");
-			new XmlManager.XmlSettings("Einstellungen.xml").writeElementValue("ShowWillkommen", "n");
-			new XmlManager.XmlSettings("Einstellungen.xml").writeElementValue("LoadMOrd", "y");
-			new XmlManager.XmlSettings("Einstellungen.xml").writeElementValue("Musikordner", u.Musik);
-			u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
-			FrmMain main = u.Starte();
-			u.KeineFehler();
-			return main;
+			return u.StarteMitMusikordner(u.Musik);
 		}
 
 		static TreeNode Knoten(TreeNode eltern, string text)

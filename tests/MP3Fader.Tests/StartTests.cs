@@ -16,14 +16,8 @@ namespace MP3Fader.Tests
 			using (U u = new U("ShowWillkommen", "y")) {
 				u.Mp3("ton_128k_44k_js_tag.mp3", "Rock/a.mp3");
 				u.Mp3("stille_64k_22k_mono_tag.mp3", "b.mp3");
-				u.Formular<FrmWillkommen>(f => f.DialogResult = DialogResult.OK);
-				u.Formular<FrmLoadMusikordner>(f => {
-					((TextBox)U.Feld(f, "TbMusikordner")).Text = u.Musik;
-					U.Klick(f, "BtnOK_Click");
-				});
-				FrmMain main = u.Starte();
+				FrmMain main = u.StarteErstmals();
 
-				u.KeineFehler();
 				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
 				Assert.Equal("Musik (Musikordner) (2)", main.TvFolders.Nodes[0].Text);
 				Assert.Contains("Rock (1)", NodeTexte(main.TvFolders.Nodes[0]));

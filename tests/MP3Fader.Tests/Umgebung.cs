@@ -183,6 +183,36 @@ namespace MP3Fader.Tests
 			return Main;
 		}
 
+		/// <summary>Erster Start: Willkommen, dann den Musikordner Musik wählen und einlesen.</summary>
+		public FrmMain StarteErstmals()
+		{
+			Formular<FrmWillkommen>(f => f.DialogResult = DialogResult.OK);
+			Formular<FrmLoadMusikordner>(f => {
+				((TextBox)Feld(f, "TbMusikordner")).Text = Musik;
+				Klick(f, "BtnOK_Click");
+			});
+			FrmMain main = Starte();
+			KeineFehler();
+			return main;
+		}
+
+		/// <summary>Späterer Start, der den Musikordner neu einliest (LoadMOrd y); beimHinweis läuft im Demo-Hinweis.</summary>
+		public FrmMain StarteMitMusikordner(string musikordner, Action beimHinweis = null)
+		{
+			XmlManager.XmlSettings s = new XmlManager.XmlSettings("Einstellungen.xml");
+			s.writeElementValue("ShowWillkommen", "n");
+			s.writeElementValue("Musikordner", musikordner);
+			s.writeElementValue("LoadMOrd", "y");
+			Formular<FrmDemoHinweis>(f => {
+				if (beimHinweis != null)
+					beimHinweis();
+				f.DialogResult = DialogResult.OK;
+			});
+			FrmMain main = Starte();
+			KeineFehler();
+			return main;
+		}
+
 		/// <summary>Lässt die Nachrichtenschleife laufen, bis die Bedingung gilt (höchstens ms).</summary>
 		public static bool Warte(Func<bool> bis, int ms = 5000)
 		{
