@@ -191,7 +191,7 @@ namespace MP3Fader
 		#endregion
 
 		/// <summary>
-		/// Berechnet den Key aus Benutzername und E-Mail wie FrmMain_Load und vergleicht ihn mit
+		/// Berechnet den Key aus Benutzername und E-Mail wie FrmMain_Load (berechneKey) und vergleicht ihn mit
 		/// der Eingabe. Nur bei Gleichheit werden die Werte unter HKCU\Software\MP3Fader gespeichert
 		/// und das Fenster mit OK geschlossen; sonst bleibt es offen.
 		/// </summary>
@@ -206,25 +206,7 @@ namespace MP3Fader
 			// gilt als falscher Key.
 			try
 			{
-				int userL = username.Length;
-				int usern = username.IndexOf("n");
-				int usera = username.IndexOf("a");
-				int spc = username.IndexOf(" ");
-				
-				int emailL = email.Length;
-				int emailf = email.IndexOf("f");
-				int emailb = email.IndexOf("b");
-				int emailw = email.IndexOf("w");
-				int emailspc = email.IndexOf(" ");
-				
-				int first = (emailf * 1832 + 9) / 7;
-				int second = first + emailb / emailL * usera;
-				int third = second + 4 * emailb;
-				int four = first / userL * 13;
-				int divider = userL + emailL * 43 + userL;
-				
-				demostr = third.ToString() + userL + usern + emailw + usera + spc + "s2ge";
-				demostr = demostr + second + four + emailw + second + divider + emailL;
+				demostr = FrmMain.berechneKey(username, email);
 			}
 			catch
 			{

@@ -187,30 +187,7 @@ namespace MP3Fader
 					this.name = username;
 					sk1.Close();
 					rk.Close();
-                    string demostr = null;
-					
-					int userL = username.Length;
-					int usern = username.IndexOf("n");
-					int usera = username.IndexOf("a");
-					int spc = username.IndexOf(" ");
-					
-					int emailL = email.Length;
-					int emailf = email.IndexOf("f");
-					int emailb = email.IndexOf("b");
-					int emailw = email.IndexOf("w");
-					int emailspc = email.IndexOf(" ");
-					
-					// Every value below is derived from character positions and lengths of the
-					// user name and email, so a change to any operand or its order changes the
-					// expected string.
-					int first = (emailf * 1832 + 9) / 7;
-					int second = first + emailb / emailL * usera;
-					int third = second + 4 * emailb;
-					int four = first / userL * 13;
-					int divider = userL + emailL * 43 + userL;
-					
-					demostr = third.ToString() + userL + usern + emailw + usera + spc + "s2ge";
-					demostr = demostr + second + four + emailw + second + divider + emailL;
+                    string demostr = berechneKey(username, email);
 
 					// The stored ATK value must equal the string built from the registered user
 					// name and email; any mismatch switches the form into demo mode after showing
@@ -237,6 +214,38 @@ namespace MP3Fader
 				this.loadPanelSettings();
 			}
 		}// Ende FrmMain_Load
+		/// <summary>
+		/// Der Key zu Benutzername und E-Mail (auch FrmKey prüft damit). Ein leerer Name oder
+		/// eine leere E-Mail wirft (Division durch 0).
+		/// </summary>
+		public static string berechneKey(string username, string email)
+		{
+			string demostr = null;
+			
+			int userL = username.Length;
+			int usern = username.IndexOf("n");
+			int usera = username.IndexOf("a");
+			int spc = username.IndexOf(" ");
+			
+			int emailL = email.Length;
+			int emailf = email.IndexOf("f");
+			int emailb = email.IndexOf("b");
+			int emailw = email.IndexOf("w");
+			int emailspc = email.IndexOf(" ");
+			
+			// Every value below is derived from character positions and lengths of the
+			// user name and email, so a change to any operand or its order changes the
+			// expected string.
+			int first = (emailf * 1832 + 9) / 7;
+			int second = first + emailb / emailL * usera;
+			int third = second + 4 * emailb;
+			int four = first / userL * 13;
+			int divider = userL + emailL * 43 + userL;
+			
+			demostr = third.ToString() + userL + usern + emailw + usera + spc + "s2ge";
+			demostr = demostr + second + four + emailw + second + divider + emailL;
+			return demostr;
+		}
 		public void loadPanelSettings()
 		{
 			XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
