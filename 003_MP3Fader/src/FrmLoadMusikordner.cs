@@ -212,52 +212,11 @@ namespace MP3Fader
 		/// </summary>
 		private void BtnOK_Click(object sender, System.EventArgs e)
 		{
-			try
+			if(parForm.musikordnerEinlesen(TbMusikordner.Text))
 			{
-				XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
-				// LoadMOrd "y" während des Einlesens, damit createVirtualFolders die Tags liest.
-				mySettings.writeElementValue("LoadMOrd","y");
-				parForm.setMusikordner(TbMusikordner.Text);
-				parForm.AlGenre.Clear();
-				parForm.AlGenre.Add("Ohne Genre");
-				parForm.loadMusikordner();
-				parForm.clearDB();
-				parForm.getAllFiles(parForm.dir);
-				parForm.loadMOrdner = parForm.checkLoadMOrdner();
-				parForm.createVirtualFolders();
-				if(parForm.frmLoading != null)
-				{
-					parForm.frmLoading.Dispose();
-					parForm.formCount = 0;
-				}
-				parForm.TvFolders.Focus();
-				if(parForm.TvFolders.Nodes[0].Nodes.Count > 0)
-					parForm.TvFolders.SelectedNode = parForm.TvFolders.Nodes[0].Nodes[0];
-				parForm.currNode = parForm.TvFolders.SelectedNode;
-
-				string queryString = "SELECT COUNT(*) FROM CDTitel";
-				DataSet ds = new DataSet(); 
-
-				parForm.db.ExecuteQuery(ref ds,queryString);
-				
-				// Anzahl der Titel
-				int allTitels = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
-				if(allTitels > 0)
-					parForm.createVirtualCDFolders(); 
-				mySettings.writeElementValue("LoadMOrd","n");
-
 				// Willkommen nur beim ersten Start
-				mySettings.writeElementValue("ShowWillkommen","n");
+				new XmlManager.XmlSettings("Einstellungen.xml").writeElementValue("ShowWillkommen","n");
 				this.DialogResult = DialogResult.OK;
-			}
-			catch(Exception ex)
-			{
-				MessageBox.Show(ex.Message,"Fehler");
-				if(parForm.frmLoading != null)
-				{
-					parForm.frmLoading.Dispose();
-					parForm.formCount = 0;
-				}
 			}
 		}
 	}

@@ -827,46 +827,53 @@ namespace MP3Fader
 		{
 			FolderBrowserDialog fbresult = new FolderBrowserDialog();
 			fbresult.ShowNewFolderButton = true;
+			if(fbresult.ShowDialog() == DialogResult.OK)
+				musikordnerEinlesen(fbresult.SelectedPath);
+		}
+		/// <summary>
+		/// Reads the chosen music folder in; true when it succeeded (also used by the first start,
+		/// FrmLoadMusikordner).
+		/// </summary>
+		public bool musikordnerEinlesen(string pfad)
+		{
 			try
 			{
-				if(fbresult.ShowDialog() == DialogResult.OK)
+				XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
+				// LoadMOrd is set to "y" so the scan and createVirtualFolders take the
+				// file-access path, then reset to "n" at the end so the next start loads from
+				// the database.
+				mySettings.writeElementValue("LoadMOrd","y");
+				this.setMusikordner(pfad);
+				this.AlGenre.Clear();
+				this.AlGenre.Add("Ohne Genre");
+				this.loadMusikordner();
+				this.clearDB();
+				this.getAllFiles(dir);					
+				// loadMOrdner must be refreshed before createVirtualFolders, which only reads
+				// tags when it is true.
+				this.loadMOrdner = checkLoadMOrdner();
+				this.createVirtualFolders();
+				if(this.frmLoading != null)
 				{
-					XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
-					// LoadMOrd is set to "y" so the scan and createVirtualFolders take the
-					// file-access path, then reset to "n" at the end so the next start loads from
-					// the database.
-					mySettings.writeElementValue("LoadMOrd","y");
-					this.setMusikordner(fbresult.SelectedPath);
-					this.AlGenre.Clear();
-					this.AlGenre.Add("Ohne Genre");
-					this.loadMusikordner();
-					this.clearDB();
-					this.getAllFiles(dir);					
-					// loadMOrdner must be refreshed before createVirtualFolders, which only reads
-					// tags when it is true.
-					this.loadMOrdner = checkLoadMOrdner();
-					this.createVirtualFolders();
-					if(this.frmLoading != null)
-					{
-						frmLoading.Dispose();
-						this.formCount = 0;
-					}
-					this.TvFolders.Focus();
-					if(this.TvFolders.Nodes[0].Nodes.Count > 0)
-						this.TvFolders.SelectedNode = this.TvFolders.Nodes[0].Nodes[0];
-					this.currNode = this.TvFolders.SelectedNode;
-
-					string queryString = "SELECT COUNT(*) FROM CDTitel";
-					DataSet ds = new DataSet(); 
-
-					db.ExecuteQuery(ref ds,queryString);
-				
-					// Anzahl der Titel
-					int allTitels = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
-					if(allTitels > 0)
-						this.createVirtualCDFolders(); 
-					mySettings.writeElementValue("LoadMOrd","n");
+					frmLoading.Dispose();
+					this.formCount = 0;
 				}
+				this.TvFolders.Focus();
+				if(this.TvFolders.Nodes[0].Nodes.Count > 0)
+					this.TvFolders.SelectedNode = this.TvFolders.Nodes[0].Nodes[0];
+				this.currNode = this.TvFolders.SelectedNode;
+
+				string queryString = "SELECT COUNT(*) FROM CDTitel";
+				DataSet ds = new DataSet(); 
+
+				db.ExecuteQuery(ref ds,queryString);
+				
+				// Anzahl der Titel
+				int allTitels = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+				if(allTitels > 0)
+					this.createVirtualCDFolders(); 
+				mySettings.writeElementValue("LoadMOrd","n");
+				return true;
 			}
 			catch(Exception ex)
 			{
@@ -878,6 +885,7 @@ namespace MP3Fader
 					frmLoading.Dispose();
 					this.formCount = 0;
 				}
+				return false;
 			}
 		}
         /// <summary>
