@@ -56,11 +56,21 @@ namespace MP3Fader
 		/// after any failure.
 		/// </summary>
 		public int ExecuteQuery(ref DataSet ds, string sql)
+		{
+			return ExecuteQuery(ref ds, sql, null, null);
+		}
+		/// <summary>
+		/// Wie ExecuteQuery(ds, sql), dazu ein Text für den Parameter name (z. B. "@name") in sql;
+		/// name null: ohne Parameter.
+		/// </summary>
+		public int ExecuteQuery(ref DataSet ds, string sql, string name, string wert)
 		{	
 			try
 			{
 				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
 				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
+				if(name != null)
+					Cmd.Parameters.Add(name, SqlDbType.VarChar).Value = wert;
 				OleConnection.Open();	
 				int counter=Cmd.ExecuteNonQuery();
 				OleDbDataAdapter da = new OleDbDataAdapter(Cmd); 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Data;
-using System.Data.OleDb;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -218,15 +217,8 @@ namespace MP3Fader
 		/// <returns>Pfad, null wenn kein Eintrag vorhanden ist</returns>
 		private string holePfad(string name)
 		{
-			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-			OleDbCommand cmd = new OleDbCommand("SELECT Pfad FROM CDTitel WHERE Name=@name", con);
-			cmd.Parameters.Add("@name", SqlDbType.VarChar).Value = name;
 			DataSet ds = new DataSet();
-			con.Open();
-			OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-			da.Fill(ds, "Tabelle");
-			con.Close();
-			if(ds.Tables[0].Rows.Count > 0)
+			if(new Datenbank(Application.StartupPath + @"\DBMP3.mdb").ExecuteQuery(ref ds, "SELECT Pfad FROM CDTitel WHERE Name=@name", "@name", name) > 0)
 				return ds.Tables[0].Rows[0][0].ToString();
 			return null;
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -555,14 +554,8 @@ namespace MP3Fader
 		/// </summary>
 		private void FrmCDID3_Load(object sender, System.EventArgs e)
 		{
-			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-			OleDbCommand cmd = new OleDbCommand("SELECT * FROM CDTitel WHERE Name=@name", con);
-			cmd.Parameters.Add("@name", SqlDbType.VarChar).Value = this.name;
 			DataSet ds = new DataSet();
-			con.Open();
-			OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-			da.Fill(ds, "Tabelle");
-			con.Close();
+			new Datenbank(Application.StartupPath + @"\DBMP3.mdb").ExecuteQuery(ref ds, "SELECT * FROM CDTitel WHERE Name=@name", "@name", this.name);
 
 			// Spalten von CDTitel: 0 Name, 1 Pfad, 2 Genre, 3 einfuegeDatum, 4 Titel, 5 Interpret,
 			// 6 Albumtitel, 7 Jahr, 8 Samplerate, 9 Bitrate, 10 KanalModus, 11 Dauer, 12 CDName,

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.OleDb;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -238,15 +237,8 @@ namespace MP3Fader
 		/// <returns>Anzahl</returns>
 		private int zaehle(string sql, string genre)
 		{
-			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-			OleDbCommand cmd = new OleDbCommand(sql, con);
-			if(genre != null)
-				cmd.Parameters.Add("@genre", SqlDbType.VarChar).Value = genre;
 			DataSet ds = new DataSet();
-			con.Open();
-			OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-			da.Fill(ds, "Tabelle");
-			con.Close();
+			new Datenbank(Application.StartupPath + @"\DBMP3.mdb").ExecuteQuery(ref ds, sql, genre == null ? null : "@genre", genre);
 			return Convert.ToInt32(ds.Tables[0].Rows[0][0]);
 		}
 

@@ -5,7 +5,6 @@ namespace MP3Fader
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Data;
-	using System.Data.OleDb;
 	using System.Collections;
 	using System.IO;
 	using XmlManager;
@@ -558,15 +557,8 @@ namespace MP3Fader
 		/// <returns>Wert, null wenn keine Zeile gefunden wird</returns>
 		private string holeWert(string sql, string wert)
 		{
-			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-			OleDbCommand cmd = new OleDbCommand(sql, con);
-			cmd.Parameters.Add("@wert", SqlDbType.VarChar).Value = wert;
 			System.Data.DataSet ds = new System.Data.DataSet();
-			con.Open();
-			OleDbDataAdapter da = new OleDbDataAdapter(cmd);
-			da.Fill(ds, "Tabelle");
-			con.Close();
-			if (ds.Tables[0].Rows.Count > 0)
+			if (this.db.ExecuteQuery(ref ds, sql, "@wert", wert) > 0)
 				return ds.Tables[0].Rows[0][0].ToString();
 			return null;
 		}
