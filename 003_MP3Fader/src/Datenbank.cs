@@ -28,14 +28,17 @@ namespace MP3Fader
 		}
 		/// <summary>
 		/// Returns the number of affected rows, or -1 on failure, showing the error text in a
-		/// message box first.
+		/// message box first. parameter: Paare aus Name und Text (z. B. "@name", "a.mp3") für
+		/// die Parameter in sql.
 		/// </summary>
-		public int ExecuteNonQuery(string sql)
+		public int ExecuteNonQuery(string sql, params string[] parameter)
 		{	
 			try
 			{
 				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
 				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
+				for(int i=0; i+1<parameter.Length; i+=2)
+					Cmd.Parameters.Add(parameter[i], SqlDbType.VarChar).Value = parameter[i+1];
 				OleConnection.Open();	
 				int counter=Cmd.ExecuteNonQuery();
 				OleConnection.Close();

@@ -536,6 +536,10 @@ namespace MP3Fader
 				}
 			}
 			parForm.insertInDB(currDir.FullName);
+			// With copying, the new rows point at the copies in the chosen folder.
+			if(copyOnHDD)
+				for(int i = 0; i < files.Length; i++)
+					db.ExecuteNonQuery("UPDATE Titel SET Pfad=@kopie WHERE Pfad=@quelle", "@kopie", diskPath + "\\" + files[i].Name, "@quelle", files[i].FullName);
 			insertGenres(currDir);
 			parForm.loadWithoutFileAccess();
 			foreach(DirectoryInfo dirInfo in currDir.GetDirectories())
@@ -598,7 +602,7 @@ namespace MP3Fader
 				
 				strInsert = "INSERT INTO Titel(Name,Pfad,Genre,einfuegeDatum,Titel,Interpret,Albumtitel,Jahr,Samplerate,Bitrate,KanalModus,Dauer,Kommentar,FSize) VALUES(\"" 
 					+ f.Name + "\",\""
-					+ f.FullName + "\",\"" 
+					+ (copyOnHDD ? diskPath + "\\" + f.Name : f.FullName) + "\",\"" 
 					+ strGenre + "\",\"" 
 					+ System.DateTime.Now + "\",\"" 
 					+ strTitel + "\",\"" 

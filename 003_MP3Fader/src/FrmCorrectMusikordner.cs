@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 
 namespace MP3Fader
@@ -94,7 +95,7 @@ namespace MP3Fader
 			this.BtnDurchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnDurchsuchen.Location = new System.Drawing.Point(312, 136);
 			this.BtnDurchsuchen.Name = "BtnDurchsuchen";
-			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 24);
 			this.BtnDurchsuchen.TabIndex = 1;
 			this.BtnDurchsuchen.Text = "Durchsuchen";
 			this.BtnDurchsuchen.Click += new System.EventHandler(this.BtnDurchsuchen_Click);
@@ -215,11 +216,31 @@ namespace MP3Fader
 		}
 
 		/// <summary>
-		/// Speichert den neuen Ort als Musikordner. BtnOK hat DialogResult OK.
+		/// Speichert den neuen Ort als Musikordner und setzt die gespeicherten Pfade der Titel
+		/// unter dem alten Musikordner (Titel und OwnTitel) an dieselbe Stelle unter dem neuen.
+		/// BtnOK hat DialogResult OK.
 		/// </summary>
 		private void BtnOK_Click(object sender, System.EventArgs e)
 		{
 			XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
+			string alt = mySettings.getElementValue("Startverhalten/Musikordner");
+			if(alt != null && alt.Length > 0)
+			{
+				alt = alt.TrimEnd('\\', '/');
+				Datenbank db = new Datenbank(Application.StartupPath + "\\DBMP3.mdb");
+				foreach(string tabelle in new string[] { "Titel", "OwnTitel" })
+				{
+					DataSet ds = new DataSet();
+					db.ExecuteQuery(ref ds, "SELECT Pfad FROM " + tabelle);
+					foreach(DataRow zeile in ds.Tables[0].Rows)
+					{
+						string pfad = zeile[0].ToString();
+						if(pfad.StartsWith(alt + "\\") || pfad.StartsWith(alt + "/"))
+							db.ExecuteNonQuery("UPDATE " + tabelle + " SET Pfad=@neu WHERE Pfad=@alt",
+								"@neu", TbMusikordner.Text.TrimEnd('\\', '/') + pfad.Substring(alt.Length), "@alt", pfad);
+					}
+				}
+			}
 			mySettings.writeElementValue("Musikordner",TbMusikordner.Text);
 		}
 	}

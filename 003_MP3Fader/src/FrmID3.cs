@@ -671,10 +671,9 @@ namespace MP3Fader
                             FileCommands.updateMP3Tag(ref mp3);
 
                             //ResultSet
-                            string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(parForm.LvFiles.FocusedItem.Text) + "\"";
+                            string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(name) + "\"";
 
-                            // The row is found through the item focused in the main list, so that
-                            // item must be the file this dialog shows.
+                            // The row is found through the name this dialog shows (TbName).
                             db.ExecuteQuery(ref ds, sql);
                             //Editierbare MP3-Dateien initialisieren
                             this.mp3Info = new MpegAudioFile();
@@ -923,7 +922,7 @@ namespace MP3Fader
                     FileCommands.updateMP3Tag(ref mp3);
 
                     //ResultSet
-                    string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(parForm.LvFiles.FocusedItem.Text) + "\"";
+                    string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(name) + "\"";
 
                     db.ExecuteQuery(ref ds, sql);
                     //Editierbare MP3-Dateien initialisieren

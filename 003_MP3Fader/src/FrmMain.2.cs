@@ -360,13 +360,22 @@ namespace MP3Fader
 			else
 			{
 				this.createVirtualFoldersWithoutFileAccess();
+				// fillTree empties the CD archive part; it is rebuilt from CDTitel of the current
+				// database (no genres when it is empty).
+				DataSet dsCD = new DataSet();
+				db.ExecuteQuery(ref dsCD, "SELECT COUNT(*) FROM CDTitel");
+				this.AlCDGenre.Clear();
+				if(Convert.ToInt32(dsCD.Tables[0].Rows[0][0]) > 0)
+					this.createVirtualCDFolders();
+				else
+					this.fillCDTree();
 				this.TvFolders.Nodes[0].Expand();
 				Cursor.Current = Cursors.Default;
 				TvFolders.EndUpdate();
 				this.TvFolders.Focus();
-				// lastSelNode restores the previous genre selection; -1 selects the first genre
-				// node.
-				if(this.lastSelNode > -1)
+				// lastSelNode restores the previous genre selection; -1, or a genre that is gone,
+				// selects the first genre node.
+				if(this.lastSelNode > -1 && this.lastSelNode < TvFolders.Nodes[0].Nodes.Count)
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[this.lastSelNode];
 				else
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
@@ -945,17 +954,17 @@ namespace MP3Fader
 
 			int iG = this.AlCDGenre.Count;
 			string sGenre;
+			DataSet ds = new DataSet();
+			string queryString = "SELECT COUNT(*) FROM CDTitel";
+			db.ExecuteQuery(ref ds,queryString);
+			string iToST = ds.Tables[0].Rows[0][0].ToString();
+			// The CD root label shows the current number of CD titles, as the music root does,
+			// also when the archive is empty.
+			TvFolders.Nodes[1].Text = "CD-Archiv (" +iToST+ ")";
 			if(iG > 0)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				TvFolders.BeginUpdate();
-				DataSet ds = new DataSet();
-				string queryString = "SELECT COUNT(*) FROM CDTitel";
-				db.ExecuteQuery(ref ds,queryString);
-				string iToST = ds.Tables[0].Rows[0][0].ToString();
-				// The title count is appended to the existing node text, so each call adds another
-				// count suffix to the CD root label.
-				TvFolders.Nodes[1].Text = TvFolders.Nodes[1].Text + " (" +iToST+ ")";
 				for(int i=0; i<iG; i++)
 				{
 					sGenre = this.AlCDGenre[i].ToString();

@@ -500,13 +500,13 @@ namespace MP3Fader
 		private void FrmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// Closing is cancelled first, so answering No keeps the window open. Yes saves the
-			// volume and window size, then ends through Application.Exit.
+			// volume and window size, then lets the window close, which ends the program.
 			e.Cancel = true;
 			if(MessageBox.Show("Wollen Sie das Programm wirklich beenden?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				saveVolume();
 				saveWindowsSize();
-				Application.Exit();
+				e.Cancel = false;
 			}
 		}
 		#endregion
@@ -805,8 +805,8 @@ namespace MP3Fader
 				case 2:
 					if(MessageBox.Show("Wollen Sie wirklich den kompletten Inhalt des CD-Archivs löschen?", "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-						// Both CD tables are emptied before the CD genre list and the CD tree
-						// nodes are cleared, so the tree matches the empty database.
+						// Both CD tables are emptied before the CD genre list is cleared and the
+						// CD tree refilled, so the tree and its count match the empty database.
 						string sqlString = "DELETE * FROM CDTitel";
 						db.ExecuteNonQuery(sqlString);
 
@@ -815,7 +815,7 @@ namespace MP3Fader
 
 						AlCDGenre.Clear();
 						createVirtualCDFolders();
-						TvFolders.Nodes[1].Nodes.Clear();
+						fillCDTree();
 					}
 					break;
 			}

@@ -365,12 +365,14 @@ namespace MP3Fader
 										   + interpret + " - " + title + ".mp3";
 						try{
 							fi.MoveTo( neuerName );
+							db.ExecuteNonQuery( "UPDATE Titel SET Name=@name, Pfad=@neu WHERE Pfad=@alt",
+								"@name", interpret + " - " + title + ".mp3", "@neu", neuerName, "@alt", pfad );
 						} catch ( Exception ex) {
 							MessageBox.Show( ex.ToString() );
 						}
 					}
 				}
-				loadGenre();
+				loadWithoutFileAccess();
 			}
 			else{
 				MessageBox.Show( "Dateiinformationen können von Titeln\n"

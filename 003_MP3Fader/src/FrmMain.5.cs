@@ -706,9 +706,9 @@ namespace MP3Fader
                     db.ExecuteNonQuery(query2);
                     File.SetAttributes(path2Delete, FileAttributes.Normal);
                     File.Delete(path2Delete);
-                    // The view is reloaded after each deletion.
-                    loadWithoutFileAccess();
                 }
+                // The view is reloaded once, after the loop: a reload clears the selection.
+                loadWithoutFileAccess();
             }
             else
                 MessageBox.Show("Dateien vom CD-Archiv können nicht gelöscht werden!", "Hinweis", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -756,10 +756,11 @@ namespace MP3Fader {
 			}
 		}
 		private void PbListeLeerenL_Click(object sender, System.EventArgs e) {
+			stop(CurrentPlayer.PlayerLeft);
 			currTitleIndexL = 0;
 			currTitleL = "";
-			// With playListL null and the list view empty, the deck has no titles. The marquee
-			// then runs the placeholder text.
+			// With the deck stopped, playListL null and the list view empty, the deck has no
+			// titles. The marquee then runs the placeholder text.
 			playListL = null;
 			LvPlaylistL.Items.Clear();
 			LblCurrTitelL.Text = "MP3-Fader - Player Left";

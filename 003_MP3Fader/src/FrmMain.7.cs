@@ -376,6 +376,7 @@ namespace MP3Fader {
 		/// timer is restarted to show the default label.
 		/// </summary>
 		private void PbListeLeerenR_Click(object sender, System.EventArgs e) {
+			stop(CurrentPlayer.PlayerRight);
 			currTitleIndexR = 0;
 			currTitleR = "";
 			playListR = null;

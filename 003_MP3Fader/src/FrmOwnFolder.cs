@@ -442,8 +442,9 @@ namespace MP3Fader
 		private void MiDelete_Click(object sender, System.EventArgs e)
 		{
 			string selFilename = this.LvList.GetItemAt(this.pt.X, this.pt.Y).Text;
-			string query= "DELETE FROM OwnTitel WHERE Name=\"" + sqlText(selFilename)  + "\"";
-			this.db.ExecuteNonQuery(query);
+			// Only the title's row in the folder this form shows goes.
+			string query= "DELETE FROM OwnTitel WHERE Name=\"" + sqlText(selFilename)  + "\" AND Genre=@ordner";
+			this.db.ExecuteNonQuery(query, "@ordner", this.selectedFolder);
 			// Reload so the list matches the table after the delete.
 			this.showOwnFolderFiles();
 		}

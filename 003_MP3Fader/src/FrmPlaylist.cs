@@ -134,7 +134,7 @@ namespace MP3Fader
 			this.BtnDurchsuchen.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.BtnDurchsuchen.Location = new System.Drawing.Point(312, 96);
 			this.BtnDurchsuchen.Name = "BtnDurchsuchen";
-			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 21);
+			this.BtnDurchsuchen.Size = new System.Drawing.Size(80, 24);
 			this.BtnDurchsuchen.TabIndex = 20;
 			this.BtnDurchsuchen.Text = "Durchsuchen";
 			this.BtnDurchsuchen.Click += new System.EventHandler(this.BtnDurchsuchen_Click);

@@ -47,14 +47,17 @@ namespace MP3Fader.Tests
 				Assert.Equal(new[] { "Ohne Genre (0)", "Rock (1)", "Ambient (1)", "None (1)" }, sortiert(texte(main.TvFolders.Nodes[0]), "Ohne Genre (0)", "Rock (1)", "Ambient (1)", "None (1)"));
 				Assert.Equal(u.Musik, u.Einstellung("Musikordner"));
 				Assert.Equal("n", u.Einstellung("LoadMOrd"));
+				cdEinlesen(u, main, cdOrdner(u, "MeineCD", Ton, Stille));
 
-				// Symbolleiste: anderer Ordner ersetzt den Inhalt
+				// Symbolleiste: anderer Ordner ersetzt den Inhalt, das CD-Archiv bleibt mit einer Anzahl
 				string rock = Path.Combine(u.Musik, "Rock");
 				u.OrdnerWahl(rock);
 				leiste(main, "toolBar2", 0);
 				u.KeineFehler();
 				Assert.Equal(1, u.Abfrage("SELECT * FROM Titel").Count);
 				Assert.Equal("Rock (Musikordner) (1)", main.TvFolders.Nodes[0].Text);
+				Assert.Equal("CD-Archiv (2)", main.TvFolders.Nodes[1].Text);
+				Assert.Equal(new[] { "Ohne Genre (0)", "Rock (1)", "Ambient (1)" }, texte(main.TvFolders.Nodes[1]));
 
 				// Aktualisieren liest neue Dateien ein
 				u.Mp3(Stille, "Rock/d.mp3");
@@ -62,6 +65,8 @@ namespace MP3Fader.Tests
 				u.KeineFehler();
 				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
 				Assert.Contains("Ambient (1)", texte(main.TvFolders.Nodes[0]));
+				Assert.Equal("CD-Archiv (2)", main.TvFolders.Nodes[1].Text);
+				Assert.Equal(new[] { "Ohne Genre (0)", "Rock (1)", "Ambient (1)" }, texte(main.TvFolders.Nodes[1]));
 			}
 		}
 
@@ -113,6 +118,7 @@ namespace MP3Fader.Tests
 				Assert.Equal(new object[] { "x.mp3", Path.Combine(cd, "x.mp3"), "Rock", "Urlaub 2004" }, new[] { zeilen[0][0], zeilen[0][1], zeilen[0][2], zeilen[0][3] });
 				Assert.Equal(new object[] { "y.mp3", Path.Combine(cd, "Teil2", "y.mp3"), "Ambient", "Urlaub 2004" }, new[] { zeilen[1][0], zeilen[1][1], zeilen[1][2], zeilen[1][3] });
 				Assert.Equal(3, u.Abfrage("SELECT * FROM CDGenres").Count);
+				Assert.Equal("CD-Archiv (2)", main.TvFolders.Nodes[1].Text);
 				Assert.Equal(new[] { "Ohne Genre (0)", "Rock (1)", "Ambient (1)" }, texte(main.TvFolders.Nodes[1]));
 
 				// Archiv löschen: Frage mit Ja, danach meldet das leere Archiv sich
@@ -126,6 +132,7 @@ namespace MP3Fader.Tests
 				Assert.Equal(0, u.Abfrage("SELECT * FROM CDTitel").Count);
 				Assert.Equal(0, u.Abfrage("SELECT * FROM CDGenres").Count);
 				Assert.Equal(0, main.TvFolders.Nodes[1].Nodes.Count);
+				Assert.Equal("CD-Archiv (0)", main.TvFolders.Nodes[1].Text);
 			}
 		}
 
@@ -266,18 +273,15 @@ namespace MP3Fader.Tests
 				Assert.Equal(new object[] { "The beatles", "Yellow submarine" }, new[] { z["Interpret"], z["Titel"] });
 				Assert.Equal(new[] { "The beatles", "Yellow submarine" }, new[] { feld(tagVon(zwei).Author), feld(tagVon(zwei).Title) });
 
-				// Dateiname aus Interpret/Titel
+				// Dateiname aus Interpret/Titel: Datei und Zeile heißen neu, der Titel bleibt in der Liste
 				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
 				waehle(main, "the_BEATLES - let_IT_be.mp3");
-				// loadGenre liest danach die alte Pfadangabe des umbenannten (fokussierten) Titels und
-				// wirft; das Programm verschluckt das (Application_ThreadException ist leer).
-				try {
-					U.Klick(main, "MiDateinameAusInterTitel_Click");
-				} catch (IOException) {
-				}
+				U.Klick(main, "MiDateinameAusInterTitel_Click");
 				u.KeineFehler();
 				Assert.False(File.Exists(eins));
 				Assert.True(File.Exists(Path.Combine(u.Musik, "The beatles - Let it be.mp3")));
+				Assert.True(File.Exists((string)zeile(u, "The beatles - Let it be.mp3")["Pfad"]));
+				Assert.Contains("The beatles - Let it be.mp3", namen(main));
 			}
 		}
 
@@ -286,15 +290,17 @@ namespace MP3Fader.Tests
 		{
 			using (U u = new U()) {
 				string a = u.Mp3(Ton, "a.mp3");
-				u.Mp3(Ton, "e.mp3");
+				string e = u.Mp3(Ton, "e.mp3");
+				u.Mp3(Ton, "f.mp3");
 				u.Mp3(Stille, "b.mp3");
 				FrmMain main = starte(u, u.Musik);
 				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
-				waehle(main, "a.mp3");
+				waehle(main, "a.mp3", "e.mp3");
 				U.Klick(main, "MiDelete_Click");
 				u.KeineFehler();
 				Assert.False(File.Exists(a));
-				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3'").Count);
+				Assert.False(File.Exists(e));
+				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3' OR Name='e.mp3'").Count);
 				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
 				Assert.Contains("Rock (1)", texte(main.TvFolders.Nodes[0]));
 			}

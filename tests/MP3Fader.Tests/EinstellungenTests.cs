@@ -37,10 +37,14 @@ namespace MP3Fader.Tests
 				Assert.Equal("_", u.Einstellung("Trennzeichen"));
 				Assert.Equal("TI", u.Einstellung("ErkReihenfolge"));
 
+				// ein Titel auch in einem eigenen Ordner; dann wird der Musikordner verschoben
+				u.Db.ExecuteNonQuery("INSERT INTO OwnTitel SELECT Name, Pfad, 'Party', einfuegeDatum, Titel, Interpret, Albumtitel, Jahr, Samplerate, Bitrate, KanalModus, Dauer, Kommentar, FSize FROM Titel WHERE Name='a.mp3'");
 				string neu = Path.Combine(u.Ordner, "Verschoben");
 				Directory.Move(u.Musik, neu);
+				int hoehe = 0;
 				// der Ordnerdialog öffnet sich aus dem Formular heraus: erst nach dieser Antwort klicken
 				u.Formular<FrmCorrectMusikordner>(f => f.BeginInvoke(new MethodInvoker(delegate {
+					hoehe = Knopf(f, "BtnDurchsuchen").Height;
 					U.Klick(f, "BtnDurchsuchen_Click");
 					Knopf(f, "BtnOK").PerformClick();
 				})));
@@ -48,9 +52,21 @@ namespace MP3Fader.Tests
 				U.Klick(main, "BtnCorrectMusikord_Click");
 
 				u.KeineFehler();
+				Assert.Equal(24, hoehe);
 				Assert.Equal(neu, u.Einstellung("Musikordner"));
 				Assert.Equal(neu, main.musikordner);
 				Assert.Equal(neu, ((TextBox)U.Feld(main, "TbMusikordner")).Text);
+				Assert.Equal(Path.Combine(neu, "a.mp3"), u.Abfrage("SELECT Pfad FROM OwnTitel")[0][0]);
+
+				// nach dem nächsten Start sind alle Titel noch da
+				main.Dispose();
+				new XmlManager.XmlSettings("Einstellungen.xml").writeElementValue("ShowWillkommen", "n");
+				u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
+				main = u.Starte();
+				main.TvFolders.SelectedNode = main.TvFolders.Nodes[0];
+				u.KeineFehler();
+				Assert.Equal(2, main.LvFiles.Items.Count);
+				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
 			}
 		}
 
@@ -59,15 +75,23 @@ namespace MP3Fader.Tests
 		{
 			using (U u = new U()) {
 				FrmMain main = Starte(u);
+				// ein Titel im CD-Archiv, wie nach dem Einlesen einer CD
+				u.Db.ExecuteNonQuery("INSERT INTO CDTitel VALUES('cd1.mp3', '/cdrom/cd1.mp3', 'Jazz', '', 'CD-Lied', 'Jemand', '', '', 44100, 128, 'Joint Stereo', '00:02', 'Sampler', '33', '')");
 				string sicherung = Path.Combine(u.Ordner, "sicherung.mdb");
 				u.DateiWahl(sicherung);
 				U.Klick(main, "MiSaveDB_Click");
 				Assert.True(File.Exists(sicherung));
 
-				// ein Titel verschwindet aus der Datenbank beim Programm, dann wird die Sicherung geladen
-				u.Db.ExecuteNonQuery("DELETE FROM Titel WHERE Genre = 'Ambient'");
+				// das gewählte (letzte) Genre und das CD-Archiv verschwinden aus der Datenbank beim Programm:
+				// das erste Genre wird gewählt; dann wird die Sicherung geladen
+				TreeNode letztes = main.TvFolders.Nodes[0].LastNode;
+				main.TvFolders.SelectedNode = letztes;
+				u.Db.ExecuteNonQuery("DELETE FROM Titel WHERE Genre = '" + letztes.Text.Substring(0, letztes.Text.IndexOf(" (")) + "'");
+				u.Db.ExecuteNonQuery("DELETE FROM CDTitel");
 				main.loadWithoutFileAccess();
-				Assert.DoesNotContain("Ambient (1)", Texte(main.TvFolders.Nodes[0]));
+				Assert.DoesNotContain(letztes.Text, Texte(main.TvFolders.Nodes[0]));
+				Assert.Same(main.TvFolders.Nodes[0].Nodes[0], main.TvFolders.SelectedNode);
+				Assert.Equal("CD-Archiv (0)", main.TvFolders.Nodes[1].Text);
 				u.DateiWahl(sicherung);
 				U.Klick(main, "MiloadDB_Click");
 
@@ -76,6 +100,8 @@ namespace MP3Fader.Tests
 				Assert.Equal("Musik (Musikordner) (2)", main.TvFolders.Nodes[0].Text);
 				Assert.Contains("Rock (1)", Texte(main.TvFolders.Nodes[0]));
 				Assert.Contains("Ambient (1)", Texte(main.TvFolders.Nodes[0]));
+				Assert.Equal("CD-Archiv (1)", main.TvFolders.Nodes[1].Text);
+				Assert.Contains("Jazz (1)", Texte(main.TvFolders.Nodes[1]));
 			}
 		}
 

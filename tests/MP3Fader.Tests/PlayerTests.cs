@@ -33,6 +33,7 @@ namespace MP3Fader.Tests
 				u.Meldung(DialogResult.OK);
 				U.Klick(fp, "BtnCreateList_Click");
 				Assert.Equal(new[] { Pfad(u, "c.mp3"), Pfad(u, "a.mp3") }, File.ReadAllLines(liste));
+				Assert.Equal(24, ((Button)U.Feld(fp, "BtnDurchsuchen")).Height);
 
 				// linkes Deck lädt sie (Knopf) und spielt, rechtes (Menü)
 				Datei(u, m, "openFileDialog2", liste);
@@ -53,6 +54,10 @@ namespace MP3Fader.Tests
 				U.Klick(m, "PbListeLeerenL_Click");
 				Assert.Null(m.playListL);
 				Assert.Empty(m.LvPlaylistL.Items);
+				// das Deck ohne Titel spielt nicht weiter, an der Stelle des Titelendes kommt kein Fehler
+				Assert.Equal(StateFlags.Stopped, m.audioFileL.State);
+				m.audioFileL.CurrentPosition = m.audioFileL.Duration - 0.2;
+				U.Pumpe(1000);
 				u.KeineFehler();
 			}
 		}

@@ -116,12 +116,23 @@ namespace MP3Fader.Tests
 				Assert.Equal(new[] { Path.Combine(u.Musik, "Rock", "a.mp3"), band }, main.playListL);
 				Assert.True(U.Warte(() => main.LvPlaylistL.Items.Count == 2));
 
-				// Info öffnet FrmID3 mit dem Titel
+				// Info öffnet FrmID3 mit dem Titel; OK schreibt Tag und Zeile dieses Titels, auch wenn
+				// im Hauptfenster kein oder ein anderer Titel den Fokus hat
 				string info = null;
 				Markiere(lv, "a.mp3");
-				u.Formular<FrmID3>(f => { info = f.Text; f.DialogResult = DialogResult.Cancel; });
+				u.Formular<FrmID3>(f => {
+					info = ((TextBox)U.Feld(f, "TbName")).Text;
+					f.TbAlbumtitel.Text = "Gefunden";
+					f.BeginInvoke((Action)delegate {
+						U.Klick(f, "BtnOk_Click");
+						f.DialogResult = DialogResult.OK;
+					});
+				});
+				u.Meldung(DialogResult.Yes);
 				U.Klick(erg, "MiID3Info_Click");
-				Assert.NotNull(info);
+				u.KeineFehler();
+				Assert.Equal("a.mp3", info);
+				Assert.Equal("Gefunden", u.Abfrage("SELECT Albumtitel FROM Titel WHERE Name='a.mp3'")[0][0]);
 
 				// in den Brennordner
 				main.brennordner = Path.Combine(u.Ordner, "Brennen");
@@ -218,6 +229,27 @@ namespace MP3Fader.Tests
 				Assert.True(File.Exists(Path.Combine(u.Musik, "c.mp3")));
 				Assert.Equal(1, u.Abfrage("SELECT * FROM Titel WHERE Name='c.mp3' AND Interpret='Testinterpret'").Count);
 
+				// ein einzelner Titel, in den Musikordner kopiert; ohne Stick zeigen beide Zeilen auf die Kopien
+				string e = Path.Combine(u.Ordner, "e.mp3");
+				File.Copy(Path.Combine(U.Ausgabe, "Data", "ton_128k_44k_js_tag.mp3"), e);
+				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 2));
+				f = Offen<FrmCopyCD>();
+				((RadioButton)U.Feld(f, "RbCopyOrdner")).Checked = true;
+				((RadioButton)U.Feld(f, "RbTitel2")).Checked = true;
+				((OpenFileDialog)U.Feld(f, "openFileDialog1")).InitialDirectory = u.Ordner;
+				u.DateiWahl(e);
+				U.Klick(f, "BtnCD_Click");
+				u.OrdnerWahl(u.Musik);
+				U.Klick(f, "BtnMusikordner_Click");
+				U.Klick(f, "BtnKopieren_Click");
+				Directory.Delete(stick, true);
+				File.Delete(e);
+				foreach (string name in new[] { "c.mp3", "e.mp3" }) {
+					string pfad = (string)u.Abfrage("SELECT Pfad FROM Titel WHERE Name='" + name + "'")[0][0];
+					Assert.StartsWith(u.Musik, pfad);
+					Assert.True(File.Exists(pfad));
+				}
+
 				// ein einzelner Titel, nur in die Datenbank
 				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 2));
 				f = Offen<FrmCopyCD>();
@@ -233,7 +265,7 @@ namespace MP3Fader.Tests
 				u.KeineFehler();
 				Assert.False(File.Exists(Path.Combine(u.Musik, "d.mp3")));
 				Assert.Equal(new object[] { d, "Ambient", "Stille" }, u.Abfrage("SELECT Pfad, Genre, Titel FROM Titel WHERE Name='d.mp3'")[0].ItemArray);
-				Assert.Equal(4, u.Abfrage("SELECT * FROM Titel").Count);
+				Assert.Equal(5, u.Abfrage("SELECT * FROM Titel").Count);
 			}
 		}
 
@@ -310,17 +342,18 @@ namespace MP3Fader.Tests
 				U.Klick(main, "PbBtnGenre_Click");
 				main.TvFolders.SelectedNode = main.TvFolders.Nodes[0];
 				ZieheInListe(f, main.LvFiles.Items.Cast<ListViewItem>().ToArray());
-				// einen Titel wieder entfernen (Rechtsklick auf die erste Zeile)
+				// einen Titel wieder entfernen (Rechtsklick auf die erste Zeile); in Chill bleibt er
 				ListView liste = (ListView)U.Feld(f, "LvList");
 				Assert.Equal(2, liste.Items.Count);
 				string entfernt = liste.Items[0].Text;
+				u.Db.ExecuteNonQuery("INSERT INTO OwnTitel SELECT Name, Pfad, 'Chill', einfuegeDatum, Titel, Interpret, Albumtitel, Jahr, Samplerate, Bitrate, KanalModus, Dauer, Kommentar, FSize FROM Titel WHERE Name='" + entfernt + "'");
 				Rectangle r = liste.Items[0].Bounds;
 				U.Rufe(f, "LvList_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0));
 				U.Klick(f, "MiDelete_Click");
 				Assert.Equal(1, liste.Items.Count);
 				U.Klick(f, "BtnOK_Click");
 				U.Klick(main, "PbBtnEigene_Click");
-				Assert.Equal(new[] { "Party (1)", "Chill (0)" }, KnotenTexte(wurzel));
+				Assert.Equal(new[] { "Party (1)", "Chill (1)" }, KnotenTexte(wurzel));
 
 				// durchsehen: der Titel des Ordners steht in LvFiles
 				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Party (1)");
@@ -328,20 +361,20 @@ namespace MP3Fader.Tests
 				Assert.NotEqual(entfernt, main.LvFiles.Items[0].Text);
 
 				// auf einen anderen Ordner ziehen
-				Ziehe(main, main.TvOwnFolders, Knoten(wurzel, "Chill (0)"), "TvOwnFolders", main.LvFiles.Items[0]);
-				Assert.Equal(new[] { "Party (0)", "Chill (1)" }, KnotenTexte(wurzel));
+				Ziehe(main, main.TvOwnFolders, Knoten(wurzel, "Chill (1)"), "TvOwnFolders", main.LvFiles.Items[0]);
+				Assert.Equal(new[] { "Party (0)", "Chill (2)" }, KnotenTexte(wurzel));
 
 				// umbenennen
-				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Chill (1)");
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Chill (2)");
 				u.Formular<FrmRenameFolder>(d => {
 					((TextBox)U.Feld(d, "TbNeuerName")).Text = "Ruhe";
 					U.Klick(d, "BtnOK_Click");
 				});
 				U.Klick(main, "MiOrdnerUmbenennen_Click");
-				Assert.Equal(new[] { "Party (0)", "Ruhe (1)" }, KnotenTexte(wurzel));
+				Assert.Equal(new[] { "Party (0)", "Ruhe (2)" }, KnotenTexte(wurzel));
 
 				// löschen
-				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Ruhe (1)");
+				main.TvOwnFolders.SelectedNode = Knoten(wurzel, "Ruhe (2)");
 				u.Meldung(DialogResult.Yes);
 				U.Klick(main, "MiDeleteFolder_Click_1");
 

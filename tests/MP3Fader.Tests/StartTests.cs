@@ -24,6 +24,8 @@ namespace MP3Fader.Tests
 				Assert.Contains("Ambient (1)", NodeTexte(main.TvFolders.Nodes[0]));
 				Assert.Equal("n", u.Einstellung("ShowWillkommen"));
 				Assert.Equal(u.Musik, u.Einstellung("Musikordner"));
+				// 21 Pixel hoch zeichnet Mono die Aufschrift nicht
+				Assert.Equal(24, u.DurchsuchenHoehe);
 				main.Dispose();
 
 				// zweiter Start: Baum aus der Datenbank, Demo-Hinweis, LEDs und Boxen aus den Einstellungen
@@ -40,7 +42,7 @@ namespace MP3Fader.Tests
 				Assert.True(((LEDButton.LEDButton)U.Feld(main, "LedBFadeOut")).Pressed);
 				Assert.Equal("15", ((ComboBox)U.Feld(main, "CbSecToEnd")).Text);
 
-				// Beenden: Nein lässt das Fenster offen, Ja speichert Lautstärken und Größe
+				// Beenden: Nein lässt das Fenster offen, Ja speichert Lautstärken und Größe und schließt es
 				((HScrollBar)U.Feld(main, "SbVolumeL")).Value = -1200;
 				((HScrollBar)U.Feld(main, "SbVolumeR")).Value = -300;
 				main.Size = new System.Drawing.Size(900, 700);
@@ -50,6 +52,8 @@ namespace MP3Fader.Tests
 				u.Meldung(DialogResult.Yes);
 				main.Close();
 				U.Pumpe();
+				u.KeineFehler();
+				Assert.True(main.IsDisposed);
 				Assert.Equal(new[] { "-1200", "-300" }, File.ReadAllLines(Path.Combine(U.ProgrammOrdner, "Sources", "Einstellungen.txt")));
 				Assert.Equal("900;700", u.Einstellung("Fenstergroesse"));
 			}

@@ -29,6 +29,8 @@ namespace MP3Fader.Tests
 		readonly List<FrmMain> gestartet = new List<FrmMain>();
 		/// <summary>Titel (Fenstertext) der Dialoge, für die keine Antwort vorgesehen war.</summary>
 		public readonly List<string> Unerwartet = new List<string>();
+		/// <summary>Höhe des Knopfs "Durchsuchen" im FrmLoadMusikordner des ersten Starts.</summary>
+		public int DurchsuchenHoehe;
 
 		readonly Queue<Func<Form, bool>> antworten = new Queue<Func<Form, bool>>();
 		readonly System.Windows.Forms.Timer zeitgeber = new System.Windows.Forms.Timer();
@@ -189,6 +191,7 @@ namespace MP3Fader.Tests
 			Formular<FrmWillkommen>(f => f.DialogResult = DialogResult.OK);
 			Formular<FrmLoadMusikordner>(f => {
 				((TextBox)Feld(f, "TbMusikordner")).Text = Musik;
+				DurchsuchenHoehe = ((Button)Feld(f, "BtnDurchsuchen")).Height;
 				Klick(f, "BtnOK_Click");
 			});
 			FrmMain main = Starte();
