@@ -348,6 +348,8 @@ namespace MP3Fader
 			XmlManager.XmlSettings mySettings = new XmlManager.XmlSettings("Einstellungen.xml");
 			this.musikordner = mySettings.getElementValue("Startverhalten/Musikordner");
 			FileInfo startDir = new FileInfo(this.musikordner);
+			// Clearing the tree selects other nodes, whose BeforeSelect overwrites lastSelNode.
+			int selNode = this.lastSelNode;
 			this.TvFolders.Nodes[0].Nodes.Clear();
 			this.TvFolders.Nodes[0].Text = startDir.Name + " (Musikordner)";
 			this.TbMusikordner.Text = this.musikordner;
@@ -373,6 +375,7 @@ namespace MP3Fader
 				Cursor.Current = Cursors.Default;
 				TvFolders.EndUpdate();
 				this.TvFolders.Focus();
+				this.lastSelNode = selNode;
 				// lastSelNode restores the previous genre selection; -1, or a genre that is gone,
 				// selects the first genre node.
 				if(this.lastSelNode > -1 && this.lastSelNode < TvFolders.Nodes[0].Nodes.Count)

@@ -292,7 +292,8 @@ namespace MP3Fader.Tests
 				string a = u.Mp3(Ton, "a.mp3");
 				string e = u.Mp3(Ton, "e.mp3");
 				u.Mp3(Ton, "f.mp3");
-				u.Mp3(Stille, "b.mp3");
+				// im Unterordner: Ambient folgt im Baum auf Rock
+				u.Mp3(Stille, "Sub/b.mp3");
 				FrmMain main = starte(u, u.Musik);
 				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
 				waehle(main, "a.mp3", "e.mp3");
@@ -302,6 +303,8 @@ namespace MP3Fader.Tests
 				Assert.False(File.Exists(e));
 				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3' OR Name='e.mp3'").Count);
 				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
+				// die Liste zeigt danach wieder das Genre
+				Assert.Equal(new[] { "f.mp3" }, namen(main));
 				Assert.Contains("Rock (1)", texte(main.TvFolders.Nodes[0]));
 			}
 		}
