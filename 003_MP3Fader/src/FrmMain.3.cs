@@ -561,24 +561,9 @@ namespace MP3Fader
 
 							currNode = TvFolders.SelectedNode;
 
-							//Wenn bereits eine CD geladen war, diese wieder aufbauen
-							string sqlString = "SELECT COUNT(*) FROM CDTitel";
-					
-							DataSet dataSet = new DataSet();
-
-							db.ExecuteQuery(ref dataSet, sqlString);
-
-							int tmpCount = Convert.ToInt32(dataSet.Tables[0].Rows[0][0]);
-
-							// The CD genre folders are rebuilt only when the CD archive holds at
-							// least one title.
-							if(tmpCount > 0)
-							{
-								createVirtualCDFolders();
-							}
-							
 							settings.writeElementValue("LoadMOrd", "n");
 
+							// also rebuilds the CD archive part, if a CD was read in before
 							loadWithoutFileAccess();
 						}
 					}
@@ -614,20 +599,8 @@ namespace MP3Fader
 						frmLoading.Dispose();
 						formCount = 0;
 						currNode = TvFolders.SelectedNode;
-					
-						string sqlString = "SELECT COUNT(*) FROM CDTitel";
-					
-						DataSet dataSet = new DataSet();
 
-						db.ExecuteQuery(ref dataSet, sqlString);
-
-						int tmpCount = Convert.ToInt32(dataSet.Tables[0].Rows[0][0]);
-
-						if(tmpCount > 0)
-						{
-							createVirtualCDFolders();
-						}
-						
+						// also rebuilds the CD archive part
 						loadWithoutFileAccess();
 
 						
