@@ -744,12 +744,7 @@ namespace MP3Fader
 							//alle Titel einlesen, infos holen und in die DB eintragen
 							getAllCDFiles(CDdir);
 							//den CD-Namen bei den eben eingelesenen Titeln eintragen
-							OleDbConnection cdConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + "\\DBMP3.mdb");
-							OleDbCommand cdNameCmd = new OleDbCommand("UPDATE CDTitel SET CDName=@cdName WHERE CDName IS NULL", cdConn);
-							cdNameCmd.Parameters.Add("@cdName", SqlDbType.VarChar).Value = getCDName(currCDPath);
-							cdConn.Open();
-							cdNameCmd.ExecuteNonQuery();
-							cdConn.Close();
+							db.ExecuteNonQuery("UPDATE CDTitel SET CDName=@cdName WHERE CDName IS NULL", "@cdName", getCDName(currCDPath));
 							//virtuelle Ordner erstellen nach Genre
 							createVirtualCDFolders();
 

@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using System.Data.OleDb;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -198,13 +196,7 @@ namespace MP3Fader
 		/// <param name="sql">SQL mit @neu und @alt</param>
 		private void aendere(string sql)
 		{
-			OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
-			OleDbCommand cmd = new OleDbCommand(sql, con);
-			cmd.Parameters.Add("@neu", SqlDbType.VarChar).Value = this.TbNeuerName.Text;
-			cmd.Parameters.Add("@alt", SqlDbType.VarChar).Value = this.alterName;
-			con.Open();
-			cmd.ExecuteNonQuery();
-			con.Close();
+			new Datenbank(Application.StartupPath + @"\DBMP3.mdb").ExecuteNonQuery(sql, "@neu", this.TbNeuerName.Text, "@alt", this.alterName);
 		}
 	}
 }
