@@ -160,55 +160,59 @@ namespace Apex.Mpeg
 			// The file is opened only for reading, and one 30 byte buffer is reused for every
 			// field.
 			Stream strm = File.OpenRead(filename);
-			// seek to ID3Tag startposition, a standard ID3Tag is 128 bytes long and is
-			// placed at the end of the file.
-			strm.Seek(-128, SeekOrigin.End);
-			// now reading 3  bytes of the possible tag
-			strm.Read(id3Info, 0, 3);
-			// if we got a TAG, we have a valid ID3V1Tag
-			string tag = ASCIIEncoding.ASCII.GetString(id3Info, 0, 3);
-			if (tag == "TAG")
+			try
 			{
-				// got a ID3 Tag 
-				// read title, default: 30 chars
-				strm.Read(id3Info, 0, 30);
-				// Fields are taken as fixed-width ASCII, so unused positions stay in the string as
-				// NUL or padding characters.
-				info.Title = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
-				// read author, default: 30 chars
-				strm.Read(id3Info, 0, 30);
-				info.Author = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
-				// read album, default: 30 chars
-				strm.Read(id3Info, 0, 30);
-				info.Album = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
-				// read year, default: 4 chars
-				strm.Read(id3Info, 0, 4);
-				info.Year = ASCIIEncoding.ASCII.GetString(id3Info, 0, 4);
-				// read notice, default: 28 chars and optional track number
-				strm.Read(id3Info, 0, 30);
-				info.Notice = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
-				// there is an byte devider between notice and tracknumber
-				// so we have a valid tracknumber if notice[29] is not 0 or empty
-				int lastByte = info.Notice[29];
-				// Only values 2 to 31 count as a track number, so track 1 and tracks above 31 are
-				// left in Notice and Track stays 0.
-				if (lastByte > 1 && lastByte < 32)
+				// seek to ID3Tag startposition, a standard ID3Tag is 128 bytes long and is
+				// placed at the end of the file.
+				strm.Seek(-128, SeekOrigin.End);
+				// now reading 3  bytes of the possible tag
+				strm.Read(id3Info, 0, 3);
+				// if we got a TAG, we have a valid ID3V1Tag
+				string tag = ASCIIEncoding.ASCII.GetString(id3Info, 0, 3);
+				if (tag == "TAG")
 				{
-					info.Track = lastByte;
-					// reset tracknumber to notice (cut the ending byte part)
-					info.Notice = info.Notice.Substring(0, info.Notice.Length - 1);
-				}
-				// read genre as byte value;
-				int genre = strm.ReadByte();
-				// The genre table has 80 entries; 255 and other higher bytes leave Genre null. A
-				// -1 from end of file would also pass this test.
-				if (genre < 80)
-				{
-					// resolve genre from array
-					info.Genre = LookupTable.Genres[genre];
+					// got a ID3 Tag 
+					// read title, default: 30 chars
+					strm.Read(id3Info, 0, 30);
+					// Fields are taken as fixed-width ASCII, so unused positions stay in the string as
+					// NUL or padding characters.
+					info.Title = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
+					// read author, default: 30 chars
+					strm.Read(id3Info, 0, 30);
+					info.Author = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
+					// read album, default: 30 chars
+					strm.Read(id3Info, 0, 30);
+					info.Album = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
+					// read year, default: 4 chars
+					strm.Read(id3Info, 0, 4);
+					info.Year = ASCIIEncoding.ASCII.GetString(id3Info, 0, 4);
+					// read notice, default: 28 chars and optional track number
+					strm.Read(id3Info, 0, 30);
+					info.Notice = ASCIIEncoding.ASCII.GetString(id3Info, 0, 30);
+					// there is an byte devider between notice and tracknumber
+					// so we have a valid tracknumber if notice[29] is not 0 or empty
+					int lastByte = info.Notice[29];
+					if (info.Notice[28] == 0 && lastByte != 0)
+					{
+						info.Track = lastByte;
+						// reset tracknumber to notice (cut the ending byte part)
+						info.Notice = info.Notice.Substring(0, info.Notice.Length - 1);
+					}
+					// read genre as byte value;
+					int genre = strm.ReadByte();
+					// The genre table has 80 entries; 255 and other higher bytes leave Genre null. A
+					// -1 from end of file would also pass this test.
+					if (genre < 80)
+					{
+						// resolve genre from array
+						info.Genre = LookupTable.Genres[genre];
+					}
 				}
 			}
-			strm.Close();
+			finally
+			{
+				strm.Close();
+			}
 			return info;
 		}
 
@@ -231,7 +235,9 @@ namespace Apex.Mpeg
 			do
 			{
 				// and seek to the first header (smarter search then 1 byte/step)
-				byte[] headerBytes = ReadHeader(strm, 8192);
+				// up to the end of the stream: a leading tag (cover art) can be longer than any
+				// fixed limit
+				byte[] headerBytes = ReadHeader(strm, strm.Length);
 				if (headerBytes != null)
 				{
 					headerinfo = ParseHeaderInfo(headerBytes);
@@ -521,14 +527,15 @@ namespace Apex.Mpeg
 			switch (lay)
 			{
 				case MpegLayer.I:
-					// For example, Layer III at 128 kbit/s and 44100 Hz gives 144000 * 128 / 44100
-					// = 417 bytes, or 418 with padding. This uses the version 1 constant for every
-					// version.
-					frameLength = (12000 * bitRate / sampleRate + padding);
+					// A Layer I slot is 4 bytes; padding already counts in bytes.
+					frameLength = (12000 * bitRate / sampleRate * 4 + padding);
 					break;
 				case MpegLayer.II:
 				case MpegLayer.III:
-					frameLength = (144000 * bitRate / sampleRate + padding);
+					// For example, Layer III at 128 kbit/s and 44100 Hz gives 144000 * 128 / 44100
+					// = 417 bytes, or 418 with padding. Layer III of MPEG 2 and 2.5 has half the
+					// samples per frame, so half the constant.
+					frameLength = ((lay == MpegLayer.III && mpegVersion != MpegVersion.One ? 72000 : 144000) * bitRate / sampleRate + padding);
 					break;
 			}
 

@@ -113,6 +113,7 @@ namespace LEDButton
 			this.Controls.Add(this.PbOff);
 			this.Name = "LEDButton";
 			this.Size = new System.Drawing.Size(31, 36);
+			this.EnabledChanged += new System.EventHandler(this.LEDButton_EnabledChanged_1);
 			this.ResumeLayout(false);
 
 		}

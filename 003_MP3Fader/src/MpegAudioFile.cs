@@ -137,50 +137,54 @@ namespace MP3Fader
 			Stream fileData;
 
 			fileData = File.OpenRead( filename );
-
-			// go to the last 128 bytes where ID3 tag info would be
-			fileData.Seek( -128, SeekOrigin.End );
-
-			// see if this is an ID3 v1 tag
-			fileData.Read( id3Info, 0, 3 );
-			string tagId = Encoding.ASCII.GetString( id3Info, 0, 3 );
-
-			if (tagId == "TAG")
+			try
 			{
-				// Title
-				fileData.Read( id3Info, 0, 30 );
-				id3Tag.Title = Encoding.ASCII.GetString( id3Info, 0, 30 );
+				// go to the last 128 bytes where ID3 tag info would be
+				fileData.Seek( -128, SeekOrigin.End );
 
-				// Author 30
-				fileData.Read( id3Info, 0, 30 );
-				id3Tag.Author = Encoding.ASCII.GetString( id3Info, 0, 30 );
+				// see if this is an ID3 v1 tag
+				fileData.Read( id3Info, 0, 3 );
+				string tagId = Encoding.ASCII.GetString( id3Info, 0, 3 );
 
-				// Album 30
-				fileData.Read( id3Info, 0, 30 );
-				id3Tag.Album = Encoding.ASCII.GetString( id3Info, 0, 30 );
-
-				// Year 4
-				fileData.Read( id3Info, 0, 4 );
-				id3Tag.Year = Encoding.ASCII.GetString( id3Info, 0, 4 );
-
-				// Notice 30
-				fileData.Read( id3Info, 0, 30 );
-				id3Tag.Notice = Encoding.ASCII.GetString( id3Info, 0, 30 );
-				// An ID3v1.1 tag keeps the track number in the last comment byte; only values 2 to
-				// 31 are taken as a track.
-				int track = id3Tag.Notice[29]; // try to parse the track number
-				if (track > 1 && track < 32) 
+				if (tagId == "TAG")
 				{
-					id3Tag.Track = track;
-					id3Tag.Notice = id3Tag.Notice.Substring(0, id3Tag.Notice.Length - 1);
-				}
+					// Title
+					fileData.Read( id3Info, 0, 30 );
+					id3Tag.Title = Encoding.ASCII.GetString( id3Info, 0, 30 );
 
-				// Genre: 1
-				int genreIndex = fileData.ReadByte();
-				// ReadByte returns -1 at end of stream, and only indexes 0 to 79 are looked up.
-				if (genreIndex >= 0 && genreIndex < 80) id3Tag.Genre = LookupTable.Genres[genreIndex];
+					// Author 30
+					fileData.Read( id3Info, 0, 30 );
+					id3Tag.Author = Encoding.ASCII.GetString( id3Info, 0, 30 );
+
+					// Album 30
+					fileData.Read( id3Info, 0, 30 );
+					id3Tag.Album = Encoding.ASCII.GetString( id3Info, 0, 30 );
+
+					// Year 4
+					fileData.Read( id3Info, 0, 4 );
+					id3Tag.Year = Encoding.ASCII.GetString( id3Info, 0, 4 );
+
+					// Notice 30
+					fileData.Read( id3Info, 0, 30 );
+					id3Tag.Notice = Encoding.ASCII.GetString( id3Info, 0, 30 );
+					// An ID3v1.1 tag keeps the track number in the last comment byte, after a zero byte.
+					int track = id3Tag.Notice[29]; // try to parse the track number
+					if (id3Tag.Notice[28] == 0 && track != 0) 
+					{
+						id3Tag.Track = track;
+						id3Tag.Notice = id3Tag.Notice.Substring(0, id3Tag.Notice.Length - 1);
+					}
+
+					// Genre: 1
+					int genreIndex = fileData.ReadByte();
+					// ReadByte returns -1 at end of stream, and only indexes 0 to 79 are looked up.
+					if (genreIndex >= 0 && genreIndex < 80) id3Tag.Genre = LookupTable.Genres[genreIndex];
+				}
 			}
-			fileData.Close();
+			finally
+			{
+				fileData.Close();
+			}
 			return id3Tag;
 		}
 
@@ -205,10 +209,10 @@ namespace MP3Fader
 			MpegAudioHeaderInfo hi = MpegAudioHeaderInfo.Empty;
 
 			// Repeats until a candidate header is confirmed by the next frame's sync, or no
-			// candidate is left before byte 8192.
+			// candidate is left before the end of the file (a leading tag can be long).
 			do 
 			{
-				byte [] headerBuffer = ReadHeader(fileData, 8192);
+				byte [] headerBuffer = ReadHeader(fileData, fileData.Length);
 				if (headerBuffer != null)
 					hi = ParseHeaderInfo(headerBuffer);
 				headerFound = (headerBuffer != null);
@@ -416,7 +420,7 @@ namespace MP3Fader
 			// Only applicable with joint stereo channel mode
 			ModeExtension modeExtension = ModeExtension.NotApplicable;
 			if(channelMode == ChannelMode.JointStereo)
-				modeExtension = (ModeExtension)((header[3] >> 4) & 0x02);
+				modeExtension = (ModeExtension)((header[3] >> 4) & 0x03);
 
 			// Aquire the padding bit
 			// If should maybe also check for crc errors while we're at it...
@@ -445,12 +449,12 @@ namespace MP3Fader
 			{
 				case MpegLayer.I:
 					//framelength = ((12 * bitrate / samplerate) + padding) * 4
-					frameLength = 12000 * bitrate / sampleRate + padding;
+					frameLength = 12000 * bitrate / sampleRate * 4 + padding;
 					break;
 				case MpegLayer.II:
 				case MpegLayer.III:
-					//framelength = 144 * bitrate / samplerate + padding
-					frameLength = 144000 * bitrate / sampleRate + padding;
+					//framelength = 144 * bitrate / samplerate + padding (Layer III of MPEG 2 and 2.5: 72)
+					frameLength = (layer == MpegLayer.III && version != MpegVersion.One ? 72000 : 144000) * bitrate / sampleRate + padding;
 					break;
 			}			
 
@@ -459,7 +463,7 @@ namespace MP3Fader
 			bool privateBit = (header[2] & 1) == 1;
 			bool copyright = (((header[3] >> 3) & 1) == 1);
 			bool original = (((header[3] >> 2) & 1) == 1);
-			Emphasis emphasis = (Emphasis)(header[3] & 0x02);
+			Emphasis emphasis = (Emphasis)(header[3] & 0x03);
 
 			// Build and return the header info
 			return new MpegAudioHeaderInfo()

@@ -8,6 +8,9 @@ using LED = LEDButton.LEDButton;
 
 namespace MP3Fader.Tests
 {
+	// without it the name would find MP3Fader's own copy of the class first
+	using MpegAudioFile = Apex.Mpeg.MpegAudioFile;
+
 	// Job 24: the two libraries MP3Fader builds on.
 	// Data/ holds 2 s of sox audio encoded by Debian's lame 3.100:
 	//   ton_128k_44k_js_tag.mp3      440 Hz tone, -b 128 -m j, ID3v1 (--id3v1-only --tt Testtitel --ta Testinterpret
@@ -40,6 +43,44 @@ namespace MP3Fader.Tests
 			Assert.Equal(bitrate, h.Bitrate);
 			Assert.Equal(samplerate, h.Samplerate);
 			Assert.Equal(kanalModus, h.ChannelModeString);
+		}
+
+		// 20 frames of four header bytes and zeros, behind vorlauf zero bytes (a leading tag);
+		// both readers must find the header at the frame length after it
+		[Theory]
+		// Layer I, MPEG 1, 128 kbit/s, 44100 Hz: (12 * 128000 / 44100) * 4 = 136 bytes
+		[InlineData(new byte[] { 0xFF, 0xFF, 0x40, 0x00 }, 136, 0, MpegVersion.One, MpegLayer.I, 128, 44100)]
+		// Layer III, MPEG 2, 64 kbit/s, 22050 Hz: 72 * 64000 / 22050 = 208 bytes
+		[InlineData(new byte[] { 0xFF, 0xF3, 0x80, 0xC0 }, 208, 0, MpegVersion.Two, MpegLayer.III, 64, 22050)]
+		// Layer III, MPEG 1, 128 kbit/s, 44100 Hz: 417 bytes, the first frame after byte 8192
+		[InlineData(new byte[] { 0xFF, 0xFB, 0x90, 0x00 }, 417, 10000, MpegVersion.One, MpegLayer.III, 128, 44100)]
+		public void Mpeg_FindsTheNextHeaderAtTheFrameLength(byte[] kopf, int laenge, int vorlauf, MpegVersion version, MpegLayer layer, int bitrate, int samplerate)
+		{
+			string datei = Path.GetTempFileName();
+			try
+			{
+				using (FileStream fs = new FileStream(datei, FileMode.Create))
+				{
+					fs.Write(new byte[vorlauf], 0, vorlauf);
+					for (int i = 0; i < 20; i++)
+					{
+						fs.Write(kopf, 0, 4);
+						fs.Write(new byte[laenge - 4], 0, laenge - 4);
+					}
+				}
+				foreach (MpegAudioHeaderInfo h in new MpegAudioHeaderInfo[] { new MpegAudioFile(datei).HeaderInfo, new global::MP3Fader.MpegAudioFile(datei).HeaderInfo })
+				{
+					Assert.Equal(version, h.Version);
+					Assert.Equal(layer, h.Layer);
+					Assert.Equal(bitrate, h.Bitrate);
+					Assert.Equal(samplerate, h.Samplerate);
+					Assert.Equal(laenge, h.FrameLength);
+				}
+			}
+			finally
+			{
+				File.Delete(datei);
+			}
 		}
 
 		[Theory]
@@ -170,6 +211,13 @@ namespace MP3Fader.Tests
 				led.Pressed = false;
 				led.enable();
 				Assert.True(led.Enabled);
+				Assert.True(led.Pressed);
+				Assert.Equal("PbOn", Sichtbar(led));
+				// the host may set Enabled itself, as FrmMain.loadPanelSettings does
+				led.Enabled = false;
+				Assert.Equal("PbDisabled", Sichtbar(led));
+				led.Pressed = false;
+				led.Enabled = true;
 				Assert.True(led.Pressed);
 				Assert.Equal("PbOn", Sichtbar(led));
 			});
