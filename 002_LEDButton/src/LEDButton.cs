@@ -220,7 +220,9 @@ namespace LEDButton
 		{
 			if(Enabled)
 				enable();
-			else
+			// ein deaktivierter Parent (Mono deaktiviert das Formular hinter einem Dialog) ändert
+			// den eigenen Status nicht, sonst bliebe der Button danach deaktiviert
+			else if(Parent == null || Parent.Enabled)
 				disable();
 		}
 

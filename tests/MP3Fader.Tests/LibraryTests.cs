@@ -220,6 +220,11 @@ namespace MP3Fader.Tests
 				led.Enabled = true;
 				Assert.True(led.Pressed);
 				Assert.Equal("PbOn", Sichtbar(led));
+				// Mono disables the form behind a modal dialog and enables it again afterwards
+				led.Parent.Enabled = false;
+				led.Parent.Enabled = true;
+				Assert.True(led.Enabled);
+				Assert.Equal("PbOn", Sichtbar(led));
 			});
 		}
 
