@@ -1248,6 +1248,9 @@ namespace MP3Fader
                                 string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(parForm.LvFiles.SelectedItems[index].Text) + "\"";
                                 db.ExecuteQuery(ref ds2, sql);
 
+                                //Path holen (der Interpret-Zweig oben fehlt bei einem Interpret aus einem Zeichen)
+                                tmpPath = ds2.Tables[0].Rows[0][1].ToString();
+                                File.SetAttributes(tmpPath, FileAttributes.Normal);
                                 mp3.fileComplete = tmpPath;
                                 this.mp3.id3Title = titelStr;
                                 this.mp3.id3Artist = ds2.Tables[0].Rows[0][5].ToString();
@@ -1272,6 +1275,8 @@ namespace MP3Fader
                                 string sql = "SELECT * FROM Titel WHERE Name=\"" + sqlText(parForm.LvFiles.SelectedItems[index].Text) + "\"";
                                 db.ExecuteQuery(ref ds2, sql);
 
+                                tmpPath = ds2.Tables[0].Rows[0][1].ToString();
+                                File.SetAttributes(tmpPath, FileAttributes.Normal);
                                 mp3.fileComplete = tmpPath;
                                 this.mp3.id3Title = interpretStr;
                                 this.mp3.id3Artist = ds2.Tables[0].Rows[0][5].ToString();

@@ -266,8 +266,10 @@ namespace MP3Fader
 								string qryKB = "SELECT * FROM Titel WHERE Name=\"" 
 												   + sqlText( LvFiles.SelectedItems[i].Text ) + "\"";
 								db.ExecuteQuery( ref dsKB, qryKB);
-								// file was set by the artist branch above. If the artist part was
-								// skipped, file is still null here.
+								// The artist branch above is skipped for an artist part of one
+								// character or less, so this file's path is read here again.
+								file = dsKB.Tables[0].Rows[0][1].ToString();
+								File.SetAttributes( file, FileAttributes.Normal);
 								mp3.fileComplete = file;
 								mp3.id3Title = titel;
 								mp3.id3Artist = dsKB.Tables[0].Rows[0][5].ToString();
@@ -287,6 +289,8 @@ namespace MP3Fader
 								string qryKB = "SELECT * FROM Titel WHERE Name=\"" 
 											   + sqlText( LvFiles.SelectedItems[i].Text ) + "\"";
 								db.ExecuteQuery( ref dsKB, qryKB);
+								file = dsKB.Tables[0].Rows[0][1].ToString();
+								File.SetAttributes( file, FileAttributes.Normal);
 								mp3.fileComplete = file;
 								mp3.id3Title = interpret;
 								mp3.id3Artist = dsKB.Tables[0].Rows[0][5].ToString();

@@ -723,6 +723,9 @@ namespace MP3Fader
 									System.Data.DataSet dsHTit = new System.Data.DataSet();
 									string sHaqTit = "SELECT * FROM Titel WHERE Name=" + "\"" + maskiereSql(LvSuchErgebnis.SelectedItems[n].Text) +"\"";
 									db.ExecuteQuery(ref dsHTit,sHaqTit);
+									//Pfad holen, auch wenn der Interpret oben übersprungen wurde
+									sImg = dsHTit.Tables[0].Rows[0][1].ToString();
+									File.SetAttributes(sImg,FileAttributes.Normal);
 									//Daten in MP3 übernehmen
 									this.mp3.fileComplete = sImg;
 									this.mp3.id3Title = titel;

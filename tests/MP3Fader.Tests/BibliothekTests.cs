@@ -247,6 +247,7 @@ namespace MP3Fader.Tests
 			using (U u = new U()) {
 				string eins = u.Mp3(Ton, "the_BEATLES - let_IT_be.mp3");
 				string zwei = u.Mp3(Ton, "Yellow_submarine - the_beatles.mp3");
+				string x = u.Mp3(Ton, "X - Zwei.mp3"), y = u.Mp3(Ton, "Y - Drei.mp3");
 				FrmMain main = starte(u, u.Musik);
 				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
 
@@ -257,6 +258,18 @@ namespace MP3Fader.Tests
 				DataRow z = zeile(u, "the_BEATLES - let_IT_be.mp3");
 				Assert.Equal(new object[] { "The beatles", "Let it be" }, new[] { z["Interpret"], z["Titel"] });
 				Assert.Equal(new[] { "The beatles", "Let it be" }, new[] { feld(tagVon(eins).Author), feld(tagVon(eins).Title) });
+
+				// Interpret aus einem Zeichen: nur der Titel, in Zeile und Tag dieser Datei; im Menü und im FrmID3
+				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
+				waehle(main, "X - Zwei.mp3");
+				U.Klick(main, "MiInterTitAusName_Click");
+				zeige(main, knoten(main.TvFolders.Nodes[0], "Rock"));
+				waehle(main, "Y - Drei.mp3");
+				u.Formular<FrmID3>(f => f.BeginInvoke((Action)delegate { U.Klick(f, "PbIntTitErkennung_Click"); }));
+				U.Klick(main, "LvFiles_DoubleClick");
+				u.KeineFehler();
+				Assert.Equal(new[] { "Zwei", "Testinterpret", "Drei", "Testinterpret" }, new[] { feld(tagVon(x).Title), feld(tagVon(x).Author), feld(tagVon(y).Title), feld(tagVon(y).Author) });
+				Assert.Equal(new object[] { "Zwei", "Drei" }, new[] { zeile(u, "X - Zwei.mp3")["Titel"], zeile(u, "Y - Drei.mp3")["Titel"] });
 
 				// Titel - Interpret, eingestellt im Optionen-Dialog
 				u.Formular<FrmErkennungsoptionen>(f => {
