@@ -596,6 +596,8 @@ namespace MP3Fader
 		/// <param name="e">Funktionsargumente</param>
 		private void MiID3Info_Click(object sender, System.EventArgs e)
 		{
+			//ohne Eintrag (z. B. nichts gefunden) gibt es nichts anzuzeigen
+			if (LvSuchErgebnis.FocusedItem == null) return;
 			int selCount = this.LvSuchErgebnis.SelectedItems.Count;
 			//Abfrage ob Titel gefunden wird
 			string strCount = "SELECT COUNT(*) FROM Titel WHERE Name=" + "\"" + maskiereSql(LvSuchErgebnis.FocusedItem.Text) + "\"";
@@ -644,6 +646,7 @@ namespace MP3Fader
 		private void MiInterTitAusName_Click(object sender, System.EventArgs e)
 		{
 			System.GC.Collect();
+			if (LvSuchErgebnis.FocusedItem == null) return;
 			try
 			{
 				string strCount = "SELECT COUNT(*) FROM Titel WHERE Name=" + "\"" + maskiereSql(LvSuchErgebnis.FocusedItem.Text) + "\"";
@@ -786,7 +789,7 @@ namespace MP3Fader
 		{
 			try
 			{
-				if (this.parForm.brennordner.Length >0)
+				if (this.parForm.brennordner != null && this.parForm.brennordner.Length >0)
 				{
 					for(int n=0;n<this.LvSuchErgebnis.SelectedItems.Count;n++)
 					{
@@ -830,9 +833,9 @@ namespace MP3Fader
 					MessageBox.Show("Es wurde kein Brennordner festgelegt!","Hinweis",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
-				MessageBox.Show("Es wurde kein Brennordner festgelegt!","Achtung",MessageBoxButtons.OK,MessageBoxIcon.Error);
+				MessageBox.Show(ex.Message,"Achtung",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
 		}
 		

@@ -435,7 +435,13 @@ namespace MP3Fader.Tests
 			using (U u = new U()) {
 				CDTitel(u, "cd1.mp3", "/cdrom/cd1.mp3", "Jemand", "Sampler");
 				FrmMain main = Starte(u);
-				FrmSuchErgebnis f = Suche(main, ".mp3", "Name");
+				// nichts gefunden: Info und Erkennung ohne Eintrag tun nichts
+				FrmSuchErgebnis f = Suche(main, "nichts", "Name");
+				U.Klick(f, "MiID3Info_Click");
+				U.Klick(f, "MiInterTitAusName_Click");
+				u.KeineFehler();
+				f.Close();
+				f = Suche(main, ".mp3", "Name");
 				ListView lv = Ergebnisse(f);
 				Assert.Equal(new[] { "a.mp3", "b.mp3", "cd1.mp3" }, Texte(lv));
 				List<string> texte = new List<string>();
