@@ -240,7 +240,7 @@ namespace MP3Fader
 			// 
 			this.BtnDelAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.BtnDelAll.BackColor = System.Drawing.SystemColors.Control;
-			this.BtnDelAll.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.BtnDelAll.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.BtnDelAll.Enabled = false;
 			this.BtnDelAll.Image = ((System.Drawing.Image)(resources.GetObject("BtnDelAll.Image")));
 			this.BtnDelAll.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -516,6 +516,9 @@ namespace MP3Fader
 					string Pfad = AlPfade[i].ToString();
 					string sqlDel = "DELETE FROM Titel WHERE Pfad=\""+Pfad.Replace("\"", "\"\"")+"\"";
 					db.ExecuteNonQuery(sqlDel);
+					// A read-only file makes File.Delete throw; a red row's file is gone already.
+					if(File.Exists(Pfad))
+						File.SetAttributes(Pfad,FileAttributes.Normal);
 					File.Delete(Pfad);
 				}
 				// Closes the form with OK after all listed copies are removed from the database
@@ -533,8 +536,10 @@ namespace MP3Fader
 				string Pfad = this.AlPfade[ind].ToString();
 				string sqlDel = "DELETE FROM Titel WHERE Pfad=\""+Pfad.Replace("\"", "\"\"")+"\"";
 				db.ExecuteNonQuery(sqlDel);
-				// A read-only file makes File.Delete throw, so its attributes are reset first.
-				File.SetAttributes(Pfad,FileAttributes.Normal);			
+				// A read-only file makes File.Delete throw, so its attributes are reset first; a
+				// selected red row's file is gone already.
+				if(File.Exists(Pfad))
+					File.SetAttributes(Pfad,FileAttributes.Normal);			
 				File.Delete(Pfad);
 				// Deleted items stay in the list so the indices still match AlPfade; the red
 				// colour marks them, and LvSuchErgebnis_MouseUp opens no menu on them.

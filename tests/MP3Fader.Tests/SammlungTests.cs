@@ -172,10 +172,12 @@ namespace MP3Fader.Tests
 			using (U u = new U()) {
 				string pop = u.Mp3("ton_128k_44k_js_tag.mp3", "Pop/a.mp3");
 				string jazz = u.Mp3("ton_128k_44k_js_tag.mp3", "Jazz/a.mp3");
+				string soul = u.Mp3("ton_128k_44k_js_tag.mp3", "Soul/a.mp3");
 				FrmMain main = Starte(u);
 				string[] gefunden = null;
-				bool rot = false;
+				bool rot = false, zweiteRot = false;
 				int nachEinzeln = 0;
+				Exception fehler = null;
 				u.Formular<FrmSucheGleiche>(f => f.BeginInvoke((Action)delegate {
 					U.Klick(f, "BtnSuchen_Click");
 					ListView lv = (ListView)U.Feld(f, "LvSuchErgebnis");
@@ -186,20 +188,27 @@ namespace MP3Fader.Tests
 					U.Klick(f, "MiLoeschen_Click");
 					rot = lv.Items[0].BackColor == Color.Red;
 					nachEinzeln = (File.Exists(erste) ? 1 : 0) + u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3'").Count;
+					// die gelöschte (rote) und die nächste Kopie markiert, Menü auf der nächsten
+					lv.Items[1].Selected = true;
+					lv.Items[1].Focused = true;
+					fehler = Record.Exception(() => U.Klick(f, "MiLoeschen_Click"));
+					zweiteRot = lv.Items[1].BackColor == Color.Red && !File.Exists((string)((System.Collections.ArrayList)U.Feld(f, "AlPfade"))[1]);
 					u.Meldung(DialogResult.Yes);
 					U.Klick(f, "BtnDelAll_Click");
 				}));
 				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 4));
 
 				u.KeineFehler();
-				Assert.Equal(new[] { "a.mp3", "a.mp3" }, gefunden);
+				Assert.Equal(new[] { "a.mp3", "a.mp3", "a.mp3" }, gefunden);
 				Assert.True(rot);
-				// die gelöschte Kopie ist weg, zwei Zeilen bleiben bis "alle löschen"
-				Assert.Equal(2, nachEinzeln);
+				// die gelöschte Kopie ist weg, drei Zeilen bleiben bis "alle löschen"
+				Assert.Equal(3, nachEinzeln);
+				Assert.Null(fehler);
+				Assert.True(zweiteRot);
 				// eine Kopie bleibt, in der Datenbank und auf der Platte
 				Assert.Equal(1, u.Abfrage("SELECT * FROM Titel WHERE Name='a.mp3'").Count);
 				string bleibt = (string)u.Abfrage("SELECT Pfad FROM Titel WHERE Name='a.mp3'")[0][0];
-				Assert.Equal(1, new[] { Path.Combine(u.Musik, "Rock", "a.mp3"), pop, jazz }.Count(File.Exists));
+				Assert.Equal(1, new[] { Path.Combine(u.Musik, "Rock", "a.mp3"), pop, jazz, soul }.Count(File.Exists));
 				Assert.True(File.Exists(bleibt));
 				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
 			}
@@ -570,12 +579,13 @@ namespace MP3Fader.Tests
 				FrmMain main = Starte(u);
 				List<string> texte = new List<string>();
 				int gefunden = 0;
-				bool nichts = false, alleLoeschen = true;
-				// "alle löschen" mit Nein beantwortet
+				bool nichts = false, alleLoeschen = true, offen = false;
+				// "alle löschen" mit Nein beantwortet: das Fenster bleibt offen
 				Duplikatsuche(u, main, f => {
 					gefunden = ((ListView)U.Feld(f, "LvSuchErgebnis")).Items.Count;
 					u.Meldung(DialogResult.No, texte);
-					U.Klick(f, "BtnDelAll_Click");
+					((Button)U.Feld(f, "BtnDelAll")).PerformClick();
+					offen = f.DialogResult == DialogResult.None;
 				});
 				Assert.Equal(3, u.Abfrage("SELECT * FROM Titel").Count);
 				Assert.True(File.Exists(pop));
@@ -595,6 +605,7 @@ namespace MP3Fader.Tests
 				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 4));
 				u.KeineFehler();
 				Assert.Equal(1, gefunden);
+				Assert.True(offen);
 				Assert.True(nichts);
 				Assert.False(alleLoeschen);
 				Assert.Equal(2, texte.Count);
