@@ -616,8 +616,7 @@ namespace MP3Fader
 		private void showGenres()
 		{
 			// Same list, in the same order, as in getGenreNumber, where a name's position is the
-			// genre byte written to the tag. The loop starts at 1, so the entry at index 0 is not
-			// offered in the list, though typing it still maps to 0.
+			// genre byte written to the tag.
 			string[] audioGenres = { "Blues", "Classic Rock", "Country", "Dance", "Disco", "Funk", "Grunge", "Hip-Hop", "Jazz", "Metal",
 									   "New Age", "Oldies", "Other", "Pop", "R&B", "Rap", "Reggae", "Rock", "Techno", "Industrial",
 									   "Alternative", "Ska", "Death Metal", "Pranks", "Soundtrack", "Euro-Techno", "Ambient", "Trip-Hop",
@@ -625,7 +624,7 @@ namespace MP3Fader
 									   "Gospel", "Noise", "AlternRock", "Bass", "Soul", "Punk", "Space", "Meditative", "Instrumental Pop", "Instrumental Rock",
 									   "Ethnic", "Gothic", "Darkwave", "Techno-Industrial", "Electronic", "Pop-Folk", "EuroDance", "Dream", "Southern Rock", "Comedy",
 									   "Cult", "Gangsta", "Top 40", "Christian Rap", "Pop/Funk", "Jungle", "Native American", "Cabaret", "New Wave", "Psychadelic", "Rave" ,"Showtunes", "Trailer", "Lo-Fi", 									   "Tribal",	"Acid Punk", "Acid Jazz", "Polka", "Retro", "Musical", "Rock & Roll", "Hard Rock"  };
-			for(int i = 1; i < audioGenres.Length; i++)
+			for(int i = 0; i < audioGenres.Length; i++)
 				CbGenre.Items.Add(audioGenres[i].ToString());
 		}
 
