@@ -33,9 +33,10 @@ namespace MP3Fader
 		/// </summary>
 		public int ExecuteNonQuery(string sql, params string[] parameter)
 		{	
+			OleDbConnection OleConnection = null;
 			try
 			{
-				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
+				OleConnection = new OleDbConnection(_oleVerbindung); 
 				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
 				for(int i=0; i+1<parameter.Length; i+=2)
 					Cmd.Parameters.Add(parameter[i], SqlDbType.VarChar).Value = parameter[i+1];
@@ -53,6 +54,12 @@ namespace MP3Fader
 				MessageBox.Show(e.Message);
 				return(-1);
 			}
+			finally
+			{
+				// auch nach einem Fehler, sonst bleibt die Datenbankdatei offen
+				if(OleConnection != null)
+					OleConnection.Close();
+			}
 		}
 		/// <summary>
 		/// Fills the table "Tabelle" in the given DataSet and returns that table's row count, or -1
@@ -68,14 +75,14 @@ namespace MP3Fader
 		/// </summary>
 		public int ExecuteQuery(ref DataSet ds, string sql, string name, string wert)
 		{	
+			OleDbConnection OleConnection = null;
 			try
 			{
-				OleDbConnection OleConnection = new OleDbConnection(_oleVerbindung); 
+				OleConnection = new OleDbConnection(_oleVerbindung); 
 				OleDbCommand Cmd = new OleDbCommand(sql,OleConnection);
 				if(name != null)
 					Cmd.Parameters.Add(name, SqlDbType.VarChar).Value = wert;
 				OleConnection.Open();	
-				int counter=Cmd.ExecuteNonQuery();
 				OleDbDataAdapter da = new OleDbDataAdapter(Cmd); 
 				da.Fill(ds,"Tabelle");
 				OleConnection.Close();			
@@ -89,6 +96,12 @@ namespace MP3Fader
 			{
 				MessageBox.Show(e.Message);
 				return(-1);
+			}
+			finally
+			{
+				// auch nach einem Fehler, sonst bleibt die Datenbankdatei offen
+				if(OleConnection != null)
+					OleConnection.Close();
 			}
 		}		
 	}
