@@ -60,6 +60,7 @@ namespace MP3Fader
 		}
 		static void  Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
+			MessageBox.Show(e.Exception.Message, "Fehler");
 		}
 		#region Loading Form1 
 		private void FrmMain_Load(object sender, System.EventArgs e)

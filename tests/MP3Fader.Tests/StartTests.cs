@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using U = MP3Fader.Tests.Umgebung;
@@ -56,6 +58,19 @@ namespace MP3Fader.Tests
 				Assert.True(main.IsDisposed);
 				Assert.Equal(new[] { "-1200", "-300" }, File.ReadAllLines(Path.Combine(U.ProgrammOrdner, "Sources", "Einstellungen.txt")));
 				Assert.Equal("900;700", u.Einstellung("Fenstergroesse"));
+			}
+		}
+
+		// Eine Ausnahme in einem Ereignishandler (Main meldet Application_ThreadException an) zeigt ihren Text.
+		[Fact]
+		public void FehlerImHandler_ZeigtMeldung()
+		{
+			using (U u = new U()) {
+				List<string> meldungen = new List<string>();
+				u.Meldung(DialogResult.OK, meldungen);
+				U.RufeIn(typeof(FrmMain), null, "Application_ThreadException", null, new ThreadExceptionEventArgs(new IOException("Datei gesperrt")));
+				u.KeineFehler();
+				Assert.Equal(new[] { "Datei gesperrt" }, meldungen);
 			}
 		}
 
