@@ -358,8 +358,12 @@ namespace MP3Fader
 			// If the music folder no longer exists the user is told to choose a new one, and the
 			// tree stays empty.
 			if(Directory.Exists(this.musikordner) == false)
+			{
+				Cursor.Current = Cursors.Default;
+				TvFolders.EndUpdate();
 				MessageBox.Show("Musikordner konnte nicht gefunden werden!\nBitte wählen Sie nach dem Programmstart einen neuen.","Achtung", MessageBoxButtons.OK,
 					MessageBoxIcon.Information);
+			}
 			else
 			{
 				this.createVirtualFoldersWithoutFileAccess();
@@ -378,10 +382,10 @@ namespace MP3Fader
 				this.TvFolders.Focus();
 				this.lastSelNode = selNode;
 				// lastSelNode restores the previous genre selection; -1, or a genre that is gone,
-				// selects the first genre node.
+				// selects the first genre node, if there is one (an empty Titel has none).
 				if(this.lastSelNode > -1 && this.lastSelNode < TvFolders.Nodes[0].Nodes.Count)
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[this.lastSelNode];
-				else
+				else if(TvFolders.Nodes[0].Nodes.Count > 0)
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 				this.playerState = PositionStates.PlayerOut;
 				this.currNode = this.TvFolders.SelectedNode;

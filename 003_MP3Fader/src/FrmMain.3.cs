@@ -592,9 +592,10 @@ namespace MP3Fader
 						createVirtualFolders();
 
 						TvFolders.Focus();
-						// This path assumes that at least one genre node and the loading form
-						// exist after the rescan.
-						TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
+						// The loading form exists after the rescan; a genre node only if the
+						// genres were read (loadWithoutFileAccess below rebuilds them).
+						if(TvFolders.Nodes[0].Nodes.Count > 0)
+							TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 
 						frmLoading.Dispose();
 						formCount = 0;
@@ -756,7 +757,8 @@ namespace MP3Fader
 
 							TvFolders.Focus();
 
-							TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
+							if(TvFolders.Nodes[0].Nodes.Count > 0)
+								TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 						}
 					}
 					catch(Exception fbdCDEx)

@@ -554,6 +554,39 @@ namespace MP3Fader.Tests
 			}
 		}
 
+		// Späterer Start ohne Musikordner, dann ohne Titel: der Baum zeichnet danach neu, CD
+		// einlesen und Aktualisieren gehen ohne Fehler.
+		[Fact]
+		public void Regel_StartOhneMusikordnerUndOhneTitel()
+		{
+			using (U u = new U("ShowWillkommen", "n", "LoadMOrd", "n", "Musikordner", "/fehlt")) {
+				List<string> meldungen = new List<string>();
+				u.Meldung(DialogResult.OK, meldungen);
+				u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
+				FrmMain main = u.Starte();
+				Assert.Equal(Cursors.Default, Cursor.Current);
+				u.OrdnerWahl(u.Musik);
+				U.Klick(main, "MiMusikordner_Click");
+				u.KeineFehler();
+				Assert.StartsWith("Musikordner konnte nicht gefunden werden!", meldungen[0]);
+				Assert.True(main.TvFolders.Nodes[0].Nodes[0].IsVisible);
+				main.Dispose();
+
+				u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
+				main = u.Starte();
+				u.KeineFehler();
+				Assert.Equal(0, main.TvFolders.Nodes[0].Nodes.Count);
+				cdEinlesen(u, main, cdOrdner(u, "MeineCD", Ton));
+				u.KeineFehler();
+				Assert.Equal("CD-Archiv (1)", main.TvFolders.Nodes[1].Text);
+				u.Mp3(Ton, "a.mp3");
+				leiste(main, "toolBar2", 1);
+				u.KeineFehler();
+				Assert.Contains("Rock (1)", texte(main.TvFolders.Nodes[0]));
+				Assert.Equal("n", u.Einstellung("LoadMOrd"));
+			}
+		}
+
 		#endregion
 
 		#region Hilfen
