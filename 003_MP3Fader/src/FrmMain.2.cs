@@ -1056,8 +1056,7 @@ namespace MP3Fader
 
 		/// <summary>
 		/// Inserts every MP3 of the current folder into CDTitel unless its path is already in the
-		/// database; errors on a single file are swallowed so one unreadable file does not stop the
-		/// scan.
+		/// database; an error on a single file is shown and the scan goes on with the next one.
 		/// </summary>
 		private void insertInCDDB( string currDir )
 		{
@@ -1147,7 +1146,11 @@ namespace MP3Fader
 						}
 					}
 				}
-				catch{}
+				catch(Exception ex)
+				{
+					oleDbConn.Close();
+					MessageBox.Show(fi.FullName + "\n\n" + ex.Message, "Fehler");
+				}
 			}
 		}
 	}// eoc

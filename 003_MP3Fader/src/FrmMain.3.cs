@@ -145,16 +145,17 @@ namespace MP3Fader
 						insertCommand.Parameters.Add("@tiKommentar", SqlDbType.VarChar).Value = comment;
 						insertCommand.Parameters.Add("@tiSize", SqlDbType.VarChar).Value = fSize;
 						// The connection is opened and closed around each single insert. A file
-						// that throws is skipped by the empty catch, and the loop goes on with the
-						// next one.
+						// that throws is named in a message, and the loop goes on with the next
+						// one.
 						m_cnn.Open();
 						insertCommand.ExecuteNonQuery();
 						m_cnn.Close();
 					}
 				}
-				catch
+				catch(Exception ex)
 				{
-					
+					m_cnn.Close();
+					MessageBox.Show(fileInfo[i].FullName + "\n\n" + ex.Message, "Fehler");
 				}
 			}
 		}

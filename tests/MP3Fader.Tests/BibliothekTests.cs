@@ -554,6 +554,33 @@ namespace MP3Fader.Tests
 			}
 		}
 
+		// Eine Zeile, die die Datenbank abweist, wird gemeldet; die Titel nach ihr im selben Ordner
+		// (Musikordner und CD) kommen trotzdem hinein.
+		[Fact]
+		public void Regel_AbgewiesenerTitelHaeltDieUebrigenNichtAuf()
+		{
+			using (U u = new U()) {
+				// beim Start ist der Musikordner noch leer
+				FrmMain main = starte(u, u.Musik);
+				u.Mp3(Ton, "a.mp3");
+				u.Mp3(Stille, "b.mp3");
+				u.Mp3(Ton, "c.mp3");
+				string cd = cdOrdner(u, "MeineCD", Ton, Stille);
+				File.Copy(Path.Combine(cd, "x.mp3"), Path.Combine(cd, "z.mp3"));
+				// abgewiesen wird die Datei, die der Ordner zuerst liefert
+				string erste = weise(u, "Titel", u.Musik), ersteCD = weise(u, "CDTitel", cd);
+				u.OrdnerWahl(u.Musik);
+				U.Klick(main, "MiMusikordner_Click");
+				cdEinlesen(u, main, cd);
+				// die Meldungen (je eine) beantwortet die Umgebung als unerwartete
+				Assert.Equal(2, u.Unerwartet.Count);
+				Assert.Contains(erste + "\n\n", u.Unerwartet[0]);
+				Assert.Contains(ersteCD + "\n\n", u.Unerwartet[1]);
+				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
+				Assert.Equal(2, u.Abfrage("SELECT * FROM CDTitel").Count);
+			}
+		}
+
 		// Späterer Start ohne Musikordner, dann ohne Titel: der Baum zeichnet danach neu, CD
 		// einlesen und Aktualisieren gehen ohne Fehler.
 		[Fact]
@@ -590,6 +617,14 @@ namespace MP3Fader.Tests
 		#endregion
 
 		#region Hilfen
+
+		/// <summary>Die Datenbank weist die erste Datei von ordner in tabelle ab (wie Jet einen ungültigen Wert); gibt ihren Namen.</summary>
+		static string weise(U u, string tabelle, string ordner)
+		{
+			string name = new DirectoryInfo(ordner).GetFiles()[0].Name;
+			u.Db.ExecuteNonQuery("CREATE TRIGGER abweisen" + tabelle + " BEFORE INSERT ON " + tabelle + " WHEN NEW.Name='" + name + "' BEGIN SELECT RAISE(ABORT, 'abgewiesen'); END");
+			return name;
+		}
 
 		/// <summary>Späterer Start mit musikordner, der beim Start eingelesen wird (LoadMOrd y); Demo-Hinweis mit OK.</summary>
 		static FrmMain starte(U u, string musikordner)
