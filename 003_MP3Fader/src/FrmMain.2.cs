@@ -454,6 +454,9 @@ namespace MP3Fader
 							myTag.Read();
 						}
 						catch{}
+						// Without a tag object (the file can't be opened) the file adds no genre.
+						if(myTag == null)
+							continue;
 						// A genre is new only when it differs from every entry already in AlGenre;
 						// the loop stops with b true as soon as one entry matches or the genre
 						// text is empty.
