@@ -38,8 +38,8 @@ namespace MP3Fader
 				    		string fileToCopy = dsData.Tables[0].Rows[0][0].ToString();
 				    		string fileName = getFilename( fileToCopy );
 				    		// File.Copy is called without overwrite, so a file with the same name
-				    		// already in the burn folder throws. The catch below then shows the
-				    		// "no burn folder" message.
+				    		// already in the burn folder throws. The catch below then shows that
+				    		// error.
 				    		File.Copy( fileToCopy, this.brennordner + "\\" +
 				    			fileName );
 				    	}
@@ -81,10 +81,10 @@ namespace MP3Fader
 					                    MessageBoxIcon.Information
 					               );
 			} // Ende try	
-			catch( Exception ){
-				// Every exception lands here, whatever its cause, and shows the same text as a
-				// missing burn folder.
-				MessageBox.Show(	"Es wurde kein Brennordner festgelegt!",
+			catch( Exception ex ){
+				// Without a chosen burn folder (null) brennordner.Length throws; any other
+				// error is shown with its own text.
+				MessageBox.Show(	brennordner == null ? "Es wurde kein Brennordner festgelegt!" : ex.Message,
 					    			"Achtung",
 					                MessageBoxButtons.OK,
 					                MessageBoxIcon.Error

@@ -454,8 +454,8 @@ namespace MP3Fader.Tests
 			}
 		}
 
-		// Ohne Brennordner und bei einer Datei, die dort schon liegt, dieselbe Meldung; der
-		// CD-Hinweis fragt erneut, solange die CD fehlt.
+		// Ohne Brennordner meldet es den fehlenden Ordner, bei einer Datei, die dort schon liegt,
+		// deren Fehler; der CD-Hinweis fragt erneut, solange die CD fehlt.
 		[Fact]
 		public void Regel_Brennordner_OhneOrdnerSchonVorhandenCDFehltWeiter()
 		{
@@ -481,7 +481,8 @@ namespace MP3Fader.Tests
 				waehle(main, "a.mp3");
 				u.Meldung(DialogResult.OK, meldungen);
 				U.Klick(main, "MiInBrennordner_Click");
-				Assert.Equal(new[] { "Es wurde kein Brennordner festgelegt!", "Es wurde kein Brennordner festgelegt!" }, meldungen);
+				Assert.Equal("Es wurde kein Brennordner festgelegt!", meldungen[0]);
+				Assert.Contains(Path.Combine(brenn, "a.mp3"), meldungen[1]);
 
 				Directory.Move(cd, cd + "-heraus");
 				zeige(main, main.TvFolders.Nodes[1]);
