@@ -361,7 +361,7 @@ namespace MP3Fader
 				sql = "INSERT INTO OwnTitel(name, pfad, genre, einfuegeDatum, titel, interpret," 
 				                               + "albumtitel, jahr, Samplerate, Bitrate, KanalModus, Dauer, Kommentar, FSize) VALUES(\"" 
 				                               + sqlText(name) + "\",\"" + sqlText(pfad) + "\",\"" + sqlText(genre) + "\",\"" + sqlText(date) + "\",\"" + sqlText(title)
-				                               + "\",\"" + sqlText(interpret) + "\",\"" + sqlText(album) + "\",\"" + sqlText(jahr) + "\"," + freq + "," + bitrate
+				                               + "\",\"" + sqlText(interpret) + "\",\"" + sqlText(album) + "\",\"" + sqlText(jahr) + "\"," + (freq == "" ? "NULL" : freq) + "," + (bitrate == "" ? "NULL" : bitrate)
 				                               + ",\"" + sqlText(kanalModus) + "\",\"" + sqlText(duration) + "\",\"" + sqlText(comment) + "\",\""+sqlText(fsize)+"\")";
 
 				//stellt in DB rein: Interpret, Jahr, Album, Bitrate, Samplerate
