@@ -60,6 +60,7 @@ namespace MP3Fader
 		}
 		static void  Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
+			MessageBox.Show(e.Exception.Message, "Fehler");
 		}
 		#region Loading Form1 
 		private void FrmMain_Load(object sender, System.EventArgs e)
@@ -357,8 +358,12 @@ namespace MP3Fader
 			// If the music folder no longer exists the user is told to choose a new one, and the
 			// tree stays empty.
 			if(Directory.Exists(this.musikordner) == false)
+			{
+				Cursor.Current = Cursors.Default;
+				TvFolders.EndUpdate();
 				MessageBox.Show("Musikordner konnte nicht gefunden werden!\nBitte wählen Sie nach dem Programmstart einen neuen.","Achtung", MessageBoxButtons.OK,
 					MessageBoxIcon.Information);
+			}
 			else
 			{
 				this.createVirtualFoldersWithoutFileAccess();
@@ -377,10 +382,10 @@ namespace MP3Fader
 				this.TvFolders.Focus();
 				this.lastSelNode = selNode;
 				// lastSelNode restores the previous genre selection; -1, or a genre that is gone,
-				// selects the first genre node.
+				// selects the first genre node, if there is one (an empty Titel has none).
 				if(this.lastSelNode > -1 && this.lastSelNode < TvFolders.Nodes[0].Nodes.Count)
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[this.lastSelNode];
-				else
+				else if(TvFolders.Nodes[0].Nodes.Count > 0)
 					this.TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 				this.playerState = PositionStates.PlayerOut;
 				this.currNode = this.TvFolders.SelectedNode;
@@ -449,6 +454,9 @@ namespace MP3Fader
 							myTag.Read();
 						}
 						catch{}
+						// Without a tag object (the file can't be opened) the file adds no genre.
+						if(myTag == null)
+							continue;
 						// A genre is new only when it differs from every entry already in AlGenre;
 						// the loop stops with b true as soon as one entry matches or the genre
 						// text is empty.
@@ -1051,8 +1059,7 @@ namespace MP3Fader
 
 		/// <summary>
 		/// Inserts every MP3 of the current folder into CDTitel unless its path is already in the
-		/// database; errors on a single file are swallowed so one unreadable file does not stop the
-		/// scan.
+		/// database; an error on a single file is shown and the scan goes on with the next one.
 		/// </summary>
 		private void insertInCDDB( string currDir )
 		{
@@ -1142,7 +1149,11 @@ namespace MP3Fader
 						}
 					}
 				}
-				catch{}
+				catch(Exception ex)
+				{
+					oleDbConn.Close();
+					MessageBox.Show(fi.FullName + "\n\n" + ex.Message, "Fehler");
+				}
 			}
 		}
 	}// eoc

@@ -145,16 +145,17 @@ namespace MP3Fader
 						insertCommand.Parameters.Add("@tiKommentar", SqlDbType.VarChar).Value = comment;
 						insertCommand.Parameters.Add("@tiSize", SqlDbType.VarChar).Value = fSize;
 						// The connection is opened and closed around each single insert. A file
-						// that throws is skipped by the empty catch, and the loop goes on with the
-						// next one.
+						// that throws is named in a message, and the loop goes on with the next
+						// one.
 						m_cnn.Open();
 						insertCommand.ExecuteNonQuery();
 						m_cnn.Close();
 					}
 				}
-				catch
+				catch(Exception ex)
 				{
-					
+					m_cnn.Close();
+					MessageBox.Show(fileInfo[i].FullName + "\n\n" + ex.Message, "Fehler");
 				}
 			}
 		}
@@ -592,9 +593,10 @@ namespace MP3Fader
 						createVirtualFolders();
 
 						TvFolders.Focus();
-						// This path assumes that at least one genre node and the loading form
-						// exist after the rescan.
-						TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
+						// The loading form exists after the rescan; a genre node only if the
+						// genres were read (loadWithoutFileAccess below rebuilds them).
+						if(TvFolders.Nodes[0].Nodes.Count > 0)
+							TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 
 						frmLoading.Dispose();
 						formCount = 0;
@@ -756,7 +758,8 @@ namespace MP3Fader
 
 							TvFolders.Focus();
 
-							TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
+							if(TvFolders.Nodes[0].Nodes.Count > 0)
+								TvFolders.SelectedNode = TvFolders.Nodes[0].Nodes[0];
 						}
 					}
 					catch(Exception fbdCDEx)

@@ -467,8 +467,8 @@ namespace MP3Fader.Tests
 			}
 		}
 
-		// Ohne Brennordner und bei einer Datei, die dort schon liegt, dieselbe Meldung; der
-		// CD-Hinweis fragt erneut, solange die CD fehlt.
+		// Ohne Brennordner meldet es den fehlenden Ordner, bei einer Datei, die dort schon liegt,
+		// deren Fehler; der CD-Hinweis fragt erneut, solange die CD fehlt.
 		[Fact]
 		public void Regel_Brennordner_OhneOrdnerSchonVorhandenCDFehltWeiter()
 		{
@@ -494,7 +494,8 @@ namespace MP3Fader.Tests
 				waehle(main, "a.mp3");
 				u.Meldung(DialogResult.OK, meldungen);
 				U.Klick(main, "MiInBrennordner_Click");
-				Assert.Equal(new[] { "Es wurde kein Brennordner festgelegt!", "Es wurde kein Brennordner festgelegt!" }, meldungen);
+				Assert.Equal("Es wurde kein Brennordner festgelegt!", meldungen[0]);
+				Assert.Contains(Path.Combine(brenn, "a.mp3"), meldungen[1]);
 
 				Directory.Move(cd, cd + "-heraus");
 				zeige(main, main.TvFolders.Nodes[1]);
@@ -567,9 +568,77 @@ namespace MP3Fader.Tests
 			}
 		}
 
+		// Eine Zeile, die die Datenbank abweist, wird gemeldet; die Titel nach ihr im selben Ordner
+		// (Musikordner und CD) kommen trotzdem hinein.
+		[Fact]
+		public void Regel_AbgewiesenerTitelHaeltDieUebrigenNichtAuf()
+		{
+			using (U u = new U()) {
+				// beim Start ist der Musikordner noch leer
+				FrmMain main = starte(u, u.Musik);
+				u.Mp3(Ton, "a.mp3");
+				u.Mp3(Stille, "b.mp3");
+				u.Mp3(Ton, "c.mp3");
+				string cd = cdOrdner(u, "MeineCD", Ton, Stille);
+				File.Copy(Path.Combine(cd, "x.mp3"), Path.Combine(cd, "z.mp3"));
+				// abgewiesen wird die Datei, die der Ordner zuerst liefert
+				string erste = weise(u, "Titel", u.Musik), ersteCD = weise(u, "CDTitel", cd);
+				u.OrdnerWahl(u.Musik);
+				U.Klick(main, "MiMusikordner_Click");
+				cdEinlesen(u, main, cd);
+				// die Meldungen (je eine) beantwortet die Umgebung als unerwartete
+				Assert.Equal(2, u.Unerwartet.Count);
+				Assert.Contains(erste + "\n\n", u.Unerwartet[0]);
+				Assert.Contains(ersteCD + "\n\n", u.Unerwartet[1]);
+				Assert.Equal(2, u.Abfrage("SELECT * FROM Titel").Count);
+				Assert.Equal(2, u.Abfrage("SELECT * FROM CDTitel").Count);
+			}
+		}
+
+		// Späterer Start ohne Musikordner, dann ohne Titel: der Baum zeichnet danach neu, CD
+		// einlesen und Aktualisieren gehen ohne Fehler.
+		[Fact]
+		public void Regel_StartOhneMusikordnerUndOhneTitel()
+		{
+			using (U u = new U("ShowWillkommen", "n", "LoadMOrd", "n", "Musikordner", "/fehlt")) {
+				List<string> meldungen = new List<string>();
+				u.Meldung(DialogResult.OK, meldungen);
+				u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
+				FrmMain main = u.Starte();
+				Assert.Equal(Cursors.Default, Cursor.Current);
+				u.OrdnerWahl(u.Musik);
+				U.Klick(main, "MiMusikordner_Click");
+				u.KeineFehler();
+				Assert.StartsWith("Musikordner konnte nicht gefunden werden!", meldungen[0]);
+				Assert.True(main.TvFolders.Nodes[0].Nodes[0].IsVisible);
+				main.Dispose();
+
+				u.Formular<FrmDemoHinweis>(f => f.DialogResult = DialogResult.OK);
+				main = u.Starte();
+				u.KeineFehler();
+				Assert.Equal(0, main.TvFolders.Nodes[0].Nodes.Count);
+				cdEinlesen(u, main, cdOrdner(u, "MeineCD", Ton));
+				u.KeineFehler();
+				Assert.Equal("CD-Archiv (1)", main.TvFolders.Nodes[1].Text);
+				u.Mp3(Ton, "a.mp3");
+				leiste(main, "toolBar2", 1);
+				u.KeineFehler();
+				Assert.Contains("Rock (1)", texte(main.TvFolders.Nodes[0]));
+				Assert.Equal("n", u.Einstellung("LoadMOrd"));
+			}
+		}
+
 		#endregion
 
 		#region Hilfen
+
+		/// <summary>Die Datenbank weist die erste Datei von ordner in tabelle ab (wie Jet einen ungültigen Wert); gibt ihren Namen.</summary>
+		static string weise(U u, string tabelle, string ordner)
+		{
+			string name = new DirectoryInfo(ordner).GetFiles()[0].Name;
+			u.Db.ExecuteNonQuery("CREATE TRIGGER abweisen" + tabelle + " BEFORE INSERT ON " + tabelle + " WHEN NEW.Name='" + name + "' BEGIN SELECT RAISE(ABORT, 'abgewiesen'); END");
+			return name;
+		}
 
 		/// <summary>Späterer Start mit musikordner, der beim Start eingelesen wird (LoadMOrd y); Demo-Hinweis mit OK.</summary>
 		static FrmMain starte(U u, string musikordner)
