@@ -303,10 +303,14 @@ namespace MP3Fader
         #endregion
 
         #region Playlist-Methoden
+        // fillPlaylistAuslagerung meldet hier, dass es die Felder für seine Liste übernommen hat
+        private AutoResetEvent fillUebernommen = new AutoResetEvent(false);
+
         /// <summary>
         /// The fill thread reads lenght, dsTitelInf, LviTitel, LvsiTime and fillListPlayer rather
-        /// than taking arguments, so all of them are set before Start. A second call, for either
-        /// deck, replaces them while an earlier thread may still be reading them.
+        /// than taking arguments, so all of them are set before Start. The thread copies them and
+        /// the deck's list first, and fillPlayList waits for that, so a second call, for either
+        /// deck, cannot replace them under an earlier thread.
         /// </summary>
         public void fillPlayList(string[] filenames, CurrentPlayer currPlayer)
         {
@@ -321,6 +325,7 @@ namespace MP3Fader
                 //Das Füllen der Liste wird in einen eigenen Thread ausgelagert
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
                 fillThread.Start();
+                fillUebernommen.WaitOne();
                 // The display shows the file name at the deck's current index at once, while
                 // titles from the database arrive later from the thread. The current index must
                 // lie within the new list.
@@ -338,6 +343,7 @@ namespace MP3Fader
                 fillListPlayer = CurrentPlayer.PlayerRight;
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
                 fillThread.Start();
+                fillUebernommen.WaitOne();
                 currPathR = filenames[currTitleIndexR];
                 currTitleR = getFilename(filenames[currTitleIndexR]) + " || ";
                 setDisplay(CurrentPlayer.PlayerRight);
@@ -351,6 +357,15 @@ namespace MP3Fader
         /// </summary>
         private void fillPlaylistAuslagerung()
         {
+            // Eigene Kopien: der nächste Aufruf von fillPlayList ersetzt die Felder, sobald Set ihn weiterlaufen lässt
+            CurrentPlayer fillListPlayer = this.fillListPlayer;
+            string[] playListL = this.playListL, playListR = this.playListR;
+            int lenght = this.lenght;
+            DataSet dsTitelInf = this.dsTitelInf;
+            ListViewItem[] LviTitel = this.LviTitel;
+            ListViewItem.ListViewSubItem[] LvsiTime = this.LvsiTime;
+            MpegAudioFile mp3Info = new MpegAudioFile();
+            fillUebernommen.Set();
             string query = null;
             string titel = null;
             string interpret = null;

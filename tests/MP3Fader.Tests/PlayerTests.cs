@@ -441,6 +441,24 @@ namespace MP3Fader.Tests
 			}
 		}
 
+		[Fact]
+		public void Regeln_ZweiDecksFuellenZugleich()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				// links füllt eine lange Liste noch, während rechts eine kurze kommt
+				string[] abc = { Pfad(u, "a.mp3"), Pfad(u, "b.mp3"), Pfad(u, "c.mp3") };
+				string[] lang = new string[1500];
+				for (int i = 0; i < lang.Length; i++)
+					lang[i] = abc[i % 3];
+				m.fillPlayList(lang, Deck.PlayerLeft);
+				m.fillPlayList(new[] { lang[2] }, Deck.PlayerRight);
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 1)));
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistL, 1500), 20000));
+				u.KeineFehler();
+			}
+		}
+
 		#endregion
 
 		#region Hilfen
