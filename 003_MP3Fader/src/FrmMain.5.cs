@@ -378,15 +378,16 @@ namespace MP3Fader
                 dsTitelInf.Clear();
                 db.ExecuteQuery(ref dsTitelInf, query);
                 // If a path has no row in Titel, it is looked up in CDTitel. Either way, the first
-                // row found supplies the title from column 4 and the interpreter from column 5.
+                // row found supplies the title from column 4 and the interpreter from column 5. A
+                // path in neither table gets empty ones, so the row shows "--- - ---".
                 if (dsTitelInf.Tables[0].Rows.Count < 1)
                 {
                     //Titel ist nicht in der Tabelle Titel, also im CD-Archiv suchen
                     if (fillListPlayer == CurrentPlayer.PlayerLeft) query = "SELECT * FROM CDTitel WHERE Pfad=\"" + sqlText(playListL[i]) + "\"";
                     else query = "SELECT * FROM CDTitel WHERE Pfad=\"" + sqlText(playListR[i]) + "\"";
                     db.ExecuteQuery(ref dsTitelInf, query);
-                    titel = dsTitelInf.Tables[0].Rows[0][4].ToString();
-                    interpret = dsTitelInf.Tables[0].Rows[0][5].ToString();
+                    titel = dsTitelInf.Tables[0].Rows.Count > 0 ? dsTitelInf.Tables[0].Rows[0][4].ToString() : "";
+                    interpret = dsTitelInf.Tables[0].Rows.Count > 0 ? dsTitelInf.Tables[0].Rows[0][5].ToString() : "";
                 }
                 else
                 {
@@ -395,7 +396,8 @@ namespace MP3Fader
                 }
                 string upDB = getShortTitelInf(interpret, titel);
                 LviTitel[i] = new ListViewItem(upDB, 0);
-                LvsiTime[i] = new ListViewItem.ListViewSubItem(LviTitel[i], convertPlayTime(mp3Info));
+                // Eine fehlende Datei zeigt keine Spielzeit: lesen ließe sie sich nicht
+                LvsiTime[i] = new ListViewItem.ListViewSubItem(LviTitel[i], File.Exists(mp3Info.FileName) ? convertPlayTime(mp3Info) : "");
                 LviTitel[i].SubItems.Add(LvsiTime[i]);
             }
             // The current title is marked white, so currTitleIndexL/R must be a valid index into
@@ -647,14 +649,17 @@ namespace MP3Fader
                 System.IO.StreamReader str = new StreamReader(filename);
                 //Alle Zeilen im String tmpAll abspeichern
                 string tmpAll = str.ReadToEnd();
+                str.Close();
+                // Auch die letzte Zeile ohne Zeilenumbruch ist ein Eintrag
+                if (tmpAll.Length > 0 && !tmpAll.EndsWith("\n")) tmpAll += "\n";
                 //Zeilen im String mit splits vereinzeln
                 string[] fileContents = tmpAll.Split('\n');
                 //Ausgabereihenfolge für die vereingelten Zeilen vorbereiten
                 string[] lines = new string[fileContents.Length - 1];
                 //For schleife, die die Teile in die richtige Reihenfolge in einen String speichert
                 int counter;
-                // Only segments that end in '\n' become lines, so text after the last line break
-                // is ignored. For example, "a\r\nb\r\n" gives ["a", "b"].
+                // Each segment that ends in '\n' becomes a line; a last line without one got it
+                // above. For example, "a\r\nb" gives ["a", "b"].
                 for (counter = 0; counter < fileContents.Length - 1; counter++)
                 {
                     // A trailing '\r' is removed so files with CRLF line ends give clean paths. A
@@ -662,6 +667,12 @@ namespace MP3Fader
                     int cr = fileContents[counter].LastIndexOf('\r');
                     if (cr > 0) lines[counter] = fileContents[counter].Remove(cr, 1);
                     else lines[counter] = fileContents[counter];
+                }
+                // Eine leere Datei (FrmPlaylist schreibt sie für eine leere Liste) lädt nichts
+                if (lines.Length == 0)
+                {
+                    this.Cursor = Cursors.Default;
+                    return;
                 }
 
                 //Vorbereiten der Anzeigen vom Displays, also statt titel der Dateinamen.

@@ -732,7 +732,7 @@ namespace MP3Fader {
 						}
 					}
 					// Second pass, only when some paths were not in Titel: paths found in CDTitel
-					// are filled in starting at slot counter.
+					// keep their playlist position too.
 					if(counter < itemCount){
 						int tmpCounter = counter;
 						for(int i = 0; i < itemCount;i ++){
@@ -740,7 +740,7 @@ namespace MP3Fader {
 							dsPlaylist.Clear();
 							db.ExecuteQuery(ref dsPlaylist,queryPlaylist);
 							if(dsPlaylist.Tables[0].Rows.Count > 0){
-								tmpArray[tmpCounter] = dsPlaylist.Tables[0].Rows[0][0].ToString();
+								tmpArray[i] = dsPlaylist.Tables[0].Rows[0][0].ToString();
 								tmpCounter ++;
 							}
 						}

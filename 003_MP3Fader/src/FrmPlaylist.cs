@@ -357,7 +357,8 @@ namespace MP3Fader
 					}
 				}
 
-				// CDTitel is searched only when at least one title was not found in Titel.
+				// CDTitel is searched only when at least one title was not found in Titel, and fills
+				// only the slots of those titles.
 				if(counterI < lvCount)
 				{
 					int counterJ = counterI;
@@ -366,9 +367,9 @@ namespace MP3Fader
 						strSQL = "SELECT Pfad FROM CDTitel WHERE Name=\"" + LvList.Items[i].Text.Replace("\"", "\"\"") + "\"";
 						ds.Clear();
 						db.ExecuteQuery(ref ds, strSQL);
-						if(ds.Tables[0].Rows.Count > 0)
+						if(ds.Tables[0].Rows.Count > 0 && str_pfade[i] == null)
 						{
-							str_pfade[counterJ] = ds.Tables[0].Rows[0][0].ToString();
+							str_pfade[i] = ds.Tables[0].Rows[0][0].ToString();
 							counterJ++;
 						}
 					}

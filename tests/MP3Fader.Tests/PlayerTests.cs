@@ -442,6 +442,56 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
+		public void Regeln_PlaylistdateienMitCDTitelnUndLuecken()
+		{
+			using (U u = new U("AutoFade", "n")) {
+				FrmMain m = Starte(u);
+				string cd = CdTitel(u, m);
+				string liste = Path.Combine(u.Ordner, "liste.mpp");
+
+				// FrmPlaylist: ein CD-Titel vor einem des Musikordners, jeder an seiner Stelle
+				U.Rufe(m, "toolBar1_ButtonClick", U.Feld(m, "toolBar1"), new ToolBarButtonClickEventArgs((ToolBarButton)U.Feld(m, "TbbPlaylistNeu")));
+				FrmPlaylist fp = Offen<FrmPlaylist>();
+				Datei(u, fp, "saveFileDialog1", liste);
+				U.Klick(fp, "BtnDurchsuchen_Click");
+				U.Rufe(fp, "LvList_DragDrop", U.Feld(fp, "LvList"), Daten(m, "d.mp3"));
+				m.TvFolders.SelectedNode = m.TvFolders.Nodes[0].Nodes[1];
+				U.Rufe(fp, "LvList_DragDrop", U.Feld(fp, "LvList"), Daten(m, "a.mp3"));
+				u.Meldung(DialogResult.OK);
+				U.Klick(fp, "BtnCreateList_Click");
+				Assert.Equal(new[] { cd, Pfad(u, "a.mp3") }, File.ReadAllLines(liste));
+
+				// das Deck lädt sie und speichert sie ebenso
+				Datei(u, m, "openFileDialog2", liste);
+				U.Klick(m, "PbListeOeffnenL_Click");
+				Assert.True(U.Warte(() => m.LvPlaylistL.Items.Count == 2));
+				string kopie = Path.Combine(u.Ordner, "kopie.mpp");
+				Datei(u, m, "saveFileDialog1", kopie);
+				U.Klick(m, "PbListeSpeichernL_Click");
+				Assert.Equal(File.ReadAllLines(liste), File.ReadAllLines(kopie));
+
+				// ein Eintrag ohne Zeilenumbruch am Ende; eine leere Datei lädt nichts
+				File.WriteAllText(liste, Pfad(u, "b.mp3"));
+				Datei(u, m, "openFileDialog2", liste);
+				U.Klick(m, "PbListeOeffnenR_Click");
+				Assert.True(U.Warte(() => Gefuellt(m.LvPlaylistR, 1)));
+				Assert.Equal(new[] { Pfad(u, "b.mp3") }, m.playListR);
+				File.WriteAllText(liste, "");
+				Datei(u, m, "openFileDialog2", liste);
+				U.Klick(m, "PbListeOeffnenR_Click");
+				Assert.Equal(new[] { Pfad(u, "b.mp3") }, m.playListR);
+
+				// eine Datei, die nicht mehr da ist (und in keiner Tabelle steht): Eintrag ohne Titel und Zeit
+				File.WriteAllText(liste, Pfad(u, "c.mp3") + "\n" + Path.Combine(u.Musik, "weg.mp3") + "\n");
+				Datei(u, m, "openFileDialog2", liste);
+				U.Klick(m, "PbListeOeffnenR_Click");
+				Assert.True(U.Warte(() => m.LvPlaylistR.Items.Count == 2 && m.LvPlaylistR.Items[1].Text == "--- - ---"));
+				Assert.Equal("", m.LvPlaylistR.Items[1].SubItems[1].Text);
+				u.KeineFehler();
+			}
+		}
+
+		[Fact]
 		public void Regeln_ZweiDecksFuellenZugleich()
 		{
 			using (U u = new U("AutoFade", "n")) {
@@ -474,6 +524,18 @@ namespace MP3Fader.Tests
 					m.TvFolders.SelectedNode = genre;
 			Assert.Equal(3, m.LvFiles.Items.Count);
 			return m;
+		}
+
+		/// <summary>d.mp3 (Jemand - CD-Lied) außerhalb des Musikordners im CD-Archiv (CD "MeineCD"); sein Genre dort ist gewählt.</summary>
+		static string CdTitel(U u, FrmMain m)
+		{
+			string pfad = Path.Combine(u.Ordner, "d.mp3");
+			File.Copy(Path.Combine(U.Ausgabe, "Data", "stille_30s_8k_tag.mp3"), pfad);
+			u.Db.ExecuteNonQuery("INSERT INTO CDTitel VALUES('d.mp3', @pfad, 'Ambient', '', 'CD-Lied', 'Jemand', '', '', 8000, 8, 'Mono', '00:00:30', 'MeineCD', '30', '')", "@pfad", pfad);
+			m.loadWithoutFileAccess();
+			m.TvFolders.SelectedNode = m.TvFolders.Nodes[1].Nodes[1];
+			Assert.Equal("d.mp3", m.LvFiles.Items[0].Text);
+			return pfad;
 		}
 
 		static string Pfad(U u, string name)
