@@ -648,7 +648,7 @@ namespace MP3Fader
 		/// <summary>
 		/// Stops the deck, then opens the current path. The Audio object is created only once per
 		/// deck, so the Ending handler is attached only once. For a missing file it looks up the CD
-		/// archive and asks for the disc. All exceptions are swallowed silently.
+		/// archive and asks for the disc. An exception is shown in a message box.
 		/// </summary>
 		public void play( CurrentPlayer currPlayer ){
 			if ( currPlayer == CurrentPlayer.PlayerLeft ){
@@ -675,11 +675,9 @@ namespace MP3Fader
 		 			} 
 		 			else{
 		 				this.TmrTitleL.Enabled = false;
-		 				// LvFiles.FocusedItem is null when nothing has focus, and the empty catch
-		 				// then hides it.
-		 				string qry = "SELECT * FROM CDTitel WHERE Name=\"" + sqlText( LvFiles.FocusedItem.Text ) + "\"";
+		 				// The deck's own path, not the title focused in LvFiles, names the CD.
 		 				DataSet dsCDData = new DataSet();
-		 				db.ExecuteQuery( ref dsCDData, qry );
+		 				db.ExecuteQuery( ref dsCDData, "SELECT * FROM CDTitel WHERE Pfad=@pfad", "@pfad", currPathL );
 		 				if ( dsCDData.Tables[0].Rows.Count > 0 ){
 		 					string sourceFile = dsCDData.Tables[0].Rows[0][1].ToString();
 		 					// Column 12 of CDTitel is passed as the CD path to the hint dialog.
@@ -697,7 +695,10 @@ namespace MP3Fader
 		 					                 MessageBoxIcon.Information );
 		 			}
 		 			}
-		 		catch{}
+		 		catch ( Exception ex ){
+		 			MessageBox.Show( "Folgender Fehler ist aufgetreten:\n\n" + ex.Message, "Fehler",
+		 			                 MessageBoxButtons.OK, MessageBoxIcon.Warning );
+		 		}
 		 		}
 		 		else{
 				
@@ -722,10 +723,8 @@ namespace MP3Fader
 		 				}
 		 				else{
 		 					this.TmrTitleR.Enabled = false;
-		 					string qry = "SELECT * FROM CDTitel WHERE Name=\""
-		 									+ sqlText( LvFiles.FocusedItem.Text ) + "\"";
 		 					DataSet dsCDData = new DataSet();
-		 					db.ExecuteQuery( ref dsCDData, qry);
+		 					db.ExecuteQuery( ref dsCDData, "SELECT * FROM CDTitel WHERE Pfad=@pfad", "@pfad", currPathR );
 		 					if ( dsCDData.Tables[0].Rows.Count > 0 ){
 		 						string sourceFile = dsCDData.Tables[0].Rows[0][1].ToString();
 		 						string cdPath = dsCDData.Tables[0].Rows[0][12].ToString();
@@ -741,8 +740,11 @@ namespace MP3Fader
 		 						                 MessageBoxIcon.Information );
 		 					}
 		 				}
-		 			catch
-		 			{}
+		 			catch ( Exception ex )
+		 			{
+		 				MessageBox.Show( "Folgender Fehler ist aufgetreten:\n\n" + ex.Message, "Fehler",
+		 				                 MessageBoxButtons.OK, MessageBoxIcon.Warning );
+		 			}
 					}			
 		}
 		

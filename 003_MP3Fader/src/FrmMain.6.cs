@@ -665,7 +665,7 @@ namespace MP3Fader {
 					// falls also ordner ausgewählt der keine Eltern hat wird diese Liste
 					// aus den Vorhandenen titeln erstellt, existiert ein Parent wird aus der
 					// Datenbank geholt!!!
-					if(currNode.Parent == TvFolders.Nodes[0] || currNode.Parent == TvFolders.Nodes[0]){
+					if(currNode.Parent == TvFolders.Nodes[0] || currNode.Parent == TvFolders.Nodes[1]){
 						// strings und ints
 						int size = items.Length;
 						string[] path = new string[size];
@@ -679,8 +679,9 @@ namespace MP3Fader {
 							dsPfad.Clear();
 							queryPath = "SELECT Pfad FROM Titel WHERE Name=\"" + sqlEscape(items[i].Text, "\"") + "\"";
 							db.ExecuteQuery(ref dsPfad,queryPath);
-							// Paths are looked up by title name in Titel, and the first match is
-							// used.
+							if(dsPfad.Tables[0].Rows.Count < 1) db.ExecuteQuery(ref dsPfad,"SELECT Pfad FROM CDTitel WHERE Name=@name","@name",items[i].Text);
+							// Paths are looked up by title name in Titel, then in CDTitel, and the
+							// first match is used.
 							path[i] = dsPfad.Tables[0].Rows[0][0].ToString();
 						}
 						// letzten string auslesen und anzeigen

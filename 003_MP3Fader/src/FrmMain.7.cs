@@ -57,7 +57,7 @@ namespace MP3Fader {
 			if(e.Data.GetDataPresent(typeof(ListViewItem[]))) {
 				ListViewItem[] items = e.Data.GetData(typeof(ListViewItem[])) as ListViewItem[];					//daten holen
 				if(LvPlaylistR.Items.Count == 0) {				//wenn in der Playlist nix ist (niemals nicht! :)) dann direkt abspielen
-					if(currNode.Parent == TvFolders.Nodes[0] || currNode.Parent == TvFolders.Nodes[0]) {	//nur Titel aus Stichwörter oder Genres werden direkt abgespielt
+					if(currNode.Parent == TvFolders.Nodes[0] || currNode.Parent == TvFolders.Nodes[1]) {	//nur Titel aus Genres oder dem CD-Archiv werden direkt abgespielt
 						int count = items.Length;
 						string[] Paths = new string[count];
 						string strDb = null;
@@ -72,8 +72,10 @@ namespace MP3Fader {
 							// quoted SQL string literal.
 							strDb = "SELECT Pfad FROM Titel WHERE Name=\""+items[i].Text.Replace("\"", "\"\"")+"\"";
 							db.ExecuteQuery(ref ds, strDb);
-							// Takes the first matching row. Titles are looked up by name, so if
-							// several titles share a name the first path found is used.
+							if(ds.Tables[0].Rows.Count < 1) db.ExecuteQuery(ref ds, "SELECT Pfad FROM CDTitel WHERE Name=@name", "@name", items[i].Text);
+							// Takes the first matching row, from Titel, else from CDTitel. Titles are
+							// looked up by name, so if several titles share a name the first path
+							// found is used.
 							Paths[i] = ds.Tables[0].Rows[0][0].ToString();	//Pfad für aktuellen Titel holen
 						}
 

@@ -110,6 +110,24 @@ namespace MP3Fader.Tests
 				Assert.Equal(new[] { Pfad(u, "c.mp3") }, m.playListL);
 				Assert.Single(m.LvPlaylistL.Items);
 				Assert.Equal(0, m.currTitleIndexL);
+
+				// ein Titel des CD-Archivs auf das leere rechte Deck: füllt es und spielt
+				string cd = CdTitel(u, m);
+				U.Rufe(m, "LvPlaylistR_DragDrop", m.LvPlaylistR, Daten(m, "d.mp3"));
+				Assert.True(U.Warte(() => m.LvPlaylistR.Items.Count == 1 && m.LvPlaylistR.Items[0].Text == "Jemand - CD-Lied"));
+				Assert.Equal(StateFlags.Running, m.audioFileR.State);
+				// CD heraus, in der Liste ist ein anderer Titel markiert: der Hinweis nennt die CD des Decktitels
+				File.Move(cd, cd + ".weg");
+				m.TvFolders.SelectedNode = m.TvFolders.Nodes[0].Nodes[1];
+				Waehle(m.LvFiles, 0);
+				string hinweis = null;
+				u.Dann(f => {
+					hinweis = f is FrmCDHinweis ? ((Label)U.Feld(f, "LblHinweis")).Text : U.MeldungText(f);
+					f.DialogResult = DialogResult.Cancel;
+					return true;
+				});
+				U.Rufe(m, "play", Deck.PlayerRight);
+				Assert.Contains("auf der CD \"MeineCD\"", hinweis);
 				u.KeineFehler();
 			}
 		}
