@@ -538,8 +538,12 @@ namespace MP3Fader {
 			public static extern bool sndPlaySound( byte[] pbyte, int param );
 		}
 
+		// Der Demoton, den sndPlaySound gerade spielt: festgehalten, bis der nächste ihn ablöst
+		private GCHandle demoTon;
+
 		/// <summary>
 		/// Reads the embedded demo sound fully into memory and hands the bytes to sndPlaySound.
+		/// SND_ASYNC plays on from that memory after the call returns, so the bytes stay pinned.
 		/// </summary>
 		private void playDemosound() {
 			Assembly myAssembly = Assembly.GetExecutingAssembly();
@@ -547,7 +551,11 @@ namespace MP3Fader {
 			byte[] soundData=null;
 			soundData = new byte[myStream.Length];
 			myStream.Read(soundData, 0, (int)myStream.Length);
+			myStream.Close();
+			GCHandle vorher = demoTon;
+			demoTon = GCHandle.Alloc(soundData, GCHandleType.Pinned);
 			Win32API.sndPlaySound( soundData, 0x0005 );
+			if(vorher.IsAllocated) vorher.Free();
 		}
 
 		private void NudSecToEnd_Leave(object sender, System.EventArgs e) {
