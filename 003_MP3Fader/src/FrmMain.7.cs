@@ -288,11 +288,11 @@ namespace MP3Fader {
 			// is started again for the next step.
 			if(endR == true && endL == true) {
 				TmrFadeTo.Stop();
+				fadeInProgress = false;
 			}
 			else {
 				TmrFadeTo.Start();
 			}
-			fadeInProgress = false;
 		}
 
 		private void label4_Click(object sender, System.EventArgs e) {
