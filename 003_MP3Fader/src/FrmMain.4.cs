@@ -753,6 +753,8 @@ namespace MP3Fader
 		/// match the embedded file names exactly, or the Bitmap constructor throws.
 		/// </summary>
 		private void setActiveLight( CurrentPlayer currPlayer, bool activate){
+			// das alte Bild gibt nach dem Wechsel sein GDI-Handle frei
+			Image altesBild = ( currPlayer == CurrentPlayer.PlayerLeft ? PbActivationL : PbActivationR ).Image;
 			if ( currPlayer == CurrentPlayer.PlayerLeft )
 				if ( activate == true){
 					string resName = "MP3Fader.active.jpg";
@@ -777,6 +779,7 @@ namespace MP3Fader
 					Bitmap img = new Bitmap(this.GetType( ).Assembly.GetManifestResourceStream(resName));
 					PbActivationR.Image = img;
 				}
+			if ( altesBild != null ) altesBild.Dispose();
 		}
 		
 		/// <summary>

@@ -264,13 +264,14 @@ namespace MP3Fader
             try
             {
                 string settingsFile = sourcePath + "\\Einstellungen.txt";
-                StreamReader reader = new StreamReader(settingsFile);
-                // Einstellungen.txt holds two lines: the left volume, then the right volume. A
-                // missing file or a line that is not a number shows the message, and the scroll
-                // bars keep their values.
-                tmpVolL = Convert.ToInt32(reader.ReadLine());
-                tmpVolR = Convert.ToInt32(reader.ReadLine());
-                reader.Close();
+                using (StreamReader reader = new StreamReader(settingsFile))
+                {
+                    // Einstellungen.txt holds two lines: the left volume, then the right volume. A
+                    // missing file or a line that is not a number shows the message, and the scroll
+                    // bars keep their values.
+                    tmpVolL = Convert.ToInt32(reader.ReadLine());
+                    tmpVolR = Convert.ToInt32(reader.ReadLine());
+                }
                 SbVolumeL.Value = tmpVolL;
                 SbVolumeR.Value = tmpVolR;
                 // maxFadePos is the larger of the two stored volumes. For example, L = -500 and R
