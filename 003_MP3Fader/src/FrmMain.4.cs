@@ -652,7 +652,7 @@ namespace MP3Fader
 		/// <summary>
 		/// Stops the deck, then opens the current path. The Audio object is created only once per
 		/// deck, so the Ending handler is attached only once. For a missing file it looks up the CD
-		/// archive and asks for the disc. All exceptions are swallowed silently.
+		/// archive and asks for the disc. An exception is shown in a message box.
 		/// </summary>
 		public void play( CurrentPlayer currPlayer ){
 			if ( currPlayer == CurrentPlayer.PlayerLeft ){
@@ -679,11 +679,9 @@ namespace MP3Fader
 		 			} 
 		 			else{
 		 				this.TmrTitleL.Enabled = false;
-		 				// LvFiles.FocusedItem is null when nothing has focus, and the empty catch
-		 				// then hides it.
-		 				string qry = "SELECT * FROM CDTitel WHERE Name=\"" + sqlText( LvFiles.FocusedItem.Text ) + "\"";
+		 				// The deck's own path, not the title focused in LvFiles, names the CD.
 		 				DataSet dsCDData = new DataSet();
-		 				db.ExecuteQuery( ref dsCDData, qry );
+		 				db.ExecuteQuery( ref dsCDData, "SELECT * FROM CDTitel WHERE Pfad=@pfad", "@pfad", currPathL );
 		 				if ( dsCDData.Tables[0].Rows.Count > 0 ){
 		 					string sourceFile = dsCDData.Tables[0].Rows[0][1].ToString();
 		 					// Column 12 of CDTitel is passed as the CD path to the hint dialog.
@@ -701,7 +699,10 @@ namespace MP3Fader
 		 					                 MessageBoxIcon.Information );
 		 			}
 		 			}
-		 		catch{}
+		 		catch ( Exception ex ){
+		 			MessageBox.Show( "Folgender Fehler ist aufgetreten:\n\n" + ex.Message, "Fehler",
+		 			                 MessageBoxButtons.OK, MessageBoxIcon.Warning );
+		 		}
 		 		}
 		 		else{
 				
@@ -726,10 +727,8 @@ namespace MP3Fader
 		 				}
 		 				else{
 		 					this.TmrTitleR.Enabled = false;
-		 					string qry = "SELECT * FROM CDTitel WHERE Name=\""
-		 									+ sqlText( LvFiles.FocusedItem.Text ) + "\"";
 		 					DataSet dsCDData = new DataSet();
-		 					db.ExecuteQuery( ref dsCDData, qry);
+		 					db.ExecuteQuery( ref dsCDData, "SELECT * FROM CDTitel WHERE Pfad=@pfad", "@pfad", currPathR );
 		 					if ( dsCDData.Tables[0].Rows.Count > 0 ){
 		 						string sourceFile = dsCDData.Tables[0].Rows[0][1].ToString();
 		 						string cdPath = dsCDData.Tables[0].Rows[0][12].ToString();
@@ -745,8 +744,11 @@ namespace MP3Fader
 		 						                 MessageBoxIcon.Information );
 		 					}
 		 				}
-		 			catch
-		 			{}
+		 			catch ( Exception ex )
+		 			{
+		 				MessageBox.Show( "Folgender Fehler ist aufgetreten:\n\n" + ex.Message, "Fehler",
+		 				                 MessageBoxButtons.OK, MessageBoxIcon.Warning );
+		 			}
 					}			
 		}
 		
@@ -755,6 +757,8 @@ namespace MP3Fader
 		/// match the embedded file names exactly, or the Bitmap constructor throws.
 		/// </summary>
 		private void setActiveLight( CurrentPlayer currPlayer, bool activate){
+			// das alte Bild gibt nach dem Wechsel sein GDI-Handle frei
+			Image altesBild = ( currPlayer == CurrentPlayer.PlayerLeft ? PbActivationL : PbActivationR ).Image;
 			if ( currPlayer == CurrentPlayer.PlayerLeft )
 				if ( activate == true){
 					string resName = "MP3Fader.active.jpg";
@@ -779,6 +783,7 @@ namespace MP3Fader
 					Bitmap img = new Bitmap(this.GetType( ).Assembly.GetManifestResourceStream(resName));
 					PbActivationR.Image = img;
 				}
+			if ( altesBild != null ) altesBild.Dispose();
 		}
 		
 		/// <summary>

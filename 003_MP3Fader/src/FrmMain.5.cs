@@ -264,13 +264,14 @@ namespace MP3Fader
             try
             {
                 string settingsFile = sourcePath + "\\Einstellungen.txt";
-                StreamReader reader = new StreamReader(settingsFile);
-                // Einstellungen.txt holds two lines: the left volume, then the right volume. A
-                // missing file or a line that is not a number shows the message, and the scroll
-                // bars keep their values.
-                tmpVolL = Convert.ToInt32(reader.ReadLine());
-                tmpVolR = Convert.ToInt32(reader.ReadLine());
-                reader.Close();
+                using (StreamReader reader = new StreamReader(settingsFile))
+                {
+                    // Einstellungen.txt holds two lines: the left volume, then the right volume. A
+                    // missing file or a line that is not a number shows the message, and the scroll
+                    // bars keep their values.
+                    tmpVolL = Convert.ToInt32(reader.ReadLine());
+                    tmpVolR = Convert.ToInt32(reader.ReadLine());
+                }
                 SbVolumeL.Value = tmpVolL;
                 SbVolumeR.Value = tmpVolR;
                 // maxFadePos is the larger of the two stored volumes. For example, L = -500 and R
@@ -303,10 +304,14 @@ namespace MP3Fader
         #endregion
 
         #region Playlist-Methoden
+        // fillPlaylistAuslagerung meldet hier, dass es die Felder für seine Liste übernommen hat
+        private AutoResetEvent fillUebernommen = new AutoResetEvent(false);
+
         /// <summary>
         /// The fill thread reads lenght, dsTitelInf, LviTitel, LvsiTime and fillListPlayer rather
-        /// than taking arguments, so all of them are set before Start. A second call, for either
-        /// deck, replaces them while an earlier thread may still be reading them.
+        /// than taking arguments, so all of them are set before Start. The thread copies them and
+        /// the deck's list first, and fillPlayList waits for that, so a second call, for either
+        /// deck, cannot replace them under an earlier thread.
         /// </summary>
         public void fillPlayList(string[] filenames, CurrentPlayer currPlayer)
         {
@@ -321,6 +326,7 @@ namespace MP3Fader
                 //Das Füllen der Liste wird in einen eigenen Thread ausgelagert
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
                 fillThread.Start();
+                fillUebernommen.WaitOne();
                 // The display shows the file name at the deck's current index at once, while
                 // titles from the database arrive later from the thread. The current index must
                 // lie within the new list.
@@ -338,6 +344,7 @@ namespace MP3Fader
                 fillListPlayer = CurrentPlayer.PlayerRight;
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
                 fillThread.Start();
+                fillUebernommen.WaitOne();
                 currPathR = filenames[currTitleIndexR];
                 currTitleR = getFilename(filenames[currTitleIndexR]) + " || ";
                 setDisplay(CurrentPlayer.PlayerRight);
@@ -351,6 +358,15 @@ namespace MP3Fader
         /// </summary>
         private void fillPlaylistAuslagerung()
         {
+            // Eigene Kopien: der nächste Aufruf von fillPlayList ersetzt die Felder, sobald Set ihn weiterlaufen lässt
+            CurrentPlayer fillListPlayer = this.fillListPlayer;
+            string[] playListL = this.playListL, playListR = this.playListR;
+            int lenght = this.lenght;
+            DataSet dsTitelInf = this.dsTitelInf;
+            ListViewItem[] LviTitel = this.LviTitel;
+            ListViewItem.ListViewSubItem[] LvsiTime = this.LvsiTime;
+            MpegAudioFile mp3Info = new MpegAudioFile();
+            fillUebernommen.Set();
             string query = null;
             string titel = null;
             string interpret = null;
@@ -363,15 +379,16 @@ namespace MP3Fader
                 dsTitelInf.Clear();
                 db.ExecuteQuery(ref dsTitelInf, query);
                 // If a path has no row in Titel, it is looked up in CDTitel. Either way, the first
-                // row found supplies the title from column 4 and the interpreter from column 5.
+                // row found supplies the title from column 4 and the interpreter from column 5. A
+                // path in neither table gets empty ones, so the row shows "--- - ---".
                 if (dsTitelInf.Tables[0].Rows.Count < 1)
                 {
                     //Titel ist nicht in der Tabelle Titel, also im CD-Archiv suchen
                     if (fillListPlayer == CurrentPlayer.PlayerLeft) query = "SELECT * FROM CDTitel WHERE Pfad=\"" + sqlText(playListL[i]) + "\"";
                     else query = "SELECT * FROM CDTitel WHERE Pfad=\"" + sqlText(playListR[i]) + "\"";
                     db.ExecuteQuery(ref dsTitelInf, query);
-                    titel = dsTitelInf.Tables[0].Rows[0][4].ToString();
-                    interpret = dsTitelInf.Tables[0].Rows[0][5].ToString();
+                    titel = dsTitelInf.Tables[0].Rows.Count > 0 ? dsTitelInf.Tables[0].Rows[0][4].ToString() : "";
+                    interpret = dsTitelInf.Tables[0].Rows.Count > 0 ? dsTitelInf.Tables[0].Rows[0][5].ToString() : "";
                 }
                 else
                 {
@@ -380,7 +397,8 @@ namespace MP3Fader
                 }
                 string upDB = getShortTitelInf(interpret, titel);
                 LviTitel[i] = new ListViewItem(upDB, 0);
-                LvsiTime[i] = new ListViewItem.ListViewSubItem(LviTitel[i], convertPlayTime(mp3Info));
+                // Eine fehlende Datei zeigt keine Spielzeit: lesen ließe sie sich nicht
+                LvsiTime[i] = new ListViewItem.ListViewSubItem(LviTitel[i], File.Exists(mp3Info.FileName) ? convertPlayTime(mp3Info) : "");
                 LviTitel[i].SubItems.Add(LvsiTime[i]);
             }
             // The current title is marked white, so currTitleIndexL/R must be a valid index into
@@ -632,14 +650,17 @@ namespace MP3Fader
                 System.IO.StreamReader str = new StreamReader(filename);
                 //Alle Zeilen im String tmpAll abspeichern
                 string tmpAll = str.ReadToEnd();
+                str.Close();
+                // Auch die letzte Zeile ohne Zeilenumbruch ist ein Eintrag
+                if (tmpAll.Length > 0 && !tmpAll.EndsWith("\n")) tmpAll += "\n";
                 //Zeilen im String mit splits vereinzeln
                 string[] fileContents = tmpAll.Split('\n');
                 //Ausgabereihenfolge für die vereingelten Zeilen vorbereiten
                 string[] lines = new string[fileContents.Length - 1];
                 //For schleife, die die Teile in die richtige Reihenfolge in einen String speichert
                 int counter;
-                // Only segments that end in '\n' become lines, so text after the last line break
-                // is ignored. For example, "a\r\nb\r\n" gives ["a", "b"].
+                // Each segment that ends in '\n' becomes a line; a last line without one got it
+                // above. For example, "a\r\nb" gives ["a", "b"].
                 for (counter = 0; counter < fileContents.Length - 1; counter++)
                 {
                     // A trailing '\r' is removed so files with CRLF line ends give clean paths. A
@@ -647,6 +668,12 @@ namespace MP3Fader
                     int cr = fileContents[counter].LastIndexOf('\r');
                     if (cr > 0) lines[counter] = fileContents[counter].Remove(cr, 1);
                     else lines[counter] = fileContents[counter];
+                }
+                // Eine leere Datei (FrmPlaylist schreibt sie für eine leere Liste) lädt nichts
+                if (lines.Length == 0)
+                {
+                    this.Cursor = Cursors.Default;
+                    return;
                 }
 
                 //Vorbereiten der Anzeigen vom Displays, also statt titel der Dateinamen.
