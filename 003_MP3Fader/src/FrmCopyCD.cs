@@ -457,6 +457,12 @@ namespace MP3Fader
 
 		private void BtnKopieren_Click(object sender, System.EventArgs e)
 		{
+			if((copyOrdner ? cdPath == null : files == null) || (copyOnHDD && diskPath == null))
+			{
+				MessageBox.Show("Bitte wählen Sie zuerst die Musikquelle" + (copyOnHDD ? " und den Zielordner!" : "!"), "Hinweis",
+					MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
 			if(copyOrdner)
 			{
 				DirectoryInfo currDir = new DirectoryInfo(cdPath);
@@ -732,6 +738,7 @@ namespace MP3Fader
 		private void RbCopyOrdner_CheckedChanged(object sender, System.EventArgs e)
 		{
 			copyOnHDD = true;
+			copyOrdner = RbOrdner2.Checked;
 			this.GbCopyDB.Visible = false;
 			this.GbCopyOrdner.Visible = true;
 		}
@@ -739,6 +746,7 @@ namespace MP3Fader
 		private void MiCopyDB_CheckedChanged(object sender, System.EventArgs e)
 		{
 			copyOnHDD = false;
+			copyOrdner = RbOrdner.Checked;
 			this.GbCopyDB.Visible = true;
 			this.GbCopyOrdner.Visible = false;
 		}
