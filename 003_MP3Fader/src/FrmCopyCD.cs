@@ -33,6 +33,8 @@ namespace MP3Fader
 		private Datenbank db;
 		private System.Windows.Forms.RadioButton RbCopyOrdner;
 		private ArrayList AlGenre = new ArrayList();
+		// Sources whose copy failed; they get no row.
+		private ArrayList AlFehler = new ArrayList();
 		private System.Windows.Forms.RadioButton MiCopyDB;
 		private System.Windows.Forms.GroupBox GbCopyOrdner;
 		private System.Windows.Forms.GroupBox GbCopyDB;
@@ -497,10 +499,15 @@ namespace MP3Fader
 						{
 							try
 							{
-								File.Copy(files[i], diskPath + "\\" + f.Name, true);
+								// A file copied onto itself is already in place (Mono would cut it to 0 bytes).
+								if(Path.GetFullPath(files[i]) != Path.GetFullPath(diskPath + "\\" + f.Name))
+									File.Copy(files[i], diskPath + "\\" + f.Name, true);
 							}
 							catch(Exception ex)
-							{}
+							{
+								AlFehler.Add(files[i]);
+								MessageBox.Show(f.Name + ": " + ex.Message, "Fehler");
+							}
 						}
 					}
 					catch(Exception ex)
@@ -531,10 +538,15 @@ namespace MP3Fader
 						{
 							try
 							{
-								File.Copy(files[i].FullName, diskPath + "\\" + files[i].Name, true);
+								// A file copied onto itself is already in place (Mono would cut it to 0 bytes).
+								if(files[i].FullName != Path.GetFullPath(diskPath + "\\" + files[i].Name))
+									File.Copy(files[i].FullName, diskPath + "\\" + files[i].Name, true);
 							}
 							catch(Exception ex)
-							{}
+							{
+								AlFehler.Add(files[i].FullName);
+								MessageBox.Show(files[i].Name + ": " + ex.Message, "Fehler");
+							}
 						}
 					}
 					catch(Exception ex)
@@ -542,10 +554,14 @@ namespace MP3Fader
 				}
 			}
 			parForm.insertInDB(currDir.FullName);
-			// With copying, the new rows point at the copies in the chosen folder.
+			// With copying, the new rows point at the copies in the chosen folder; a title whose copy
+			// failed loses its row.
 			if(copyOnHDD)
 				for(int i = 0; i < files.Length; i++)
-					db.ExecuteNonQuery("UPDATE Titel SET Pfad=@kopie WHERE Pfad=@quelle", "@kopie", diskPath + "\\" + files[i].Name, "@quelle", files[i].FullName);
+					if(AlFehler.Contains(files[i].FullName))
+						db.ExecuteNonQuery("DELETE FROM Titel WHERE Pfad=@quelle", "@quelle", files[i].FullName);
+					else
+						db.ExecuteNonQuery("UPDATE Titel SET Pfad=@kopie WHERE Pfad=@quelle", "@kopie", diskPath + "\\" + files[i].Name, "@quelle", files[i].FullName);
 			insertGenres(currDir);
 			parForm.loadWithoutFileAccess();
 			foreach(DirectoryInfo dirInfo in currDir.GetDirectories())
@@ -561,6 +577,8 @@ namespace MP3Fader
 			FileInfo f;
 			for(int i = 0; i < files.Length; i++)
 			{
+				if(AlFehler.Contains(files[i]))
+					continue;
 				f = new FileInfo(files[i]);
 				File.SetAttributes(files[i], FileAttributes.Normal);
 				mp3Info.FileName = files[i];
