@@ -566,7 +566,13 @@ namespace MP3Fader
 			parForm.loadWithoutFileAccess();
 			foreach(DirectoryInfo dirInfo in currDir.GetDirectories())
 			{
+				// With copying, a subfolder goes into a folder of its name in the target, so equal
+				// names in several subfolders don't overwrite each other.
+				string ziel = diskPath;
+				if(copyOnHDD)
+					diskPath = Directory.CreateDirectory(ziel + "\\" + dirInfo.Name).FullName;
 				copyFiles(dirInfo);
+				diskPath = ziel;
 			}
 			this.Cursor = Cursors.Default;
 		}
