@@ -586,7 +586,14 @@ namespace MP3Fader
 				if(AlFehler.Contains(files[i]))
 					continue;
 				f = new FileInfo(files[i]);
-				File.SetAttributes(files[i], FileAttributes.Normal);
+				// With copying, the copy becomes writable (a copy from a CD is read-only); a source
+				// on a CD can't be changed and stays as it is.
+				try
+				{
+					File.SetAttributes(copyOnHDD ? diskPath + "\\" + f.Name : files[i], FileAttributes.Normal);
+				}
+				catch(Exception)
+				{}
 				mp3Info.FileName = files[i];
 
 				string strGenre = "";
