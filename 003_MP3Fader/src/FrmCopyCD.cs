@@ -677,7 +677,7 @@ namespace MP3Fader
 
 			for(int rows = 0; rows < Count; rows ++)
 			{
-				found = true;
+				found = false;
 				if(parForm.isMP3(files[rows].Name))
 				{
 					mp3Info.FileName = files[rows].FullName;
@@ -731,7 +731,7 @@ namespace MP3Fader
 			for(int rows = 0; rows < Count; rows ++)
 			{
 				f = new FileInfo(files[rows]);
-				found = true;
+				found = false;
 				mp3Info.FileName = f.FullName;
 				for(int i = 0; i < AlGenre.Count; i++)
 				{
@@ -753,7 +753,7 @@ namespace MP3Fader
 					if(mp3Info.ID3Tag.Genre != null)
 						if(mp3Info.ID3Tag.Genre != "")
 						{
-							parForm.AlGenre.Add(mp3Info.ID3Tag.Genre);
+							AlGenre.Add(mp3Info.ID3Tag.Genre);
 							string strInsert = "INSERT INTO Genres(Name) VALUES('" + mp3Info.ID3Tag.Genre.Replace("'", "''") + "')";
 							db.ExecuteNonQuery(strInsert);
 						}
