@@ -269,6 +269,88 @@ namespace MP3Fader.Tests
 			}
 		}
 
+		// "In Musikordner kopieren" mit Kopieren; datei: einzelner Titel (sonst ganzer Ordner, Quelle noch nicht gewählt), ziel: Zielordner oder null.
+		static FrmCopyCD KopierFenster(U u, FrmMain main, string datei, string ziel)
+		{
+			U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 2));
+			FrmCopyCD f = Offen<FrmCopyCD>();
+			((RadioButton)U.Feld(f, "RbCopyOrdner")).Checked = true;
+			if (datei != null) {
+				((RadioButton)U.Feld(f, "RbTitel2")).Checked = true;
+				((OpenFileDialog)U.Feld(f, "openFileDialog1")).InitialDirectory = u.Ordner;
+				u.DateiWahl(datei);
+				U.Klick(f, "BtnCD_Click");
+			}
+			if (ziel != null) {
+				u.OrdnerWahl(ziel);
+				U.Klick(f, "BtnMusikordner_Click");
+			}
+			return f;
+		}
+
+		[Fact]
+		public void InMusikordnerKopieren_OhneWahl_Unterordner_Schreibschutz_SelbeDatei_Fehlschlag()
+		{
+			using (U u = new U()) {
+				string stick = Path.Combine(u.Ordner, "Stick");
+				foreach (string cd in new[] { "CD1", "CD2" }) {
+					Directory.CreateDirectory(Path.Combine(stick, cd));
+					File.Copy(Path.Combine(U.Ausgabe, "Data", "ton_128k_44k_js_tag.mp3"), Path.Combine(stick, cd, "01.mp3"));
+				}
+				// schreibgeschützt wie von einer CD
+				string r = Path.Combine(u.Ordner, "r.mp3");
+				File.Copy(Path.Combine(U.Ausgabe, "Data", "stille_64k_22k_mono_tag.mp3"), r);
+				File.SetAttributes(r, FileAttributes.ReadOnly);
+				FrmMain main = Starte(u);
+				string b = Path.Combine(u.Musik, "b.mp3");
+				long laenge = new FileInfo(b).Length;
+				List<string> meldungen = new List<string>();
+
+				// ohne Quelle, dann ohne Zielordner: nur ein Hinweis
+				FrmCopyCD f = KopierFenster(u, main, null, null);
+				u.Meldung(DialogResult.OK, meldungen);
+				U.Klick(f, "BtnKopieren_Click");
+				u.OrdnerWahl(stick);
+				U.Klick(f, "BtnCD_Click");
+				u.Meldung(DialogResult.OK, meldungen);
+				U.Klick(f, "BtnKopieren_Click");
+				Assert.Equal(2, meldungen.Count);
+				Assert.False(f.IsDisposed);
+
+				// zwei Unterordner mit gleichem Dateinamen: zwei Kopien
+				u.OrdnerWahl(u.Musik);
+				U.Klick(f, "BtnMusikordner_Click");
+				U.Klick(f, "BtnKopieren_Click");
+				List<string> pfade = new List<string>();
+				foreach (System.Data.DataRow z in u.Abfrage("SELECT Pfad FROM Titel WHERE Name='01.mp3'"))
+					pfade.Add(Path.GetFullPath((string)z[0]));
+				Assert.Equal(2, pfade.Distinct().Count());
+				Assert.True(pfade.All(File.Exists));
+
+				// die Kopie eines schreibgeschützten Titels wird beschreibbar; ein Titel aus dem Zielordner selbst bleibt ganz
+				U.Klick(KopierFenster(u, main, r, u.Musik), "BtnKopieren_Click");
+				Assert.Equal((FileAttributes)0, File.GetAttributes(Path.Combine(u.Musik, "r.mp3")) & FileAttributes.ReadOnly);
+				U.Klick(KopierFenster(u, main, b, u.Musik), "BtnKopieren_Click");
+				Assert.Equal(laenge, new FileInfo(b).Length);
+
+				// der Zielordner ist vor dem Kopieren verschwunden: gemeldet, keine Zeile (einzelner Titel, ganzer Ordner)
+				foreach (string datei in new[] { Path.Combine(stick, "CD1", "01.mp3"), null }) {
+					string ziel = Directory.CreateDirectory(Path.Combine(u.Ordner, "Ziel")).FullName;
+					f = KopierFenster(u, main, datei, ziel);
+					if (datei == null) {
+						u.OrdnerWahl(Path.Combine(stick, "CD1"));
+						U.Klick(f, "BtnCD_Click");
+					}
+					Directory.Delete(ziel);
+					u.Meldung(DialogResult.OK, meldungen);
+					U.Klick(f, "BtnKopieren_Click");
+				}
+				Assert.Equal(4, meldungen.Count);
+				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Pfad LIKE '%Ziel%' OR Pfad LIKE '%Stick%'").Count);
+				u.KeineFehler();
+			}
+		}
+
 		// Ein Titel im CD-Archiv, eingetragen wie nach dem Einlesen einer CD.
 		static void CDTitel(U u, string name, string pfad, string interpret, string cdName)
 		{
