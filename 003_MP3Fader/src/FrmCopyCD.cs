@@ -730,6 +730,8 @@ namespace MP3Fader
 
 			for(int rows = 0; rows < Count; rows ++)
 			{
+				if(AlFehler.Contains(files[rows]))
+					continue;
 				f = new FileInfo(files[rows]);
 				found = false;
 				mp3Info.FileName = f.FullName;

@@ -345,8 +345,16 @@ namespace MP3Fader.Tests
 					u.Meldung(DialogResult.OK, meldungen);
 					U.Klick(f, "BtnKopieren_Click");
 				}
-				Assert.Equal(4, meldungen.Count);
-				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Pfad LIKE '%Ziel%' OR Pfad LIKE '%Stick%'").Count);
+				// die Quelle ist vor dem Kopieren verschwunden (CD herausgenommen): ebenso
+				string weg = Path.Combine(u.Ordner, "weg.mp3");
+				File.Copy(r, weg);
+				f = KopierFenster(u, main, weg, u.Musik);
+				File.Delete(weg);
+				u.Meldung(DialogResult.OK, meldungen);
+				U.Klick(f, "BtnKopieren_Click");
+				Assert.True(f.IsDisposed);
+				Assert.Equal(5, meldungen.Count);
+				Assert.Equal(0, u.Abfrage("SELECT * FROM Titel WHERE Pfad LIKE '%Ziel%' OR Pfad LIKE '%Stick%' OR Name='weg.mp3'").Count);
 				u.KeineFehler();
 			}
 		}
