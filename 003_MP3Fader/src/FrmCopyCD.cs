@@ -33,6 +33,8 @@ namespace MP3Fader
 		private Datenbank db;
 		private System.Windows.Forms.RadioButton RbCopyOrdner;
 		private ArrayList AlGenre = new ArrayList();
+		// Sources whose copy failed; they get no row.
+		private ArrayList AlFehler = new ArrayList();
 		private System.Windows.Forms.RadioButton MiCopyDB;
 		private System.Windows.Forms.GroupBox GbCopyOrdner;
 		private System.Windows.Forms.GroupBox GbCopyDB;
@@ -457,6 +459,12 @@ namespace MP3Fader
 
 		private void BtnKopieren_Click(object sender, System.EventArgs e)
 		{
+			if((copyOrdner ? cdPath == null : files == null) || (copyOnHDD && diskPath == null))
+			{
+				MessageBox.Show("Bitte wählen Sie zuerst die Musikquelle" + (copyOnHDD ? " und den Zielordner!" : "!"), "Hinweis",
+					MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
 			if(copyOrdner)
 			{
 				DirectoryInfo currDir = new DirectoryInfo(cdPath);
@@ -491,10 +499,15 @@ namespace MP3Fader
 						{
 							try
 							{
-								File.Copy(files[i], diskPath + "\\" + f.Name, true);
+								// A file copied onto itself is already in place (Mono would cut it to 0 bytes).
+								if(Path.GetFullPath(files[i]) != Path.GetFullPath(diskPath + "\\" + f.Name))
+									File.Copy(files[i], diskPath + "\\" + f.Name, true);
 							}
 							catch(Exception ex)
-							{}
+							{
+								AlFehler.Add(files[i]);
+								MessageBox.Show(f.Name + ": " + ex.Message, "Fehler");
+							}
 						}
 					}
 					catch(Exception ex)
@@ -525,10 +538,15 @@ namespace MP3Fader
 						{
 							try
 							{
-								File.Copy(files[i].FullName, diskPath + "\\" + files[i].Name, true);
+								// A file copied onto itself is already in place (Mono would cut it to 0 bytes).
+								if(files[i].FullName != Path.GetFullPath(diskPath + "\\" + files[i].Name))
+									File.Copy(files[i].FullName, diskPath + "\\" + files[i].Name, true);
 							}
 							catch(Exception ex)
-							{}
+							{
+								AlFehler.Add(files[i].FullName);
+								MessageBox.Show(files[i].Name + ": " + ex.Message, "Fehler");
+							}
 						}
 					}
 					catch(Exception ex)
@@ -536,15 +554,25 @@ namespace MP3Fader
 				}
 			}
 			parForm.insertInDB(currDir.FullName);
-			// With copying, the new rows point at the copies in the chosen folder.
+			// With copying, the new rows point at the copies in the chosen folder; a title whose copy
+			// failed loses its row.
 			if(copyOnHDD)
 				for(int i = 0; i < files.Length; i++)
-					db.ExecuteNonQuery("UPDATE Titel SET Pfad=@kopie WHERE Pfad=@quelle", "@kopie", diskPath + "\\" + files[i].Name, "@quelle", files[i].FullName);
+					if(AlFehler.Contains(files[i].FullName))
+						db.ExecuteNonQuery("DELETE FROM Titel WHERE Pfad=@quelle", "@quelle", files[i].FullName);
+					else
+						db.ExecuteNonQuery("UPDATE Titel SET Pfad=@kopie WHERE Pfad=@quelle", "@kopie", diskPath + "\\" + files[i].Name, "@quelle", files[i].FullName);
 			insertGenres(currDir);
 			parForm.loadWithoutFileAccess();
 			foreach(DirectoryInfo dirInfo in currDir.GetDirectories())
 			{
+				// With copying, a subfolder goes into a folder of its name in the target, so equal
+				// names in several subfolders don't overwrite each other.
+				string ziel = diskPath;
+				if(copyOnHDD)
+					diskPath = Directory.CreateDirectory(ziel + "\\" + dirInfo.Name).FullName;
 				copyFiles(dirInfo);
+				diskPath = ziel;
 			}
 			this.Cursor = Cursors.Default;
 		}
@@ -555,8 +583,17 @@ namespace MP3Fader
 			FileInfo f;
 			for(int i = 0; i < files.Length; i++)
 			{
+				if(AlFehler.Contains(files[i]))
+					continue;
 				f = new FileInfo(files[i]);
-				File.SetAttributes(files[i], FileAttributes.Normal);
+				// With copying, the copy becomes writable (a copy from a CD is read-only); a source
+				// on a CD can't be changed and stays as it is.
+				try
+				{
+					File.SetAttributes(copyOnHDD ? diskPath + "\\" + f.Name : files[i], FileAttributes.Normal);
+				}
+				catch(Exception)
+				{}
 				mp3Info.FileName = files[i];
 
 				string strGenre = "";
@@ -640,7 +677,7 @@ namespace MP3Fader
 
 			for(int rows = 0; rows < Count; rows ++)
 			{
-				found = true;
+				found = false;
 				if(parForm.isMP3(files[rows].Name))
 				{
 					mp3Info.FileName = files[rows].FullName;
@@ -693,8 +730,10 @@ namespace MP3Fader
 
 			for(int rows = 0; rows < Count; rows ++)
 			{
+				if(AlFehler.Contains(files[rows]))
+					continue;
 				f = new FileInfo(files[rows]);
-				found = true;
+				found = false;
 				mp3Info.FileName = f.FullName;
 				for(int i = 0; i < AlGenre.Count; i++)
 				{
@@ -716,7 +755,7 @@ namespace MP3Fader
 					if(mp3Info.ID3Tag.Genre != null)
 						if(mp3Info.ID3Tag.Genre != "")
 						{
-							parForm.AlGenre.Add(mp3Info.ID3Tag.Genre);
+							AlGenre.Add(mp3Info.ID3Tag.Genre);
 							string strInsert = "INSERT INTO Genres(Name) VALUES('" + mp3Info.ID3Tag.Genre.Replace("'", "''") + "')";
 							db.ExecuteNonQuery(strInsert);
 						}
@@ -732,6 +771,7 @@ namespace MP3Fader
 		private void RbCopyOrdner_CheckedChanged(object sender, System.EventArgs e)
 		{
 			copyOnHDD = true;
+			copyOrdner = RbOrdner2.Checked;
 			this.GbCopyDB.Visible = false;
 			this.GbCopyOrdner.Visible = true;
 		}
@@ -739,6 +779,7 @@ namespace MP3Fader
 		private void MiCopyDB_CheckedChanged(object sender, System.EventArgs e)
 		{
 			copyOnHDD = false;
+			copyOrdner = RbOrdner.Checked;
 			this.GbCopyDB.Visible = true;
 			this.GbCopyOrdner.Visible = false;
 		}
