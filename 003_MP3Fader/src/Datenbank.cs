@@ -42,7 +42,6 @@ namespace MP3Fader
 					Cmd.Parameters.Add(parameter[i], SqlDbType.VarChar).Value = parameter[i+1];
 				OleConnection.Open();	
 				int counter=Cmd.ExecuteNonQuery();
-				OleConnection.Close();
 				return (counter);
 			}
 			catch (SqlException )
@@ -85,7 +84,6 @@ namespace MP3Fader
 				OleConnection.Open();	
 				OleDbDataAdapter da = new OleDbDataAdapter(Cmd); 
 				da.Fill(ds,"Tabelle");
-				OleConnection.Close();			
 				return (ds.Tables["Tabelle"].Rows.Count);
 			}
 			catch (SqlException )

@@ -735,14 +735,12 @@ namespace MP3Fader {
 					// Second pass, only when some paths were not in Titel: paths found in CDTitel
 					// keep their playlist position too.
 					if(counter < itemCount){
-						int tmpCounter = counter;
 						for(int i = 0; i < itemCount;i ++){
 							queryPlaylist = "SELECT Pfad FROM CDTitel WHERE Pfad=\"" + sqlEscape(playListL[i], "\"") + "\"";
 							dsPlaylist.Clear();
 							db.ExecuteQuery(ref dsPlaylist,queryPlaylist);
 							if(dsPlaylist.Tables[0].Rows.Count > 0){
 								tmpArray[i] = dsPlaylist.Tables[0].Rows[0][0].ToString();
-								tmpCounter ++;
 							}
 						}
 					}

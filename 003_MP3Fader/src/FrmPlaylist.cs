@@ -361,7 +361,6 @@ namespace MP3Fader
 				// only the slots of those titles.
 				if(counterI < lvCount)
 				{
-					int counterJ = counterI;
 					for(int i = 0; i < lvCount; i++)
 					{
 						strSQL = "SELECT Pfad FROM CDTitel WHERE Name=\"" + LvList.Items[i].Text.Replace("\"", "\"\"") + "\"";
@@ -370,7 +369,6 @@ namespace MP3Fader
 						if(ds.Tables[0].Rows.Count > 0 && str_pfade[i] == null)
 						{
 							str_pfade[i] = ds.Tables[0].Rows[0][0].ToString();
-							counterJ++;
 						}
 					}
 				}

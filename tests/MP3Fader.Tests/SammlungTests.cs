@@ -241,16 +241,7 @@ namespace MP3Fader.Tests
 				// ein einzelner Titel, in den Musikordner kopiert; ohne Stick zeigen beide Zeilen auf die Kopien
 				string e = Path.Combine(u.Ordner, "e.mp3");
 				File.Copy(Path.Combine(U.Ausgabe, "Data", "ton_128k_44k_js_tag.mp3"), e);
-				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 2));
-				f = Offen<FrmCopyCD>();
-				((RadioButton)U.Feld(f, "RbCopyOrdner")).Checked = true;
-				((RadioButton)U.Feld(f, "RbTitel2")).Checked = true;
-				((OpenFileDialog)U.Feld(f, "openFileDialog1")).InitialDirectory = u.Ordner;
-				u.DateiWahl(e);
-				U.Klick(f, "BtnCD_Click");
-				u.OrdnerWahl(u.Musik);
-				U.Klick(f, "BtnMusikordner_Click");
-				U.Klick(f, "BtnKopieren_Click");
+				U.Klick(KopierFenster(u, main, e, u.Musik), "BtnKopieren_Click");
 				Directory.Delete(stick, true);
 				File.Delete(e);
 				foreach (string name in new[] { "c.mp3", "e.mp3" }) {
