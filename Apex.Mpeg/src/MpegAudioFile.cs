@@ -129,8 +129,7 @@ namespace Apex.Mpeg
 		private TimeSpan GetPlayTime()
 		{
 			MpegAudioHeaderInfo h = this.HeaderInfo;
-			System.IO.FileInfo f = new FileInfo(FileName);
-			long leng = f.Length;
+			long leng = new FileInfo(FileName).Length;
 			// ID3Tag available?
 			if (!this.ID3Tag.Equals(ID3Tag.Empty))
 			{
@@ -229,7 +228,7 @@ namespace Apex.Mpeg
 			// is found.
 			header = new byte[4];
 			Stream strm = File.OpenRead(filename);
-			bool checkIt = false;
+			bool headerFound = false;
 			bool sync = false;
 			MpegAudioHeaderInfo headerinfo = MpegAudioHeaderInfo.Empty;
 			do
@@ -244,7 +243,7 @@ namespace Apex.Mpeg
 				}
 				// The loop ends as soon as the scan finds nothing, even if a later candidate would
 				// have synced.
-				checkIt = (headerBytes != null);
+				headerFound = (headerBytes != null);
 				// and check, if the framelength to the second header is correct
 				// by first syncing to next header
 				sync = CheckSync(strm, headerinfo.FrameLength);
@@ -256,7 +255,7 @@ namespace Apex.Mpeg
 				}
 			} 
 			// repeat search until sync was successfull or the search failed itself
-			while (!sync && checkIt != false);
+			while (!sync && headerFound != false);
 			strm.Close();
 			return headerinfo;
 		}
@@ -320,9 +319,8 @@ namespace Apex.Mpeg
 				{
 					// check next byte
 					int b = mpegStream.ReadByte();
-					bool atEof = b == -1;
 					// if eof reached -> exit
-					if (atEof)
+					if (b == -1)
 					{
 						break;
 					}
@@ -368,7 +366,7 @@ namespace Apex.Mpeg
 		/// <returns>True if the next frame header could be synced, otherwise false.</returns>
 		private bool CheckSync(Stream mpegStream, int frameLength)
 		{
-			bool checkIt = false;
+			bool sync = false;
 			try
 			{
 				if (frameLength > 0)
@@ -380,8 +378,8 @@ namespace Apex.Mpeg
 					// This overwrites the first two bytes of the shared header buffer. Parsing is
 					// already done by then, so no decoded values are lost.
 					mpegStream.Read(h, 0, 2);
-					checkIt = h[0] == 255 && h[1] >= 224;
-					if (!checkIt)
+					sync = h[0] == 255 && h[1] >= 224;
+					if (!sync)
 					{
 						// restore in-point
 						mpegStream.Seek(-frameLength + 4 - 2, SeekOrigin.Current);
@@ -391,9 +389,9 @@ namespace Apex.Mpeg
 			catch(Exception ex)
 			{
 				Console.WriteLine(ex.ToString());
-				checkIt = false;
+				sync = false;
 			}
-			return checkIt;
+			return sync;
 		}
 
 		/// <summary>
@@ -410,14 +408,14 @@ namespace Apex.Mpeg
 			MpegLayer lay = (MpegLayer)((header[1] >> 1) & 0x03);
 
 			// Unindex the version and layer
-			int layerIndex;
+			int versionIndex;
 			int bitRateIndex;
-			// layerIndex picks the sample rate row by version only, and bitRateIndex picks the
+			// versionIndex picks the sample rate row, and bitRateIndex picks the
 			// bitrate row by version and layer. Versions 2 and 2.5 share bitrate rows.
 			switch (mpegVersion)
 			{
 				case MpegVersion.One:
-					layerIndex = 0;
+					versionIndex = 0;
 					switch (lay)
 					{
 						case MpegLayer.I:
@@ -436,7 +434,7 @@ namespace Apex.Mpeg
 					}
 					break;
 				case MpegVersion.Two:
-					layerIndex = 1;
+					versionIndex = 1;
 					switch (lay)
 					{
 						case MpegLayer.I:
@@ -453,7 +451,7 @@ namespace Apex.Mpeg
 					}
 					break;
 				case MpegVersion.TwoPointFive:
-					layerIndex = 2;
+					versionIndex = 2;
 					switch (lay)
 					{
 						case MpegLayer.I:
@@ -472,7 +470,7 @@ namespace Apex.Mpeg
 				default:
 					// reserved version
 					bitRateIndex = -1;
-					layerIndex = -1;
+					versionIndex = -1;
 					break;
 			}
 
@@ -487,12 +485,12 @@ namespace Apex.Mpeg
 			}
 			// extract sample rate index;
 			int sampleRate = -1;
-			if (layerIndex >= 0)
+			if (versionIndex >= 0)
 			{
 				int srIndex = (header[2] >> 2) & 3;
 				// Sample rate index 3 gives -1, so the frame length division below gets a negative
 				// divisor instead of zero.
-				sampleRate = LookupTable.Samplerates[layerIndex, srIndex];
+				sampleRate = LookupTable.Samplerates[versionIndex, srIndex];
 			}
 			// extract channel mode info
 			ChannelMode channelMode = (ChannelMode)(header[3] >> 6);

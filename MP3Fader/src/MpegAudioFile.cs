@@ -106,7 +106,7 @@ namespace MP3Fader
 			MpegAudioHeaderInfo header = this.HeaderInfo;
 
 			FileInfo fileInfo = new FileInfo(FileName);
-			long fileSize = (long)fileInfo.Length;
+			long fileSize = fileInfo.Length;
 			// An ID3v1 tag is the last 128 bytes of the file and holds no audio, so it is left out
 			// of the size.
 			if (!this.ID3Tag.Equals(Apex.Mpeg.ID3Tag.Empty))
@@ -290,7 +290,7 @@ namespace MP3Fader
 				{
 					// The four header bytes are already consumed, so the next frame starts
 					// frameLength - 4 bytes ahead.
-					long position = mpegStream.Seek( (frameLength - 4), SeekOrigin.Current );
+					mpegStream.Seek( (frameLength - 4), SeekOrigin.Current );
 					byte [] twoBytes = this.header;
 					// Reuses the header buffer, which overwrites its first two bytes after they
 					// have been parsed.
@@ -299,7 +299,7 @@ namespace MP3Fader
                 
 					// Reset the stream position if there was no sync data found
 					if (!sync) 
-						position = mpegStream.Seek( -(frameLength - 4 + 2), SeekOrigin.Current );
+						mpegStream.Seek( -(frameLength - 4 + 2), SeekOrigin.Current );
 				}
 			} 
 			catch (Exception e) 
@@ -395,7 +395,7 @@ namespace MP3Fader
 			{
 				// The upper four bits of byte 2 give the bitrate index; the bounds check keeps it
 				// inside the table.
-				bi = (int)((int)(header[2] & 0xF0) >> 4);
+				bi = (header[2] & 0xF0) >> 4;
 				if (li < LookupTable.Bitrates.GetLength(0) && bi < LookupTable.Bitrates.GetLength(1))
 					bitrate = LookupTable.Bitrates[li,bi];
 			}
@@ -407,7 +407,7 @@ namespace MP3Fader
 			int sampleRate = -1;
 			if(vi >= 0)
 			{
-				si = (int)((int)(header[2] & 0x0C) >> 2);
+				si = (header[2] & 0x0C) >> 2;
 				if (vi < LookupTable.Samplerates.GetLength(0) && si < LookupTable.Samplerates.GetLength(1))
 					sampleRate = LookupTable.Samplerates[vi,si];
 			}
@@ -425,7 +425,7 @@ namespace MP3Fader
 			// Aquire the padding bit
 			// If should maybe also check for crc errors while we're at it...
 			int padding = 0;
-			if((bool)((header[2] & 0x02) >> 1 == 1))
+			if((header[2] & 0x02) >> 1 == 1)
 				switch(layer)
 				{
 					case MpegLayer.I:
