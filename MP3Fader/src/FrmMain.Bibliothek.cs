@@ -57,7 +57,7 @@ namespace MP3Fader
 		{
 			DirectoryInfo dir = new DirectoryInfo(currDir);
 			FileInfo[] fileInfo = dir.GetFiles();
-			OleDbConnection m_cnn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
+			OleDbConnection oleDbConn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Application.StartupPath + @"\DBMP3.mdb");
 
 			for(int i=0; i<fileInfo.Length; i++)
 			{
@@ -127,7 +127,7 @@ namespace MP3Fader
 
 						//Insert-Befehl anlegen
 						OleDbCommand insertCommand = new OleDbCommand("INSERT INTO Titel(Name,Pfad,Genre,einfuegeDatum,Titel,Interpret,Albumtitel,Jahr,Samplerate,Bitrate,KanalModus,Dauer,Kommentar,FSize)"
-							+ " VALUES(@fiName, @fiPfad, @tiGenre, @date, @tiTitel, @tiInterpret, @tiAlbum, @tiJahr, @tiSamplerate, @tiBitrate, @tiKanalModus, @tiDauer, @tiKommentar, @tiSize)", m_cnn);
+							+ " VALUES(@fiName, @fiPfad, @tiGenre, @date, @tiTitel, @tiInterpret, @tiAlbum, @tiJahr, @tiSamplerate, @tiBitrate, @tiKanalModus, @tiDauer, @tiKommentar, @tiSize)", oleDbConn);
 						insertCommand.Parameters.Add("@fiName", SqlDbType.VarChar).Value = fileInfo[i].Name;
 						insertCommand.Parameters.Add("@fiPfad", SqlDbType.VarChar).Value = fileInfo[i].FullName;
 						insertCommand.Parameters.Add("@tiGenre", SqlDbType.VarChar).Value = genre;
@@ -147,14 +147,14 @@ namespace MP3Fader
 						// The connection is opened and closed around each single insert. A file
 						// that throws is named in a message, and the loop goes on with the next
 						// one.
-						m_cnn.Open();
+						oleDbConn.Open();
 						insertCommand.ExecuteNonQuery();
-						m_cnn.Close();
+						oleDbConn.Close();
 					}
 				}
 				catch(Exception ex)
 				{
-					m_cnn.Close();
+					oleDbConn.Close();
 					MessageBox.Show(fileInfo[i].FullName + "\n\n" + ex.Message, "Fehler");
 				}
 			}
@@ -185,41 +185,41 @@ namespace MP3Fader
 		public string convertPlayTime(MpegAudioFile tmpMp3)
 		{
 			//Hours:Minutes:Seconds erstellen
-			string Min;
+			string dauer;
 			//Stunden
 			if(tmpMp3.PlayTime.Hours < 10)
-				Min = "0" + tmpMp3.PlayTime.Hours.ToString() + ":";
+				dauer = "0" + tmpMp3.PlayTime.Hours.ToString() + ":";
 			else
-				Min = tmpMp3.PlayTime.Hours.ToString() + ":";
+				dauer = tmpMp3.PlayTime.Hours.ToString() + ":";
 			//Minuten
 			if(tmpMp3.PlayTime.Minutes < 10)
-				Min = Min + "0" + tmpMp3.PlayTime.Minutes + ":";
+				dauer = dauer + "0" + tmpMp3.PlayTime.Minutes + ":";
 			else
-				Min = Min + tmpMp3.PlayTime.Minutes.ToString() + ":";
+				dauer = dauer + tmpMp3.PlayTime.Minutes.ToString() + ":";
 			//Sekunden
 			if (tmpMp3.PlayTime.Seconds < 10)
-				Min = Min + "0" + tmpMp3.PlayTime.Seconds.ToString();
+				dauer = dauer + "0" + tmpMp3.PlayTime.Seconds.ToString();
 			else
-				Min = Min + tmpMp3.PlayTime.Seconds.ToString();
+				dauer = dauer + tmpMp3.PlayTime.Seconds.ToString();
 
-			return Min;
+			return dauer;
 		}
 
 		public string holeGenreName(string genreSource)
 		{
-			char[] ggfs = genreSource.ToCharArray();
+			char[] chars = genreSource.ToCharArray();
 			string genreClean = null;
 			// The position of the first '(' decides the cut. For "Rock (17)" this is 5, so
 			// characters 0 to 3 are copied and the result is "Rock" without the trailing space.
-			int anzLong = genreSource.IndexOf('(');
+			int klammerPos = genreSource.IndexOf('(');
 
 			// A '(' at index 0 means no cut, so the whole string is returned. A '(' at index 1
 			// runs the loop zero times and leaves the result null.
-			if(anzLong > 0)
+			if(klammerPos > 0)
 			{
-				for(int i=0;i<anzLong-1;i++)
+				for(int i=0;i<klammerPos-1;i++)
 				{
-					genreClean = genreClean + ggfs[i].ToString();
+					genreClean = genreClean + chars[i].ToString();
 				}
 			}
 			else
@@ -276,18 +276,18 @@ namespace MP3Fader
 				db.ExecuteQuery(ref dsTitel, sqlQuery);
 
 				LvFiles.Items.Clear();
-				// Column 10 holds the duration. It is hidden for MP3 titles and shown with width
-				// 100 for CD titles.
-				LvFiles.Columns[10].Width = 0;
+				// The CD name column is hidden for MP3 titles and shown with width 100 for CD
+				// titles.
+				ChCDName.Width = 0;
 
 				FileInfo fiMP3;
 				long dateiSize;
 
 				ListViewItem[] dsItem = new ListViewItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsDateiSize = new ListViewItem.ListViewSubItem[dsCount];
-				ListViewItem.ListViewSubItem[] dsGenre = new ListViewItem.ListViewSubItem[dsCount];
-				ListViewItem.ListViewSubItem[] dsInterpret = new ListViewItem.ListViewSubItem[dsCount];
+				ListViewItem.ListViewSubItem[] dsDauer = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsTitle = new ListViewItem.ListViewSubItem[dsCount];
+				ListViewItem.ListViewSubItem[] dsInterpret = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsAlbum = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsJahr = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsSampleRate = new ListViewItem.ListViewSubItem[dsCount];
@@ -308,9 +308,9 @@ namespace MP3Fader
 						dateiSize = fiMP3.Length / 1024;
 					
 						//Variablen zuweisen
-						string dsGenre_str = dsTitel.Tables[0].Rows[i][11].ToString();
-						string dsInterpret_str = dsTitel.Tables[0].Rows[i][4].ToString();
-						string dsTitle_str = dsTitel.Tables[0].Rows[i][5].ToString();
+						string dsDauer_str = dsTitel.Tables[0].Rows[i][11].ToString();
+						string dsTitle_str = dsTitel.Tables[0].Rows[i][4].ToString();
+						string dsInterpret_str = dsTitel.Tables[0].Rows[i][5].ToString();
 						string dsAlbum_str = dsTitel.Tables[0].Rows[i][6].ToString();
 						string dsJahr_str = dsTitel.Tables[0].Rows[i][7].ToString();
 						// The sample rate is stored in Hz and divided as an integer, so 44100 is
@@ -322,9 +322,9 @@ namespace MP3Fader
 						//LisVIesItems und SubItems erstellen
 						dsItem[i] = new ListViewItem(dsTitel.Tables[0].Rows[i][0].ToString(), 0);
 						dsDateiSize[i] = new ListViewItem.ListViewSubItem(dsItem[i], dateiSize + " KB");
-						dsGenre[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsGenre_str);
-						dsInterpret[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsInterpret_str);
+						dsDauer[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsDauer_str);
 						dsTitle[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsTitle_str);
+						dsInterpret[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsInterpret_str);
 						dsAlbum[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsAlbum_str);
 						dsJahr[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsJahr_str);
 						dsSampleRate[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsSampleRate_str);
@@ -332,9 +332,9 @@ namespace MP3Fader
 						dsKanalModus[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsKanalModus_str);
 						
 						dsItem[i].SubItems.Add(dsDateiSize[i]);
-						dsItem[i].SubItems.Add(dsGenre[i]);
-						dsItem[i].SubItems.Add(dsInterpret[i]);
+						dsItem[i].SubItems.Add(dsDauer[i]);
 						dsItem[i].SubItems.Add(dsTitle[i]);
+						dsItem[i].SubItems.Add(dsInterpret[i]);
 						dsItem[i].SubItems.Add(dsAlbum[i]);
 						dsItem[i].SubItems.Add(dsJahr[i]);
 						dsItem[i].SubItems.Add(dsSampleRate[i]);
@@ -394,21 +394,21 @@ namespace MP3Fader
 				db.ExecuteQuery(ref dsTitel, sqlQuery);
 
 				LvFiles.Items.Clear();
-				LvFiles.Columns[10].Width = 100;
+				ChCDName.Width = 100;
 
 				long dateiSize;
 
 				ListViewItem[] dsItem = new ListViewItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsDateiSize = new ListViewItem.ListViewSubItem[dsCount];
-				ListViewItem.ListViewSubItem[] dsGenre = new ListViewItem.ListViewSubItem[dsCount];
-				ListViewItem.ListViewSubItem[] dsInterpret = new ListViewItem.ListViewSubItem[dsCount];
+				ListViewItem.ListViewSubItem[] dsDauer = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsTitle = new ListViewItem.ListViewSubItem[dsCount];
+				ListViewItem.ListViewSubItem[] dsInterpret = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsAlbum = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsJahr = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsSampleRate = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsBitRate = new ListViewItem.ListViewSubItem[dsCount];
 				ListViewItem.ListViewSubItem[] dsKanalModus = new ListViewItem.ListViewSubItem[dsCount];
-				ListViewItem.ListViewSubItem[] dsDauer = new ListViewItem.ListViewSubItem[dsCount];
+				ListViewItem.ListViewSubItem[] dsCDName = new ListViewItem.ListViewSubItem[dsCount];
 				
 				for(int i=0;i<dsCount;i++)
 				{
@@ -417,39 +417,39 @@ namespace MP3Fader
 					dateiSize = Convert.ToInt64(dsTitel.Tables[0].Rows[i][13]);
 					
 					//Variablen zuweisen
-					string dsGenre_str = dsTitel.Tables[0].Rows[i][11].ToString();
-					string dsInterpret_str = dsTitel.Tables[0].Rows[i][4].ToString();
-					string dsTitle_str = dsTitel.Tables[0].Rows[i][5].ToString();
+					string dsDauer_str = dsTitel.Tables[0].Rows[i][11].ToString();
+					string dsTitle_str = dsTitel.Tables[0].Rows[i][4].ToString();
+					string dsInterpret_str = dsTitel.Tables[0].Rows[i][5].ToString();
 					string dsAlbum_str = dsTitel.Tables[0].Rows[i][6].ToString();
 					string dsJahr_str = dsTitel.Tables[0].Rows[i][7].ToString();
 					string dsSampleRate_str = Convert.ToString(Convert.ToInt32(dsTitel.Tables[0].Rows[i][8]) / 1000) + " kHz";
 					string dsBitRate_str = dsTitel.Tables[0].Rows[i][9] + " kBit/s";
 					string dsKanalModus_str = dsTitel.Tables[0].Rows[i][10].ToString();
-					string dsDauer_str = dsTitel.Tables[0].Rows[i][12].ToString();
+					string dsCDName_str = dsTitel.Tables[0].Rows[i][12].ToString();
 
 					//LisVIesItems und SubItems erstellen
 					dsItem[i] = new ListViewItem(dsTitel.Tables[0].Rows[i][0].ToString(), 0);
 					dsDateiSize[i] = new ListViewItem.ListViewSubItem(dsItem[i], dateiSize + " KB");
-					dsGenre[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsGenre_str);
-					dsInterpret[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsInterpret_str);
+					dsDauer[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsDauer_str);
 					dsTitle[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsTitle_str);
+					dsInterpret[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsInterpret_str);
 					dsAlbum[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsAlbum_str);
 					dsJahr[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsJahr_str);
 					dsSampleRate[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsSampleRate_str);
 					dsBitRate[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsBitRate_str);
 					dsKanalModus[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsKanalModus_str);
-					dsDauer[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsDauer_str);
+					dsCDName[i] = new ListViewItem.ListViewSubItem(dsItem[i], dsCDName_str);
 						
 					dsItem[i].SubItems.Add(dsDateiSize[i]);
-					dsItem[i].SubItems.Add(dsGenre[i]);
-					dsItem[i].SubItems.Add(dsInterpret[i]);
+					dsItem[i].SubItems.Add(dsDauer[i]);
 					dsItem[i].SubItems.Add(dsTitle[i]);
+					dsItem[i].SubItems.Add(dsInterpret[i]);
 					dsItem[i].SubItems.Add(dsAlbum[i]);
 					dsItem[i].SubItems.Add(dsJahr[i]);
 					dsItem[i].SubItems.Add(dsSampleRate[i]);
 					dsItem[i].SubItems.Add(dsBitRate[i]);
 					dsItem[i].SubItems.Add(dsKanalModus[i]);
-					dsItem[i].SubItems.Add(dsDauer[i]);
+					dsItem[i].SubItems.Add(dsCDName[i]);
 				}
 				
 				LvFiles.Items.AddRange(dsItem);
@@ -458,8 +458,6 @@ namespace MP3Fader
 		
 		public bool isMP3(string file)
 		{
-			int fLength = file.Length;
-			char[] c = file.ToCharArray();
 			bool isMP3;
 			FileInfo fi = new FileInfo(file);
 

@@ -29,7 +29,7 @@ namespace MP3Fader {
 		private void LvPlaylistR_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
 			if(e.KeyCode==Keys.Delete && LvPlaylistR.SelectedItems.Count>0) {		// löschen einträge in Playlist
 				int iToDelete = LvPlaylistR.SelectedItems[0].Index;
-				deleteFromList(iToDelete, FrmMain.CurrentPlayer.PlayerRight);
+				deleteFromList(iToDelete, CurrentPlayer.PlayerRight);
 				if(iToDelete<currTitleIndexR) {
 					currTitleIndexR--;
 				}
@@ -85,12 +85,12 @@ namespace MP3Fader {
 						currTitleIndexR = 0;					
 						TmrAnimateDisplayR.Start();					//Anzeige aktuellen Titel animieren
 
-						fillPlayList(Paths, FrmMain.CurrentPlayer.PlayerRight);	//Array mit Pfaden an die Playlist übergeben
-						play(FrmMain.CurrentPlayer.PlayerRight);			//abspielen
+						fillPlayList(Paths, CurrentPlayer.PlayerRight);	//Array mit Pfaden an die Playlist übergeben
+						play(CurrentPlayer.PlayerRight);			//abspielen
 					}
 				}
 				else {
-					addToPlaylist(FrmMain.CurrentPlayer.PlayerRight);
+					addToPlaylist(CurrentPlayer.PlayerRight);
 					LvFiles.SelectedItems.Clear();
 				}
 			}
@@ -104,13 +104,13 @@ namespace MP3Fader {
 			for(int i=0;i<playListR.Length;i++) {
 				LvPlaylistR.Items[i].ForeColor = Color.LightSkyBlue;
 			}
-			stop(FrmMain.CurrentPlayer.PlayerRight);
+			stop(CurrentPlayer.PlayerRight);
 			currTitleIndexR = LvPlaylistR.FocusedItem.Index;
 			LvPlaylistR.Items[currTitleIndexR].ForeColor = Color.White;
 			currPathR = playListR[currTitleIndexR];
 			currTitleR = getFilename(playListR[currTitleIndexR])+" || ";
-			setDisplay(FrmMain.CurrentPlayer.PlayerRight);
-			play(FrmMain.CurrentPlayer.PlayerRight);
+			setDisplay(CurrentPlayer.PlayerRight);
+			play(CurrentPlayer.PlayerRight);
 		}
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace MP3Fader {
 			//Titel aus Playlist entfernen
 			if(LvPlaylistL.SelectedItems.Count>0) {
 				int iToDelete = LvPlaylistL.SelectedItems[0].Index;
-				deleteFromList(iToDelete, FrmMain.CurrentPlayer.PlayerLeft);
+				deleteFromList(iToDelete, CurrentPlayer.PlayerLeft);
 				if(iToDelete<currTitleIndexL) {
 					currTitleIndexL--;
 				}
@@ -150,7 +150,7 @@ namespace MP3Fader {
 			//Titel aus Playlist entfernen
 			if(LvPlaylistR.SelectedItems.Count>0) {
 				int iToDelete = LvPlaylistR.SelectedItems[0].Index;
-				deleteFromList(iToDelete, FrmMain.CurrentPlayer.PlayerRight);
+				deleteFromList(iToDelete, CurrentPlayer.PlayerRight);
 				if(iToDelete<currTitleIndexR) {
 					currTitleIndexR--;
 				}
@@ -164,7 +164,7 @@ namespace MP3Fader {
 		private void SbVolumeL_ValueChanged(object sender, System.EventArgs e) {
 			if(audioFileL!=null) {
 				tmpVolL = SbVolumeL.Value;
-				showVolume(FrmMain.CurrentPlayer.PlayerLeft);
+				showVolume(CurrentPlayer.PlayerLeft);
 				audioFileL.Volume = tmpVolL;
 				// maxFadePos follows the louder deck, but only while no fade is running. The fade
 				// itself moves these trackbars, and that must not shift its own target.
@@ -180,7 +180,7 @@ namespace MP3Fader {
 		private void SbVolumeR_ValueChanged(object sender, System.EventArgs e) {
 			if(audioFileR!=null) {
 				tmpVolR =SbVolumeR.Value;
-				showVolume(FrmMain.CurrentPlayer.PlayerRight);
+				showVolume(CurrentPlayer.PlayerRight);
 				audioFileR.Volume = tmpVolR;
 				if(SbVolumeR.Value>=SbVolumeL.Value && !fadeInProgress) {
 					maxFadePos = SbVolumeR.Value;
@@ -198,7 +198,7 @@ namespace MP3Fader {
 		private void PbFadeLeft_Click(object sender, System.EventArgs e) {
 			if(audioFileL!=null && !fadeInProgress) {
 				if(audioFileL.State!=Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running) {
-					play(FrmMain.CurrentPlayer.PlayerLeft);
+					play(CurrentPlayer.PlayerLeft);
 				}
 				leftToRight = false;
 				TmrFadeTo.Start();
@@ -208,7 +208,7 @@ namespace MP3Fader {
 		private void PbFadeRight_Click(object sender, System.EventArgs e) {
 			if(audioFileR!=null && !fadeInProgress) {
 				if(audioFileR.State!=Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running) {
-					play(FrmMain.CurrentPlayer.PlayerRight);
+					play(CurrentPlayer.PlayerRight);
 				}
 				leftToRight = true;
 				TmrFadeTo.Start();
@@ -229,7 +229,7 @@ namespace MP3Fader {
 			if(leftToRight) {
 				//faden nach R
 				int zD = zahlDazu;
-				int zL = Convert.ToInt32(zD/4);
+				int zL = zD/4;
 				// Shortens the last step so the rising deck lands exactly on maxFadePos. Example:
 				// right at -100, maxFadePos 0, step 250 gives a last step of 100.
 				if((SbVolumeR.Value + zahlDazu) > maxFadePos) {			// damit nicht höher als maxFadePos
@@ -253,15 +253,15 @@ namespace MP3Fader {
 					SbVolumeL.Value = SbVolumeL.Value-zL;		// die heraufgezählte Zahl wird heruntergezählt...
 				}	
 				else {
-					vor(FrmMain.CurrentPlayer.PlayerLeft);		//...naja, oder fertig und die Wiedergabe wird angehalten
-					stop(FrmMain.CurrentPlayer.PlayerLeft);
+					vor(CurrentPlayer.PlayerLeft);		//...naja, oder fertig und die Wiedergabe wird angehalten
+					stop(CurrentPlayer.PlayerLeft);
 					endL = true;
 				}
 			}		
 			else {
 				//faden nach L
 				int zD = zahlDazu;
-				int zR = Convert.ToInt32(zD/4);
+				int zR = zD/4;
 				if((SbVolumeL.Value + zahlDazu) > maxFadePos) {			// damit nicht höher als maxFadePos
 					zahlDazu = maxFadePos - SbVolumeL.Value;
 				}
@@ -279,8 +279,8 @@ namespace MP3Fader {
 					SbVolumeR.Value=SbVolumeR.Value-zR;		// die heraufgezählte Zahl wird heruntergezählt...
 				}	
 				else {
-					vor(FrmMain.CurrentPlayer.PlayerRight);		//...naja, oder fertig und die Wiedergabe wird angehalten
-					stop(FrmMain.CurrentPlayer.PlayerRight);
+					vor(CurrentPlayer.PlayerRight);		//...naja, oder fertig und die Wiedergabe wird angehalten
+					stop(CurrentPlayer.PlayerRight);
 					endR = true;
 				}
 			}
@@ -300,7 +300,7 @@ namespace MP3Fader {
 		}
 
 		private void PbListeOeffnenL_Click(object sender, System.EventArgs e) {
-			loadPlaylist(FrmMain.CurrentPlayer.PlayerLeft);
+			loadPlaylist(CurrentPlayer.PlayerLeft);
 		}
 
 		/// <summary>
@@ -370,7 +370,7 @@ namespace MP3Fader {
 		}
 
 		private void PbListeOeffnenR_Click(object sender, System.EventArgs e) {
-			loadPlaylist(FrmMain.CurrentPlayer.PlayerRight);
+			loadPlaylist(CurrentPlayer.PlayerRight);
 		}
 
 		/// <summary>
@@ -388,41 +388,41 @@ namespace MP3Fader {
 		}
 
 		private void MiLoadListL_Click(object sender, System.EventArgs e) {
-			loadPlaylist(FrmMain.CurrentPlayer.PlayerLeft);
+			loadPlaylist(CurrentPlayer.PlayerLeft);
 		}
 
 		private void MiLoadListR_Click(object sender, System.EventArgs e) {
-			loadPlaylist(FrmMain.CurrentPlayer.PlayerRight);
+			loadPlaylist(CurrentPlayer.PlayerRight);
 		}
 
 		private void PbPlayBoth_Click(object sender, System.EventArgs e) {
 			if(audioFileL!=null) {
-				play(FrmMain.CurrentPlayer.PlayerLeft);
+				play(CurrentPlayer.PlayerLeft);
 			}
 			if(audioFileR!=null) {
-				play(FrmMain.CurrentPlayer.PlayerRight);
+				play(CurrentPlayer.PlayerRight);
 			}
 		}
 
 		private void PbPauseBoth_Click(object sender, System.EventArgs e) {
 			if(audioFileL!=null && (audioFileL.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running
 				|| audioFileL.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Paused)) {
-				pause(FrmMain.CurrentPlayer.PlayerLeft);
+				pause(CurrentPlayer.PlayerLeft);
 			}
 			if(audioFileR!=null && (audioFileR.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running
 				|| audioFileR.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Paused)) {
-				pause(FrmMain.CurrentPlayer.PlayerRight);
+				pause(CurrentPlayer.PlayerRight);
 			}
 		}
 
 		private void PbStopBoth_Click(object sender, System.EventArgs e) {
 			if(audioFileL!=null && (audioFileL.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running
 				|| audioFileL.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Paused)) {
-				stop(FrmMain.CurrentPlayer.PlayerLeft);
+				stop(CurrentPlayer.PlayerLeft);
 			}
 			if(audioFileR!=null && (audioFileR.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Running
 				|| audioFileR.State == Microsoft.DirectX.AudioVideoPlayback.StateFlags.Paused)) {
-				stop(FrmMain.CurrentPlayer.PlayerRight);
+				stop(CurrentPlayer.PlayerRight);
 			}
 		}
 
@@ -860,8 +860,8 @@ namespace MP3Fader {
 		}
 
 		private void MiOrdnerUmbenennen_Click(object sender, System.EventArgs e) {
-			string strNewFolder = TvOwnFolders.SelectedNode.Text;
-			FrmRenameFolder FOF = new FrmRenameFolder(strNewFolder, this);
+			string strFolder = TvOwnFolders.SelectedNode.Text;
+			FrmRenameFolder FOF = new FrmRenameFolder(strFolder, this);
 			DialogResult dlgResult = FOF.ShowDialog();
 			if(dlgResult==DialogResult.OK) {
 				fillOwnFolderTree();
@@ -890,16 +890,16 @@ namespace MP3Fader {
 
 		/// <summary>
 		/// Removes the folder entry and all its title assignments. The Name and Genre columns are
-		/// matched against the folder text as returned by getGenreWithoutLenght.
+		/// matched against the folder text as returned by getGenreWithoutLength.
 		/// </summary>
 		private void MiDeleteFolder_Click_1(object sender, System.EventArgs e) {
-			string strNewFolder = TvOwnFolders.SelectedNode.Text;
+			string strFolder = TvOwnFolders.SelectedNode.Text;
 
-			if(MessageBox.Show("Soll der Ordner \""+strNewFolder+"\" wirklich unwiederruflich gelöscht werden?", "Achtung", MessageBoxButtons.YesNo, MessageBoxIcon.Question)==DialogResult.Yes) {
-				string strDb = "DELETE FROM OwnGenres WHERE Name=\""+getGenreWithoutLenght(strNewFolder).Replace("\"", "\"\"")+"\"";
+			if(MessageBox.Show("Soll der Ordner \""+strFolder+"\" wirklich unwiederruflich gelöscht werden?", "Achtung", MessageBoxButtons.YesNo, MessageBoxIcon.Question)==DialogResult.Yes) {
+				string strDb = "DELETE FROM OwnGenres WHERE Name=\""+getGenreWithoutLength(strFolder).Replace("\"", "\"\"")+"\"";
 				db.ExecuteNonQuery(strDb);
 
-				strDb = "DELETE FROM OwnTitel WHERE Genre=\""+getGenreWithoutLenght(strNewFolder).Replace("\"", "\"\"")+"\"";
+				strDb = "DELETE FROM OwnTitel WHERE Genre=\""+getGenreWithoutLength(strFolder).Replace("\"", "\"\"")+"\"";
 				db.ExecuteNonQuery(strDb);
 
 				fillOwnFolderTree();

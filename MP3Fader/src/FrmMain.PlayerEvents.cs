@@ -46,20 +46,20 @@ namespace MP3Fader {
 			count = Convert.ToInt32(dsCount.Tables[0].Rows[0][0]);
 			db.ExecuteQuery(ref dsTitel,query);
 			LvFiles.Items.Clear();
-			// Column 10 is kept in the list view but given zero width so it is not visible.
-			LvFiles.Columns[10].Width = 0;
+			// The CD name column is kept in the list view but given zero width so it is not visible.
+			ChCDName.Width = 0;
 			FileInfo fi;
 			long size;
 			ListViewItem[] lvi = new ListViewItem[count];
 			ListViewItem.ListViewSubItem[] size_subitem = new ListViewItem.ListViewSubItem[count];
+			ListViewItem.ListViewSubItem[] dauer_subitem = new ListViewItem.ListViewSubItem[count];
 			ListViewItem.ListViewSubItem[] interpret_subitem = new ListViewItem.ListViewSubItem[count];
 			ListViewItem.ListViewSubItem[] album_subitem = new ListViewItem.ListViewSubItem[count];
-			ListViewItem.ListViewSubItem[] year_subitem = new ListViewItem.ListViewSubItem[count];
-			ListViewItem.ListViewSubItem[] genre_subitem = new ListViewItem.ListViewSubItem[count];
-			ListViewItem.ListViewSubItem[] length_subitem = new ListViewItem.ListViewSubItem[count];
+			ListViewItem.ListViewSubItem[] titel_subitem = new ListViewItem.ListViewSubItem[count];
+			ListViewItem.ListViewSubItem[] jahr_subitem = new ListViewItem.ListViewSubItem[count];
 			ListViewItem.ListViewSubItem[] samplerate_subitem = new ListViewItem.ListViewSubItem[count];
 			ListViewItem.ListViewSubItem[] bitrate_subitem = new ListViewItem.ListViewSubItem[count];
-			ListViewItem.ListViewSubItem[] ordner_subitem = new ListViewItem.ListViewSubItem[count];
+			ListViewItem.ListViewSubItem[] kanalModus_subitem = new ListViewItem.ListViewSubItem[count];
 
 			// A row whose file no longer exists gets no list item. Its slot in lvi stays null and
 			// its database entry is deleted.
@@ -69,36 +69,36 @@ namespace MP3Fader {
 					fi = new FileInfo(path);
 					// Whole kilobytes by integer division: a 5,000,000 byte file shows as 4882 KB.
 					size = fi.Length /1024;
-					string checkedOut = dsTitel.Tables[0].Rows[i][11].ToString();
-					string strInterpret = dsTitel.Tables[0].Rows[i][4].ToString();
-					string strAlbum = dsTitel.Tables[0].Rows[i][5].ToString();
-					string strYear = dsTitel.Tables[0].Rows[i][6].ToString();
-					string strGenre = dsTitel.Tables[0].Rows[i][7].ToString();
+					string strDauer = dsTitel.Tables[0].Rows[i][11].ToString();
+					string strTitel = dsTitel.Tables[0].Rows[i][4].ToString();
+					string strInterpret = dsTitel.Tables[0].Rows[i][5].ToString();
+					string strAlbum = dsTitel.Tables[0].Rows[i][6].ToString();
+					string strJahr = dsTitel.Tables[0].Rows[i][7].ToString();
 					// The stored rate is divided by 1000 as an integer, so 44100 shows as "44
 					// kHz".
 					string strSampleRate = Convert.ToString(Convert.ToInt32(dsTitel.Tables[0].Rows[i][8]) / 1000) + " kHz";
 					string strBitRate = dsTitel.Tables[0].Rows[i][9] + " kBit/s";
-					string strOrdner = dsTitel.Tables[0].Rows[i][10].ToString();
+					string strKanalModus = dsTitel.Tables[0].Rows[i][10].ToString();
 					lvi[i] = new ListViewItem(dsTitel.Tables[0].Rows[i][0].ToString(), 0);
 					size_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],size + " KB");
-					interpret_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],checkedOut);
-					genre_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strInterpret);
-					year_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strYear);
+					dauer_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strDauer);
+					titel_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strTitel);
 					album_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strAlbum);
-					length_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strGenre);
+					interpret_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strInterpret);
+					jahr_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strJahr);
 					samplerate_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strSampleRate);
 					bitrate_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strBitRate);
-					ordner_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strOrdner);	
+					kanalModus_subitem[i] = new ListViewItem.ListViewSubItem(lvi[i],strKanalModus);	
 					// und jetzt alles dem lvi hinzufügen (jede spalte einzeln)
 					lvi[i].SubItems.Add(size_subitem[i]);
+					lvi[i].SubItems.Add(dauer_subitem[i]);
+					lvi[i].SubItems.Add(titel_subitem[i]);
 					lvi[i].SubItems.Add(interpret_subitem[i]);
-					lvi[i].SubItems.Add(genre_subitem[i]);
 					lvi[i].SubItems.Add(album_subitem[i]);
-					lvi[i].SubItems.Add(year_subitem[i]);
-					lvi[i].SubItems.Add(length_subitem[i]);
+					lvi[i].SubItems.Add(jahr_subitem[i]);
 					lvi[i].SubItems.Add(samplerate_subitem[i]);
 					lvi[i].SubItems.Add(bitrate_subitem[i]);
-					lvi[i].SubItems.Add(ordner_subitem[i]);
+					lvi[i].SubItems.Add(kanalModus_subitem[i]);
 				} else {
 					// The path is matched inside double quotes, so it is escaped with the double
 					// quote as well.
@@ -114,33 +114,33 @@ namespace MP3Fader {
 			// mal schauen ob rechte maustaste
 			// somit bekommt man auch den kontextmenu
 			if(e.Button == MouseButtons.Right){
-				// Rename and delete, menu items 1 and 3, apply only to a real folder. The root
+				// Rename and delete apply only to a real folder. The root
 				// node or no selection leaves them disabled.
 				if(TvOwnFolders.SelectedNode != TvOwnFolders.Nodes[0] && TvOwnFolders.SelectedNode != null){ // hier wird unser Knoten defniert
 					Point pos = new Point(e.X,e.Y);
-					CmTvOwnFolder.MenuItems[1].Enabled = true;
-					CmTvOwnFolder.MenuItems[3].Enabled = true;
+					MiOrdnerUmbenennen.Enabled = true;
+					MiDeleteFolder.Enabled = true;
 					CmTvOwnFolder.Show(TvOwnFolders,pos);
 				} else {
 					Point pos = new Point(e.X,e.Y);
-					CmTvOwnFolder.MenuItems[1].Enabled = false;
-					CmTvOwnFolder.MenuItems[3].Enabled = false;
+					MiOrdnerUmbenennen.Enabled = false;
+					MiDeleteFolder.Enabled = false;
 					CmTvOwnFolder.Show(TvOwnFolders,pos);
 				}
 			}
 		}
 		private void MiDeleteFolder_Click(object sender, System.EventArgs e) {
-			// The tree text may carry a length suffix. getGenreWithoutLenght strips it before the
+			// The tree text may carry a length suffix. getGenreWithoutLength strips it before the
 			// name is matched in the database.
 			string genre = TvOwnFolders.SelectedNode.Text;
 			if(MessageBox.Show("Soll der Ordner \"" + genre + "\" wirklich unwiederruflich gelöscht werden?",
 				"Achtung",MessageBoxButtons.YesNo,MessageBoxIcon.Question) == DialogResult.Yes){
 				// ok zuerst aus der OwnGenre DB löschen dann den eintrag aus der DB löschen
-				string queryGenre = "DELETE FROM OwnGenres WHERE Name=\"" + sqlEscape(getGenreWithoutLenght(genre), "\"") + "\"";
+				string queryGenre = "DELETE FROM OwnGenres WHERE Name=\"" + sqlEscape(getGenreWithoutLength(genre), "\"") + "\"";
 				// The folder row goes first, then all titles filed under that genre. The tree is
 				// then rebuilt from what is left.
 				db.ExecuteNonQuery(queryGenre);
-				queryGenre = "DELETE FROM OwnTitel WHERE Genre=\"" + sqlEscape(getGenreWithoutLenght(genre), "\"") + "\"";
+				queryGenre = "DELETE FROM OwnTitel WHERE Genre=\"" + sqlEscape(getGenreWithoutLength(genre), "\"") + "\"";
 				db.ExecuteNonQuery(queryGenre);
 				fillOwnFolderTree();
 			}
@@ -148,7 +148,7 @@ namespace MP3Fader {
 		private void TvOwnFolders_DragOver(object sender, System.Windows.Forms.DragEventArgs e) {
 			// Drag coordinates arrive in screen space and must be converted to tree-client space
 			// before GetNodeAt.
-			Point p1 = ((Control)TvOwnFolders).PointToClient(new Point(e.X,e.Y));
+			Point p1 = TvOwnFolders.PointToClient(new Point(e.X,e.Y));
 			TreeNode onNode = TvOwnFolders.GetNodeAt(p1);
 			// Selecting the node under the cursor is how the drop target is chosen. DragDrop reads
 			// SelectedNode, and the root node is never made the target.
@@ -168,22 +168,16 @@ namespace MP3Fader {
 				ListViewItem[] items = e.Data.GetData(typeof(ListViewItem[])) as ListViewItem[];
 				// ok wir müssen den genreWert holen und die anzahl von Titeln
 				for(int i = 0; i < items.Length; i++){
-					string genre = getGenreWithoutLenght(TvOwnFolders.SelectedNode.Text);
-					int ownGenre = getGenreNumber(genre);
-					string interpret = items[i].Text;
-					string queryInterpret = "SELECT * FROM OwnTitel WHERE Name=\"" + sqlEscape(interpret, "\"") + "\"";
-					DataSet dsInterpret = new DataSet();
-					db.ExecuteQuery(ref dsInterpret, queryInterpret);
+					string genre = getGenreWithoutLength(TvOwnFolders.SelectedNode.Text);
+					string titelName = items[i].Text;
+					string queryTitel = "SELECT * FROM OwnTitel WHERE Name=\"" + sqlEscape(titelName, "\"") + "\"";
+					DataSet dsOwnTitel = new DataSet();
+					db.ExecuteQuery(ref dsOwnTitel, queryTitel);
 					// The first row with this name supplies the path. The update below then
 					// matches on both name and path.
-					string pfad = dsInterpret.Tables[0].Rows[0][1].ToString();
-					string album = dsInterpret.Tables[0].Rows[0][4].ToString();
-					string year = dsInterpret.Tables[0].Rows[0][5].ToString();
-					string interpret1 = dsInterpret.Tables[0].Rows[0][6].ToString();
-					string length = dsInterpret.Tables[0].Rows[0][7].ToString();
-					string ordner = dsInterpret.Tables[0].Rows[0][12].ToString();
+					string pfad = dsOwnTitel.Tables[0].Rows[0][1].ToString();
 					string sqlUpdate = "UPDATE OwnTitel SET Genre=\"" + sqlEscape(genre, "\"") +
-						"\" WHERE Name=\"" + sqlEscape(interpret, "\"") + "\" AND Pfad=\"" + sqlEscape(pfad, "\"") + "\"";
+						"\" WHERE Name=\"" + sqlEscape(titelName, "\"") + "\" AND Pfad=\"" + sqlEscape(pfad, "\"") + "\"";
 					db.ExecuteNonQuery(sqlUpdate);
 				}
 				// The tree is rebuilt once after all items, so the folder counts reflect the moved
@@ -263,10 +257,10 @@ namespace MP3Fader {
 				if(audioFileL != null){
 					countDownL = false;
 					int dauer = (int)audioFileL.CurrentPosition;
-					string sec = null;
 					string min = null;
-					getShowableTime(dauer,ref sec,ref min,CurrentPlayer.PlayerLeft);
-					LblTitleTimeL.Text = sec + ":" + min;
+					string sec = null;
+					getShowableTime(dauer,ref min,ref sec,CurrentPlayer.PlayerLeft);
+					LblTitleTimeL.Text = min + ":" + sec;
 				} else {
 					countDownL = false;
 					LblTitleTimeL.Text = "00:00";
@@ -275,10 +269,10 @@ namespace MP3Fader {
 				if(audioFileL != null){
 					countDownL = true;
 					int dauer = (int)audioFileL.CurrentPosition;
-					string sec = null;
 					string min = null;
-					getShowableTime(dauer,ref sec,ref min,CurrentPlayer.PlayerLeft);
-					LblTitleTimeL.Text = "-" + sec + ":" + min;
+					string sec = null;
+					getShowableTime(dauer,ref min,ref sec,CurrentPlayer.PlayerLeft);
+					LblTitleTimeL.Text = "-" + min + ":" + sec;
 				} else {
 					countDownL = true;
 					LblTitleTimeL.Text = "-00:00";
@@ -606,8 +600,8 @@ namespace MP3Fader {
 					LblCurrTitelL.Text = tmpText;
 				} else iL = 0;
 				TmrAnimateDisplayL.Start();
-			} catch(Exception abc){
-				MessageBox.Show("Folgender Fehler trat auf:\n\n" + abc.ToString(),"Fehler",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			} catch(Exception errex){
+				MessageBox.Show("Folgender Fehler trat auf:\n\n" + errex.ToString(),"Fehler",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 			}
 		}
 		private void TmrAnimateDisplayR_Tick(object sender, System.EventArgs e) {
@@ -627,8 +621,8 @@ namespace MP3Fader {
 					LblCurrTitelR.Text = tmpText;
 				} else iR = 0;
 				TmrAnimateDisplayR.Start();
-			} catch(Exception abc){
-				MessageBox.Show("Folgender Fehler trat auf:\n\n" + abc.ToString(),"Fehler",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			} catch(Exception errex){
+				MessageBox.Show("Folgender Fehler trat auf:\n\n" + errex.ToString(),"Fehler",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 			}
 		}
 		private void LvPlaylistL_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
@@ -774,10 +768,10 @@ namespace MP3Fader {
 				if(audioFileR != null){
 					countDownR = false;
 					int dauer = (int)audioFileR.CurrentPosition;
-					string sec = null;
 					string min = null;
-					getShowableTime(dauer,ref sec,ref min,CurrentPlayer.PlayerRight);
-					LblTitleTimeR.Text = sec + ":" + min;
+					string sec = null;
+					getShowableTime(dauer,ref min,ref sec,CurrentPlayer.PlayerRight);
+					LblTitleTimeR.Text = min + ":" + sec;
 				} else {
 					countDownR = false;
 					LblTitleTimeR.Text = "00:00";
@@ -786,10 +780,10 @@ namespace MP3Fader {
 				if(audioFileR != null){
 					countDownR = true;
 					int dauer = (int)audioFileR.CurrentPosition;
-					string sec = null;
 					string min = null;
-					getShowableTime(dauer,ref sec,ref min,CurrentPlayer.PlayerRight);
-					LblTitleTimeR.Text = "-" + sec + ":" + min;
+					string sec = null;
+					getShowableTime(dauer,ref min,ref sec,CurrentPlayer.PlayerRight);
+					LblTitleTimeR.Text = "-" + min + ":" + sec;
 				} else {
 					countDownR = true;
 					LblTitleTimeR.Text = "-00:00";

@@ -308,7 +308,7 @@ namespace MP3Fader
         private AutoResetEvent fillUebernommen = new AutoResetEvent(false);
 
         /// <summary>
-        /// The fill thread reads lenght, dsTitelInf, LviTitel, LvsiTime and fillListPlayer rather
+        /// The fill thread reads length, dsTitelInf, LviTitel, LvsiTime and fillListPlayer rather
         /// than taking arguments, so all of them are set before Start. The thread copies them and
         /// the deck's list first, and fillPlayList waits for that, so a second call, for either
         /// deck, cannot replace them under an earlier thread.
@@ -318,10 +318,10 @@ namespace MP3Fader
             if (currPlayer == CurrentPlayer.PlayerLeft)
             {
                 playListL = filenames;
-                lenght = filenames.Length;
+                length = filenames.Length;
                 dsTitelInf = new DataSet();
-                LviTitel = new ListViewItem[lenght];
-                LvsiTime = new ListViewItem.ListViewSubItem[lenght];
+                LviTitel = new ListViewItem[length];
+                LvsiTime = new ListViewItem.ListViewSubItem[length];
                 fillListPlayer = CurrentPlayer.PlayerLeft;
                 //Das Füllen der Liste wird in einen eigenen Thread ausgelagert
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
@@ -337,10 +337,10 @@ namespace MP3Fader
             else
             {
                 playListR = filenames;
-                lenght = filenames.Length;
+                length = filenames.Length;
                 dsTitelInf = new DataSet();
-                LviTitel = new ListViewItem[lenght];
-                LvsiTime = new ListViewItem.ListViewSubItem[lenght];
+                LviTitel = new ListViewItem[length];
+                LvsiTime = new ListViewItem.ListViewSubItem[length];
                 fillListPlayer = CurrentPlayer.PlayerRight;
                 Thread fillThread = new Thread(new ThreadStart(fillPlaylistAuslagerung));
                 fillThread.Start();
@@ -361,7 +361,7 @@ namespace MP3Fader
             // Eigene Kopien: der nächste Aufruf von fillPlayList ersetzt die Felder, sobald Set ihn weiterlaufen lässt
             CurrentPlayer fillListPlayer = this.fillListPlayer;
             string[] playListL = this.playListL, playListR = this.playListR;
-            int lenght = this.lenght;
+            int length = this.length;
             DataSet dsTitelInf = this.dsTitelInf;
             ListViewItem[] LviTitel = this.LviTitel;
             ListViewItem.ListViewSubItem[] LvsiTime = this.LvsiTime;
@@ -370,7 +370,7 @@ namespace MP3Fader
             string query = null;
             string titel = null;
             string interpret = null;
-            for (int i = 0; i < lenght; i++)
+            for (int i = 0; i < length; i++)
             {
                 if (fillListPlayer == CurrentPlayer.PlayerLeft) mp3Info.FileName = playListL[i];
                 else mp3Info.FileName = playListR[i];
@@ -395,8 +395,7 @@ namespace MP3Fader
                     titel = dsTitelInf.Tables[0].Rows[0][4].ToString();
                     interpret = dsTitelInf.Tables[0].Rows[0][5].ToString();
                 }
-                string upDB = getShortTitelInf(interpret, titel);
-                LviTitel[i] = new ListViewItem(upDB, 0);
+                LviTitel[i] = new ListViewItem(getShortTitelInf(interpret, titel), 0);
                 // Eine fehlende Datei zeigt keine Spielzeit: lesen ließe sie sich nicht
                 LvsiTime[i] = new ListViewItem.ListViewSubItem(LviTitel[i], File.Exists(mp3Info.FileName) ? convertPlayTime(mp3Info) : "");
                 LviTitel[i].SubItems.Add(LvsiTime[i]);
@@ -427,13 +426,11 @@ namespace MP3Fader
         /// </summary>
         public string getShortTitelInf(string interpret, string titel)
         {
-            string result;
             interpret = interpret.Trim(' ');
             titel = titel.Trim(' ');
             if (interpret.Length < 1) interpret = "---";
             if (titel.Length < 1) titel = "---";
-            result = interpret + " - " + titel;
-            return result;
+            return interpret + " - " + titel;
         }
 
         /// <summary>
@@ -717,8 +714,7 @@ namespace MP3Fader
         {
             // Titles are deleted only from folders under TvFolders.Nodes[0]. Other folders show
             // the CD archive notice instead.
-            if (currNode.Parent == TvFolders.Nodes[0] ||
-                currNode.Parent == TvFolders.Nodes[0])
+            if (currNode.Parent == TvFolders.Nodes[0])
             {
                 for (int counter = 0; counter < LvFiles.SelectedItems.Count; counter++)
                 {
@@ -726,7 +722,6 @@ namespace MP3Fader
                     string query = "SELECT Pfad FROM Titel WHERE Name=\"" + sqlText(LvFiles.SelectedItems[counter].Text) + "\"";
                     db.ExecuteQuery(ref ds, query);
                     string path2Delete = ds.Tables[0].Rows[0][0].ToString();
-                    int index = LvFiles.SelectedItems[counter].Index;
                     // The Titel row is removed first, then the file. The attributes are reset so a
                     // read-only file can still be deleted.
                     string query2 = "DELETE FROM Titel WHERE Pfad=\"" + sqlText(path2Delete) + "\"";
@@ -772,7 +767,7 @@ namespace MP3Fader
                     {
                         // Every dropped title gets the genre of the selected folder, written both
                         // to the MP3 tag and to the Titel row.
-                        string rawGenre = getGenreWithoutLenght(TvFolders.SelectedNode.Text);
+                        string rawGenre = getGenreWithoutLength(TvFolders.SelectedNode.Text);
                         int newGenre = getGenreNumber(rawGenre);
 
                         string title = items[i].Text;
@@ -817,15 +812,15 @@ namespace MP3Fader
         /// Returns the folder text before the " (count)" suffix. For example, "Rock (12)" has "("
         /// at 5, so characters 0 to 3 give "Rock". Text without "(" gives "".
         /// </summary>
-        private string getGenreWithoutLenght(string rawName)
+        private string getGenreWithoutLength(string rawName)
         {
             int cutPos = rawName.IndexOf("(");
-            char[] as2charArray = rawName.ToCharArray();
+            char[] rawChars = rawName.ToCharArray();
             string newGenreString = "";
-            for (int counter = 0; counter < as2charArray.Length; counter++)
+            for (int counter = 0; counter < rawChars.Length; counter++)
             {
                 if (counter < cutPos - 1)
-                    newGenreString += as2charArray[counter].ToString();
+                    newGenreString += rawChars[counter].ToString();
                 else
                     break;
             }
@@ -843,8 +838,8 @@ namespace MP3Fader
                 BtnGenreOrd = PressedState.NotPressed;
                 BtnEigeneOrd = PressedState.Pressed;
                 //Lade die neuen Buttons!
-                PbBtnGenre.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUnused.jpg"));
-                PbBtnEigene.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUsed.jpg"));
+                PbBtnGenre.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUnused.jpg"));
+                PbBtnEigene.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUsed.jpg"));
                 TvFolders.Visible = false;
                 TvOwnFolders.Visible = true;
             }
@@ -852,8 +847,8 @@ namespace MP3Fader
             {
                 BtnGenreOrd = PressedState.Pressed;
                 BtnEigeneOrd = PressedState.NotPressed;
-                PbBtnGenre.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUsed.jpg"));
-                PbBtnEigene.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUnused.jpg"));
+                PbBtnGenre.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUsed.jpg"));
+                PbBtnEigene.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUnused.jpg"));
                 TvFolders.Visible = true;
                 TvOwnFolders.Visible = false;
             }
@@ -867,8 +862,8 @@ namespace MP3Fader
             {
                 BtnEigeneOrd = PressedState.NotPressed;
                 BtnGenreOrd = PressedState.Pressed;
-                PbBtnEigene.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUnused.jpg"));
-                PbBtnGenre.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUsed.jpg"));
+                PbBtnEigene.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUnused.jpg"));
+                PbBtnGenre.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUsed.jpg"));
                 TvFolders.Visible = true;
                 TvOwnFolders.Visible = false;
             }
@@ -876,8 +871,8 @@ namespace MP3Fader
             {
                 BtnEigeneOrd = PressedState.Pressed;
                 BtnGenreOrd = PressedState.NotPressed;
-                PbBtnEigene.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUsed.jpg"));
-                PbBtnGenre.Image = new Bitmap((base.GetType()).Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUnused.jpg"));
+                PbBtnEigene.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnEigeneUsed.jpg"));
+                PbBtnGenre.Image = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("MP3Fader.BtnGenreUnused.jpg"));
                 TvFolders.Visible = false;
                 TvOwnFolders.Visible = true;
                 // The own-folder tree is reloaded from the database every time it is shown.
@@ -894,7 +889,7 @@ namespace MP3Fader
             // Old child nodes are removed first so repeated calls do not add duplicates.
             TvOwnFolders.Nodes[0].Nodes.Clear();
             int i = ds.Tables[0].Rows.Count;
-            string debugString;
+            string genre;
             if (i > 0)
             {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
@@ -903,15 +898,15 @@ namespace MP3Fader
                 System.Data.DataSet ds2 = new DataSet();
                 for (int j = 0; j < i; j++)
                 {
-                    debugString = ds.Tables[0].Rows[j][0].ToString();
+                    genre = ds.Tables[0].Rows[j][0].ToString();
                     // The empty genre in OwnTitel is shown under the name "Ohne Genre". Blank
                     // names count as empty too. The node label keeps the original name and adds
                     // the match count.
-                    if (debugString == "Ohne Genre" || debugString == " " || debugString == "  ") debugString = "";
+                    if (genre == "Ohne Genre" || genre == " " || genre == "  ") genre = "";
 
-                    string queryInnerI = "SELECT COUNT(*) FROM OwnTitel WHERE Genre=\"" + sqlText(debugString) + "\"";
+                    string queryCount = "SELECT COUNT(*) FROM OwnTitel WHERE Genre=\"" + sqlText(genre) + "\"";
                     ds2.Clear();
-                    db.ExecuteQuery(ref ds2, queryInnerI);
+                    db.ExecuteQuery(ref ds2, queryCount);
                     string countMatch = ds2.Tables[0].Rows[0][0].ToString();
                     TvOwnFolders.Nodes[0].Nodes.Add(new TreeNode(ds.Tables[0].Rows[j][0].ToString() + " (" + countMatch + ")", 4, 1));
                 }
@@ -928,7 +923,7 @@ namespace MP3Fader
             // other node loads its own-folder files.
             if (e.Node.Text != TvFolders.Nodes[0].Text && e.Node.Text != TvFolders.Nodes[1].Text)
             {
-                genre = (e.Node.Text).ToString();
+                genre = e.Node.Text;
                 showOwnFolderDBFiles(genre, e.Node);
             }
         }

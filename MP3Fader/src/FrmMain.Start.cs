@@ -321,8 +321,7 @@ namespace MP3Fader
 						return;
 					}
 
-				System.Drawing.Size s = new System.Drawing.Size(width,height);
-				this.Size = s;
+				this.Size = new System.Drawing.Size(width,height);
 			}
 		}
         /// <summary>
@@ -845,10 +844,10 @@ namespace MP3Fader
         /// </summary>
 		private void MiMusikordner_Click(object sender, System.EventArgs e)
 		{
-			FolderBrowserDialog fbresult = new FolderBrowserDialog();
-			fbresult.ShowNewFolderButton = true;
-			if(fbresult.ShowDialog() == DialogResult.OK)
-				musikordnerEinlesen(fbresult.SelectedPath);
+			FolderBrowserDialog fbd = new FolderBrowserDialog();
+			fbd.ShowNewFolderButton = true;
+			if(fbd.ShowDialog() == DialogResult.OK)
+				musikordnerEinlesen(fbd.SelectedPath);
 		}
 		/// <summary>
 		/// Reads the chosen music folder in; true when it succeeded (also used by the first start,
@@ -914,7 +913,7 @@ namespace MP3Fader
 		private void fillTree()
 		{
 			DataSet ds = new DataSet();
-			string queryString,iToST;
+			string queryString,anzahlTitel;
 			int iG = AlGenre.Count;
 			this.TvFolders.Nodes[0].Nodes.Clear();
 			this.TvFolders.Nodes[1].Nodes.Clear();
@@ -926,8 +925,8 @@ namespace MP3Fader
 				TvFolders.Nodes[0].Text = startDir.Name + " (Musikordner)";
 				queryString = "SELECT COUNT(*) FROM Titel";
 				db.ExecuteQuery(ref ds,queryString);
-				iToST = ds.Tables[0].Rows[0][0].ToString();
-				TvFolders.Nodes[0].Text = TvFolders.Nodes[0].Text + " (" +iToST+ ")";
+				anzahlTitel = ds.Tables[0].Rows[0][0].ToString();
+				TvFolders.Nodes[0].Text = TvFolders.Nodes[0].Text + " (" +anzahlTitel+ ")";
 				string sGenre;
 				for(int i=0; i<iG; i++)
 				{
@@ -942,8 +941,8 @@ namespace MP3Fader
 					queryString = "SELECT COUNT(*) FROM Titel WHERE Genre=\""+sGenre.Replace("\"","\"\"")+"\"";
 					ds.Clear();
 					db.ExecuteQuery(ref ds,queryString);
-					iToST = ds.Tables[0].Rows[0][0].ToString();
-					TvFolders.Nodes[0].Nodes.Add(new TreeNode(AlGenre[i].ToString() + " (" +iToST+ ")"));
+					anzahlTitel = ds.Tables[0].Rows[0][0].ToString();
+					TvFolders.Nodes[0].Nodes.Add(new TreeNode(AlGenre[i].ToString() + " (" +anzahlTitel+ ")"));
 				}
 				TvFolders.Nodes[0].Expand();
 				Cursor.Current = Cursors.Default;
@@ -968,10 +967,10 @@ namespace MP3Fader
 			DataSet ds = new DataSet();
 			string queryString = "SELECT COUNT(*) FROM CDTitel";
 			db.ExecuteQuery(ref ds,queryString);
-			string iToST = ds.Tables[0].Rows[0][0].ToString();
+			string anzahlTitel = ds.Tables[0].Rows[0][0].ToString();
 			// The CD root label shows the current number of CD titles, as the music root does,
 			// also when the archive is empty.
-			TvFolders.Nodes[1].Text = "CD-Archiv (" +iToST+ ")";
+			TvFolders.Nodes[1].Text = "CD-Archiv (" +anzahlTitel+ ")";
 			if(iG > 0)
 			{
 				Cursor.Current = Cursors.WaitCursor;
@@ -984,8 +983,8 @@ namespace MP3Fader
 					queryString = "SELECT COUNT(*) FROM CDTitel WHERE Genre=\""+sGenre.Replace("\"","\"\"")+"\"";
 					ds.Clear();
 					db.ExecuteQuery(ref ds,queryString);
-					iToST = ds.Tables[0].Rows[0][0].ToString();
-					TvFolders.Nodes[1].Nodes.Add(new TreeNode(this.AlCDGenre[i].ToString() + " (" +iToST+ ")"));
+					anzahlTitel = ds.Tables[0].Rows[0][0].ToString();
+					TvFolders.Nodes[1].Nodes.Add(new TreeNode(this.AlCDGenre[i].ToString() + " (" +anzahlTitel+ ")"));
 				}
 				TvFolders.Nodes[1].Expand();
 				Cursor.Current = Cursors.Default;
@@ -1079,7 +1078,7 @@ namespace MP3Fader
 						myTag.Read();
 						this.mp3Info.FileName = fi.FullName;
 						
-						// Daten aus den Tags säubern。
+						// Daten aus den Tags säubern.
 						string fiG = "";
 						fiG = this.getGenreFromNumber(myTag.GenreID);
 						this.cleanString(ref fiG);
@@ -1088,9 +1087,9 @@ namespace MP3Fader
 						fiTi = myTag.Title;
 						this.cleanString(ref fiTi);
 						
-						string fiT = "";
-						fiT = myTag.Artist;
-						this.cleanString(ref fiT);
+						string fiInt = "";
+						fiInt = myTag.Artist;
+						this.cleanString(ref fiInt);
 						
 						string fiAl = "";
 						fiAl = myTag.Album;
@@ -1132,7 +1131,7 @@ namespace MP3Fader
 							oleDbCmd.Parameters.Add("@tiGenre", SqlDbType.VarChar).Value = fiG;
 							oleDbCmd.Parameters.Add("@date", SqlDbType.VarChar).Value = System.DateTime.Now;
 							oleDbCmd.Parameters.Add("@tiTitel", SqlDbType.VarChar).Value = fiTi;
-							oleDbCmd.Parameters.Add("@tiInterpret", SqlDbType.VarChar).Value = fiT;
+							oleDbCmd.Parameters.Add("@tiInterpret", SqlDbType.VarChar).Value = fiInt;
 							oleDbCmd.Parameters.Add("@tiAlbum", SqlDbType.VarChar).Value = fiAl;
 							oleDbCmd.Parameters.Add("@tiJahr", SqlDbType.VarChar).Value = fiJ;
 							oleDbCmd.Parameters.Add("@tiSamplerate", SqlDbType.Int).Value = fiSR;

@@ -52,9 +52,8 @@ namespace MP3Fader
 				    		// Rows[0] throws and the loop stops at this item.
 				    		string fileTest = dsCDData.Tables[0].Rows[0][0].ToString();
 				    		if ( File.Exists( fileTest ) ){
-				    			string fileToCopy = fileTest;
-				    			string fileName = getFilename( fileToCopy );
-				    			File.Copy( fileToCopy, this.brennordner + "\\" +
+				    			string fileName = getFilename( fileTest );
+				    			File.Copy( fileTest, this.brennordner + "\\" +
 				    				fileName );
 				    		} else {
 				    			// The path is not reachable, usually because the CD is not
@@ -106,10 +105,10 @@ namespace MP3Fader
 			                      MessageBoxIcon.Question ) == DialogResult.Yes ){
 				// Clears both CD archive tables, then rebuilds the in-memory genre list and tree
 				// nodes, so the UI matches the now empty tables.
-				string ve = "DELETE * FROM CDTitel";
-				db.ExecuteNonQuery( ve );
-				ve = "DELETE * FROM CDGenres";
-				db.ExecuteNonQuery( ve );
+				string sqlString = "DELETE * FROM CDTitel";
+				db.ExecuteNonQuery( sqlString );
+				sqlString = "DELETE * FROM CDGenres";
+				db.ExecuteNonQuery( sqlString );
 				this.AlCDGenre.Clear();
 				createVirtualCDFolders();
 				TvFolders.Nodes[1].Nodes.Clear();
@@ -122,7 +121,7 @@ namespace MP3Fader
 							string exeUpdateManager = Application.StartupPath+"\\Updata.exe";
 			if ( File.Exists( exeUpdateManager ) )
 			{
-				Process myProc = Process.Start( exeUpdateManager);
+				Process.Start( exeUpdateManager);
 			}
 		}
 
@@ -153,12 +152,10 @@ namespace MP3Fader
 			System.GC.Collect();			
 			try{
 				
-				// Both operands compare against Nodes[0], so only children of the music node pass.
-				// Titles under the CD archive node go to the else branch.
-				if ( currNode.Parent == TvFolders.Nodes[0] 
-				   	|| currNode.Parent == TvFolders.Nodes[0])
+				// Only children of the music node pass. Titles under the CD archive node go to the
+				// else branch.
+				if ( currNode.Parent == TvFolders.Nodes[0])
 				{
-					DataSet dsData= new DataSet();
 					string file = null;
 					int itemNum = LvFiles.SelectedItems.Count;
 
@@ -352,8 +349,7 @@ namespace MP3Fader
 		/// values. A failed move is reported per file, and the loop goes on.
 		/// </summary>
 		private void MiDateinameAusInterTitel_Click(object sender, System.EventArgs e){
-			if ( currNode.Parent == TvFolders.Nodes[0] 
-				|| currNode.Parent == TvFolders.Nodes[0]){
+			if ( currNode.Parent == TvFolders.Nodes[0]){
 				DataSet dsData = new DataSet();
 				for ( int i = 0; i < LvFiles.SelectedItems.Count; i ++){
 					string qry = "SELECT * FROM Titel WHERE Name=\"" + sqlText( LvFiles.SelectedItems[i].Text ) + "\"";
@@ -584,7 +580,7 @@ namespace MP3Fader
 		/// Sets the position bar range to the track length in whole seconds, so the title timer can
 		/// move it through the full track.
 		/// </summary>
-		private void getCurrLenght( CurrentPlayer currPlayer){
+		private void getCurrLength( CurrentPlayer currPlayer){
 			if ( currPlayer == CurrentPlayer.PlayerLeft){
 				fileInfoL.FileName = currPathL;
 				SbPosL.Minimum = 0;
@@ -672,7 +668,7 @@ namespace MP3Fader
 		 		 		audioFileL.Balance = balanceL;
 		 		 		// The length must be set before playing so the position bar maximum is
 		 		 		// right when the timer starts.
-		 		 		getCurrLenght( CurrentPlayer.PlayerLeft );
+		 		 		getCurrLength( CurrentPlayer.PlayerLeft );
 		 		 		setActiveLight( currPlayer, true );
 		 		 		audioFileL.Play();
 		 		 		TmrTitleL.Enabled = true;
@@ -720,7 +716,7 @@ namespace MP3Fader
 		 		
 		 		 			//need to have same balance values
 		 		 			audioFileR.Balance = balanceR;
-		 		 			getCurrLenght( CurrentPlayer.PlayerRight );
+		 		 			getCurrLength( CurrentPlayer.PlayerRight );
 		 		 			setActiveLight( currPlayer, true );
 		 					audioFileR.Play();
 		 					TmrTitleR.Enabled = true;
@@ -794,7 +790,7 @@ namespace MP3Fader
 		private void stop( CurrentPlayer currPlayer ){
 			if ( currPlayer == CurrentPlayer.PlayerLeft){
 		 		try{
-		 			if ( audioFileL != null && audioFileL != null ){
+		 			if ( audioFileL != null ){
 		 				this.TmrFadingL.Stop();
 		 				audioFileL.Volume = this.tmpVolL;
 		 		 		this.TmrTitleL.Enabled = false;
@@ -811,7 +807,7 @@ namespace MP3Fader
 		 		catch{}
 		 	}else{
 		 		try{
-		 			if ( audioFileR != null && audioFileR != null ){
+		 			if ( audioFileR != null ){
 		 				this.TmrFadingR.Stop();
 		 				audioFileR.Volume = this.tmpVolR;
 		 				this.TmrTitleR.Enabled = false;

@@ -62,7 +62,7 @@ namespace MP3Fader
 		/// </summary>
 		public bool autoFade = false;   // automatisches Ausblendern aktivieren
 		private bool timerSperre = false; // Sperren des fadingTimers
-		private int lenght;              // ** gesamtlänge des titels
+		private int length;              // ** Anzahl der Titel der zu füllenden Liste
 		private int maxFadePos = 0;
 
 		public int currTitleIndexL;
