@@ -35,7 +35,7 @@ namespace MP3Fader
 		private ArrayList AlGenre = new ArrayList();
 		// Sources whose copy failed; they get no row.
 		private ArrayList AlFehler = new ArrayList();
-		private System.Windows.Forms.RadioButton MiCopyDB;
+		private System.Windows.Forms.RadioButton RbCopyDB;
 		private System.Windows.Forms.GroupBox GbCopyOrdner;
 		private System.Windows.Forms.GroupBox GbCopyDB;
 		private System.Windows.Forms.GroupBox groupBox3;
@@ -107,7 +107,7 @@ namespace MP3Fader
 			this.RbTitel2 = new System.Windows.Forms.RadioButton();
 			this.RbOrdner2 = new System.Windows.Forms.RadioButton();
 			this.RbCopyOrdner = new System.Windows.Forms.RadioButton();
-			this.MiCopyDB = new System.Windows.Forms.RadioButton();
+			this.RbCopyDB = new System.Windows.Forms.RadioButton();
 			this.GbCopyDB = new System.Windows.Forms.GroupBox();
 			this.RbTitel = new System.Windows.Forms.RadioButton();
 			this.RbOrdner = new System.Windows.Forms.RadioButton();
@@ -301,14 +301,14 @@ namespace MP3Fader
 			this.RbCopyOrdner.Text = "Neue Titel von CD/USB-Stick/... in Musikordner kopieren";
 			this.RbCopyOrdner.CheckedChanged += new System.EventHandler(this.RbCopyOrdner_CheckedChanged);
 			// 
-			// MiCopyDB
+			// RbCopyDB
 			// 
-			this.MiCopyDB.Location = new System.Drawing.Point(8, 40);
-			this.MiCopyDB.Name = "MiCopyDB";
-			this.MiCopyDB.Size = new System.Drawing.Size(264, 24);
-			this.MiCopyDB.TabIndex = 18;
-			this.MiCopyDB.Text = "Neue Titel nur in Datenbank übernehmen";
-			this.MiCopyDB.CheckedChanged += new System.EventHandler(this.MiCopyDB_CheckedChanged);
+			this.RbCopyDB.Location = new System.Drawing.Point(8, 40);
+			this.RbCopyDB.Name = "RbCopyDB";
+			this.RbCopyDB.Size = new System.Drawing.Size(264, 24);
+			this.RbCopyDB.TabIndex = 18;
+			this.RbCopyDB.Text = "Neue Titel nur in Datenbank übernehmen";
+			this.RbCopyDB.CheckedChanged += new System.EventHandler(this.RbCopyDB_CheckedChanged);
 			// 
 			// GbCopyDB
 			// 
@@ -395,7 +395,7 @@ namespace MP3Fader
 			// 
 			// groupBox2
 			// 
-			this.groupBox2.Controls.Add(this.MiCopyDB);
+			this.groupBox2.Controls.Add(this.RbCopyDB);
 			this.groupBox2.Controls.Add(this.RbCopyOrdner);
 			this.groupBox2.Location = new System.Drawing.Point(8, 56);
 			this.groupBox2.Name = "groupBox2";
@@ -435,10 +435,10 @@ namespace MP3Fader
 		{
 			if(copyOrdner)
 			{
-				FolderBrowserDialog dlt = new FolderBrowserDialog();
+				FolderBrowserDialog fbd = new FolderBrowserDialog();
 
-				if(dlt.ShowDialog() == DialogResult.OK)
-					cdPath = dlt.SelectedPath;
+				if(fbd.ShowDialog() == DialogResult.OK)
+					cdPath = fbd.SelectedPath;
 			}
 			else
 			{
@@ -449,12 +449,12 @@ namespace MP3Fader
 
 		private void BtnMusikordner_Click(object sender, System.EventArgs e)
 		{
-			FolderBrowserDialog dlt = new FolderBrowserDialog();
-			dlt.ShowNewFolderButton = true;
-			dlt.SelectedPath = musikordner;
+			FolderBrowserDialog fbd = new FolderBrowserDialog();
+			fbd.ShowNewFolderButton = true;
+			fbd.SelectedPath = musikordner;
 
-			if(dlt.ShowDialog() == DialogResult.OK)
-				diskPath = dlt.SelectedPath;
+			if(fbd.ShowDialog() == DialogResult.OK)
+				diskPath = fbd.SelectedPath;
 		}
 
 		private void BtnKopieren_Click(object sender, System.EventArgs e)
@@ -776,7 +776,7 @@ namespace MP3Fader
 			this.GbCopyOrdner.Visible = true;
 		}
 
-		private void MiCopyDB_CheckedChanged(object sender, System.EventArgs e)
+		private void RbCopyDB_CheckedChanged(object sender, System.EventArgs e)
 		{
 			copyOnHDD = false;
 			copyOrdner = RbOrdner.Checked;

@@ -73,7 +73,7 @@ namespace MP3Fader
 
         private void InitializeComponent()
         {
-            ResourceManager manager = new ResourceManager(typeof(FrmErkennungsoptionen));
+            ResourceManager resources = new ResourceManager(typeof(FrmErkennungsoptionen));
             this.panel1 = new Panel();
             this.label2 = new Label();
             this.BtnOK = new Button();
@@ -85,28 +85,28 @@ namespace MP3Fader
             this.TbTrennzeichen = new TextBox();
             this.panel1.SuspendLayout();
             this.groupBox2.SuspendLayout();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.panel1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.panel1.BackColor = SystemColors.Desktop;
             this.panel1.Controls.Add(this.label2);
-            this.panel1.Location = new Point(0, 0x10);
+            this.panel1.Location = new Point(0, 16);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(0x1a0, 40);
+            this.panel1.Size = new Size(416, 40);
             this.panel1.TabIndex = 8;
             this.label2.FlatStyle = FlatStyle.System;
             this.label2.Font = new Font("Tahoma", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
             this.label2.ForeColor = Color.White;
             this.label2.Location = new Point(8, 8);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(240, 0x18);
+            this.label2.Size = new Size(240, 24);
             this.label2.TabIndex = 3;
             this.label2.Text = "Erkennungs-Optionen";
             this.BtnOK.BackColor = SystemColors.Control;
             this.BtnOK.DialogResult = DialogResult.OK;
             this.BtnOK.FlatStyle = FlatStyle.System;
-            this.BtnOK.Location = new Point(0xa8, 200);
+            this.BtnOK.Location = new Point(168, 200);
             this.BtnOK.Name = "BtnOK";
-            this.BtnOK.Size = new Size(0x58, 0x18);
+            this.BtnOK.Size = new Size(88, 24);
             this.BtnOK.TabIndex = 9;
             this.BtnOK.Text = "OK";
             this.groupBox2.Controls.Add(this.label3);
@@ -115,45 +115,45 @@ namespace MP3Fader
             this.groupBox2.Controls.Add(this.label1);
             this.groupBox2.Controls.Add(this.TbTrennzeichen);
             this.groupBox2.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.groupBox2.Location = new Point(8, 0x40);
+            this.groupBox2.Location = new Point(8, 64);
             this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new Size(400, 0x80);
+            this.groupBox2.Size = new Size(400, 128);
             this.groupBox2.TabIndex = 10;
             this.groupBox2.TabStop = false;
             this.groupBox2.Enter += new EventHandler(this.groupBox2_Enter);
             this.label3.FlatStyle = FlatStyle.System;
             this.label3.Font = new Font("Tahoma", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.label3.Location = new Point(0x10, 0x48);
+            this.label3.Location = new Point(16, 72);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x120, 0x10);
+            this.label3.Size = new Size(288, 16);
             this.label3.TabIndex = 4;
             this.label3.Text = "Reihenfolge bei Interpret/Titel  -Erkennung";
             this.RbIT.Checked = true;
             this.RbIT.FlatStyle = FlatStyle.System;
-            this.RbIT.Location = new Point(0x28, 0x58);
+            this.RbIT.Location = new Point(40, 88);
             this.RbIT.Name = "RbIT";
-            this.RbIT.Size = new Size(120, 0x18);
+            this.RbIT.Size = new Size(120, 24);
             this.RbIT.TabIndex = 3;
             this.RbIT.TabStop = true;
             this.RbIT.Text = "Interpret - Titel";
             this.RbIT.CheckedChanged += new EventHandler(this.RbIT_CheckedChanged);
             this.RbTI.FlatStyle = FlatStyle.System;
-            this.RbTI.Location = new Point(0xb0, 0x58);
+            this.RbTI.Location = new Point(176, 88);
             this.RbTI.Name = "RbTI";
             this.RbTI.TabIndex = 2;
             this.RbTI.Text = "Titel - Interpret";
             this.RbTI.CheckedChanged += new EventHandler(this.RbTI_CheckedChanged);
             this.label1.FlatStyle = FlatStyle.System;
-            this.label1.Location = new Point(0x10, 0x18);
+            this.label1.Location = new Point(16, 24);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x148, 0x18);
+            this.label1.Size = new Size(328, 24);
             this.label1.TabIndex = 0;
             this.label1.Text = "Trennzeichen für die automatische Titel/Interpret -Erkennung (aus Dateiname)";
             this.TbTrennzeichen.Font = new Font("Tahoma", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.TbTrennzeichen.Location = new Point(0x158, 0x18);
+            this.TbTrennzeichen.Location = new Point(344, 24);
             this.TbTrennzeichen.MaxLength = 1;
             this.TbTrennzeichen.Name = "TbTrennzeichen";
-            this.TbTrennzeichen.Size = new Size(0x20, 30);
+            this.TbTrennzeichen.Size = new Size(32, 30);
             this.TbTrennzeichen.TabIndex = 1;
             this.TbTrennzeichen.Text = "-";
             this.TbTrennzeichen.TextAlign = HorizontalAlignment.Center;
@@ -161,20 +161,20 @@ namespace MP3Fader
             this.TbTrennzeichen.TextChanged += new EventHandler(this.TbTrennzeichen_TextChanged);
             this.AutoScaleBaseSize = new Size(5, 13);
             this.BackColor = Color.LightSteelBlue;
-            base.ClientSize = new Size(418, 0xe8);
-            base.Controls.Add(this.groupBox2);
-            base.Controls.Add(this.BtnOK);
-            base.Controls.Add(this.panel1);
-            base.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            base.Icon = (Icon) manager.GetObject("$this.Icon");
-            base.Name = "FrmErkennungsoptionen";
-            base.ShowInTaskbar = false;
-            base.StartPosition = FormStartPosition.CenterScreen;
+            this.ClientSize = new Size(418, 232);
+            this.Controls.Add(this.groupBox2);
+            this.Controls.Add(this.BtnOK);
+            this.Controls.Add(this.panel1);
+            this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            this.Icon = (Icon) resources.GetObject("$this.Icon");
+            this.Name = "FrmErkennungsoptionen";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Erkennungs-Optionen";
-            base.Load += new EventHandler(this.FrmErkennungsoptionen_Load);
+            this.Load += new EventHandler(this.FrmErkennungsoptionen_Load);
             this.panel1.ResumeLayout(false);
             this.groupBox2.ResumeLayout(false);
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
 
         private void RbIT_CheckedChanged(object sender, EventArgs e)
@@ -198,7 +198,7 @@ namespace MP3Fader
         {
             if (e.KeyCode == Keys.Enter)
             {
-                base.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.OK;
             }
         }
 

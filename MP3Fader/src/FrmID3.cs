@@ -30,7 +30,7 @@ namespace MP3Fader
 		private string[] titelListe;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.Button BtnOk;
-		private System.Windows.Forms.Button BtnAbbrechn;
+		private System.Windows.Forms.Button BtnAbbrechen;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.GroupBox groupBox2;
@@ -106,7 +106,7 @@ namespace MP3Fader
 			this.TbName = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.BtnOk = new System.Windows.Forms.Button();
-			this.BtnAbbrechn = new System.Windows.Forms.Button();
+			this.BtnAbbrechen = new System.Windows.Forms.Button();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.label2 = new System.Windows.Forms.Label();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -210,17 +210,17 @@ namespace MP3Fader
 			this.BtnOk.Text = "OK";
 			this.BtnOk.Click += new System.EventHandler(this.BtnOk_Click);
 			// 
-			// BtnAbbrechn
+			// BtnAbbrechen
 			// 
-			this.BtnAbbrechn.BackColor = System.Drawing.SystemColors.Control;
-			this.BtnAbbrechn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.BtnAbbrechn.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.BtnAbbrechn.ForeColor = System.Drawing.Color.Black;
-			this.BtnAbbrechn.Location = new System.Drawing.Point(512, 296);
-			this.BtnAbbrechn.Name = "BtnAbbrechn";
-			this.BtnAbbrechn.Size = new System.Drawing.Size(88, 23);
-			this.BtnAbbrechn.TabIndex = 8;
-			this.BtnAbbrechn.Text = "Abbrechen";
+			this.BtnAbbrechen.BackColor = System.Drawing.SystemColors.Control;
+			this.BtnAbbrechen.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.BtnAbbrechen.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.BtnAbbrechen.ForeColor = System.Drawing.Color.Black;
+			this.BtnAbbrechen.Location = new System.Drawing.Point(512, 296);
+			this.BtnAbbrechen.Name = "BtnAbbrechen";
+			this.BtnAbbrechen.Size = new System.Drawing.Size(88, 23);
+			this.BtnAbbrechen.TabIndex = 8;
+			this.BtnAbbrechen.Text = "Abbrechen";
 			// 
 			// panel1
 			// 
@@ -544,7 +544,7 @@ namespace MP3Fader
 			this.Controls.Add(this.groupBox2);
 			this.Controls.Add(this.groupBox1);
 			this.Controls.Add(this.BtnOk);
-			this.Controls.Add(this.BtnAbbrechn);
+			this.Controls.Add(this.BtnAbbrechen);
 			this.Controls.Add(this.panel1);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -625,7 +625,7 @@ namespace MP3Fader
 									   "Ethnic", "Gothic", "Darkwave", "Techno-Industrial", "Electronic", "Pop-Folk", "EuroDance", "Dream", "Southern Rock", "Comedy",
 									   "Cult", "Gangsta", "Top 40", "Christian Rap", "Pop/Funk", "Jungle", "Native American", "Cabaret", "New Wave", "Psychadelic", "Rave" ,"Showtunes", "Trailer", "Lo-Fi", 									   "Tribal",	"Acid Punk", "Acid Jazz", "Polka", "Retro", "Musical", "Rock & Roll", "Hard Rock"  };
 			for(int i = 0; i < audioGenres.Length; i++)
-				CbGenre.Items.Add(audioGenres[i].ToString());
+				CbGenre.Items.Add(audioGenres[i]);
 		}
 
 		/// <summary>
@@ -1105,7 +1105,6 @@ namespace MP3Fader
 				// tree. Anything else gets the message that CD archive titles cannot be changed.
 				if((this.parForm.currNode.Parent == this.parForm.TvFolders.Nodes[0]))
 				{
-                    DataSet ds = new DataSet();
                     string tmpPath = null;
 
                     // Works on every item selected in the main list, not only on the file this
@@ -1147,12 +1146,12 @@ namespace MP3Fader
                         for (int i = 0; i < indexChar; i++)
                             interpretStr += charName[i].ToString();
 
-                        interpretStr = parForm.cleanName(interpretStr); ;
+                        interpretStr = parForm.cleanName(interpretStr);
 
                         for (int i = indexChar + 1; i < indexPunkt; i++)
                             titelStr += charName[i].ToString();
 
-                        titelStr = parForm.cleanName(titelStr); ;
+                        titelStr = parForm.cleanName(titelStr);
 
                         //Interpret aktualisieren
                         string updateSQLInterpret;

@@ -337,7 +337,7 @@ namespace MP3Fader
 				// Pfad-Array
 				string[] str_pfade = new string[lvCount];
 				// Such-Anzahl
-				int counterI = 0;
+				int anzahlGefunden = 0;
 			
 				for(int i = 0; i < lvCount; i++)
 				{
@@ -353,13 +353,13 @@ namespace MP3Fader
 					{
 						// The path is stored at index i, so the file keeps the list order.
 						str_pfade[i] = ds.Tables[0].Rows[0][0].ToString();
-						counterI++;
+						anzahlGefunden++;
 					}
 				}
 
 				// CDTitel is searched only when at least one title was not found in Titel, and fills
 				// only the slots of those titles.
-				if(counterI < lvCount)
+				if(anzahlGefunden < lvCount)
 				{
 					for(int i = 0; i < lvCount; i++)
 					{
@@ -401,11 +401,11 @@ namespace MP3Fader
 		private void LvList_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			if( e.Data.GetDataPresent(typeof(ListViewItem[])) ) {
-				ListViewItem[] itemss=e.Data.GetData(typeof(ListViewItem[])) as ListViewItem[];
-				for( int i=0; i<itemss.Length; i++ ) {
+				ListViewItem[] items=e.Data.GetData(typeof(ListViewItem[])) as ListViewItem[];
+				for( int i=0; i<items.Length; i++ ) {
 					// Only the text is copied into a new item. The same title may be added more
 					// than once.
-					LvList.Items.Add(itemss[i].Text);
+					LvList.Items.Add(items[i].Text);
 				}
 			}
 		}

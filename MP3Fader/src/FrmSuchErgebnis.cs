@@ -366,11 +366,11 @@ namespace MP3Fader
 				//Anzahl der Suchergebnisse
 				this.LblAnzahlGefunden.Text = suErgebAnzahl.ToString();
 				ListViewItem[] lItem = new ListViewItem[suErgebAnzahl];
-				ListViewItem.ListViewSubItem[] subTitleF = new ListViewItem.ListViewSubItem[suErgebAnzahl];
-				ListViewItem.ListViewSubItem[] subInt = new ListViewItem.ListViewSubItem[suErgebAnzahl];
+				ListViewItem.ListViewSubItem[] subSize = new ListViewItem.ListViewSubItem[suErgebAnzahl];
+				ListViewItem.ListViewSubItem[] subAlbTit = new ListViewItem.ListViewSubItem[suErgebAnzahl];
 				ListViewItem.ListViewSubItem[] subGenre = new ListViewItem.ListViewSubItem[suErgebAnzahl];
 				ListViewItem.ListViewSubItem[] subTit = new ListViewItem.ListViewSubItem[suErgebAnzahl];
-				ListViewItem.ListViewSubItem[] subAlbTit = new ListViewItem.ListViewSubItem[suErgebAnzahl];
+				ListViewItem.ListViewSubItem[] subInt = new ListViewItem.ListViewSubItem[suErgebAnzahl];
 				ListViewItem.ListViewSubItem[] subJahr = new ListViewItem.ListViewSubItem[suErgebAnzahl];
 				ListViewItem.ListViewSubItem[] subSamR = new ListViewItem.ListViewSubItem[suErgebAnzahl];
 				ListViewItem.ListViewSubItem[] subBitR = new ListViewItem.ListViewSubItem[suErgebAnzahl];
@@ -395,22 +395,22 @@ namespace MP3Fader
 					}
 					lItem[x] = new ListViewItem(dsSuErgeb.Tables[0].Rows[x][0].ToString(),0);
 
-					subTitleF[x] = new ListViewItem.ListViewSubItem(lItem[x],size + " KB");
+					subSize[x] = new ListViewItem.ListViewSubItem(lItem[x],size + " KB");
 					subDauer[x] = new ListViewItem.ListViewSubItem(lItem[x],dauer);
 					subTit[x] = new ListViewItem.ListViewSubItem(lItem[x],titel);
-					subAlbTit[x] = new ListViewItem.ListViewSubItem(lItem[x],interpret);
-					subInt[x] = new ListViewItem.ListViewSubItem(lItem[x],albumT);
+					subInt[x] = new ListViewItem.ListViewSubItem(lItem[x],interpret);
+					subAlbTit[x] = new ListViewItem.ListViewSubItem(lItem[x],albumT);
 					subJahr[x] = new ListViewItem.ListViewSubItem(lItem[x],jahr);
 					subSamR[x] = new ListViewItem.ListViewSubItem(lItem[x],sampleR);
 					subBitR[x] = new ListViewItem.ListViewSubItem(lItem[x],bitR);
 					subKanalM[x] = new ListViewItem.ListViewSubItem(lItem[x],kanalM);
 					subGenre[x] = new ListViewItem.ListViewSubItem(lItem[x],gen);
-					lItem[x].SubItems.Add(subTitleF[x]);
+					lItem[x].SubItems.Add(subSize[x]);
 					lItem[x].SubItems.Add(subDauer[x]);
 					lItem[x].SubItems.Add(subGenre[x]);
 					lItem[x].SubItems.Add(subTit[x]);
-					lItem[x].SubItems.Add(subAlbTit[x]);
 					lItem[x].SubItems.Add(subInt[x]);
+					lItem[x].SubItems.Add(subAlbTit[x]);
 					lItem[x].SubItems.Add(subJahr[x]);
 					lItem[x].SubItems.Add(subSamR[x]);
 					lItem[x].SubItems.Add(subBitR[x]);
@@ -656,8 +656,7 @@ namespace MP3Fader
 				//Wenn Eintragt im Archiv wird fortgefahren
 				if (entrys > 0)
 				{
-					System.Data.DataSet dsIT = new System.Data.DataSet();
-					string sImg = null;
+					string pfad = null;
 					int countSel = this.LvSuchErgebnis.SelectedItems.Count;
 					if (countSel == 1)
 					{
@@ -666,28 +665,28 @@ namespace MP3Fader
 							//XML-Datei der Einstellungen holen
 							XmlSettings xml = new XmlSettings(@"Einstellungen.xml");
 							//Wert abfragen
-							string stkName = xml.getElementValue("Startverhalten/Trennzeichen");
+							string trennZeichen = xml.getElementValue("Startverhalten/Trennzeichen");
 							//for-Schleife die die Anzahl der Tracks durchgeht und die Interpreten erkennt
 							for(int n = 0;n<countSel;n++)
 							{
 								string interpret = null;
 								string titel = null;
 								string fileName = this.LvSuchErgebnis.SelectedItems[n].Text;
-								int PosIntI = fileName.IndexOf(stkName);
-								int PosIntE = fileName.LastIndexOf('.');
+								int trennPos = fileName.IndexOf(trennZeichen);
+								int extStart = fileName.LastIndexOf('.');
 								char[] cFiN = fileName.ToCharArray();
-								if(PosIntI <=1)
+								if(trennPos <=1)
 								{
-									MessageBox.Show("Das Trennzeichen \""+ stkName+ "\" ist in einem der markierten Dateinamen nicht vorhanden!\nDie Aktion wurde abgebrochen!","Achtung",MessageBoxButtons.OK,MessageBoxIcon.Information);
+									MessageBox.Show("Das Trennzeichen \""+ trennZeichen+ "\" ist in einem der markierten Dateinamen nicht vorhanden!\nDie Aktion wurde abgebrochen!","Achtung",MessageBoxButtons.OK,MessageBoxIcon.Information);
 									parForm.loadWithoutFileAccess();
 									return;
 								}
-								for (int i = 0;i<PosIntI;i++)
+								for (int i = 0;i<trennPos;i++)
 								{
 									interpret = interpret + cFiN[i].ToString();
 								}
 								interpret = parForm.cleanName(interpret);
-								for (int e1 = PosIntI+1;e1<PosIntE;e1++)
+								for (int e1 = trennPos+1;e1<extStart;e1++)
 								{
 									titel = titel + cFiN[e1].ToString();
 								}
@@ -702,12 +701,12 @@ namespace MP3Fader
 									System.Data.DataSet dsHInt = new System.Data.DataSet();
 									string sHaqInt = "SELECT * FROM Titel WHERE Name=" + "\"" + maskiereSql(LvSuchErgebnis.SelectedItems[n].Text) +"\"";
 									db.ExecuteQuery(ref dsHInt,sHaqInt);
-									sImg = dsHInt.Tables[0].Rows[0][1].ToString();
+									pfad = dsHInt.Tables[0].Rows[0][1].ToString();
 									//Schreibschutz der Datei aufheben
-									File.SetAttributes(sImg,FileAttributes.Normal);
+									File.SetAttributes(pfad,FileAttributes.Normal);
 
 									//Setzen der ID3-Daten
-									this.mp3.fileComplete = sImg;
+									this.mp3.fileComplete = pfad;
 									this.mp3.id3Artist = interpret;
 									this.mp3.id3Title = dsHInt.Tables[0].Rows[0][4].ToString();
 									this.mp3.id3Genre = Convert.ToByte(this.parForm.getGenreNumber(dsHInt.Tables[0].Rows[0][2].ToString()));
@@ -727,10 +726,10 @@ namespace MP3Fader
 									string sHaqTit = "SELECT * FROM Titel WHERE Name=" + "\"" + maskiereSql(LvSuchErgebnis.SelectedItems[n].Text) +"\"";
 									db.ExecuteQuery(ref dsHTit,sHaqTit);
 									//Pfad holen, auch wenn der Interpret oben übersprungen wurde
-									sImg = dsHTit.Tables[0].Rows[0][1].ToString();
-									File.SetAttributes(sImg,FileAttributes.Normal);
+									pfad = dsHTit.Tables[0].Rows[0][1].ToString();
+									File.SetAttributes(pfad,FileAttributes.Normal);
 									//Daten in MP3 übernehmen
-									this.mp3.fileComplete = sImg;
+									this.mp3.fileComplete = pfad;
 									this.mp3.id3Title = titel;
 									this.mp3.id3Artist = dsHTit.Tables[0].Rows[0][5].ToString();
 									this.mp3.id3Genre = Convert.ToByte(this.parForm.getGenreNumber(dsHTit.Tables[0].Rows[0][2].ToString()));
@@ -810,9 +809,8 @@ namespace MP3Fader
 							string pathPart = dsPA.Tables[0].Rows[0][0].ToString();
 							if(File.Exists(pathPart)) //Prüfen ob Datei vorhanden ist
 							{
-								string pathSource = pathPart;
-								string fileName = parForm.getFilename(pathSource);
-								File.Copy(pathSource,this.parForm.brennordner + @"\" + fileName);
+								string fileName = parForm.getFilename(pathPart);
+								File.Copy(pathPart,this.parForm.brennordner + @"\" + fileName);
 							}
 							else //Liegt im Archiv, da Datei nicht vorhanden ist
 							{

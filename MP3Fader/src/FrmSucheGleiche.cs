@@ -419,7 +419,7 @@ namespace MP3Fader
 								// AlPfade, the rows of dsDoppelt and the list items are added in
 								// the same order, so one index addresses all three;
 								// MiLoeschen_Click relies on this.
-								AlPfade.Add(row1[1] = ds1Titel.Tables[0].Rows[k][1].ToString()); // Pfad in AlPfade für spätere löschung
+								AlPfade.Add(row1[1]); // Pfad in AlPfade für spätere löschung
 								dsDoppelt.Tables[0].Rows.Add(row1);
 							}
 
@@ -446,63 +446,63 @@ namespace MP3Fader
 			int anzahlDoppelt = dsDoppelt.Tables[0].Rows.Count;
 			if(anzahlDoppelt > 0)
 			{
-				ListViewItem[] it1  = new ListViewItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it2 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it3 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it4 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it5 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it6 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it7 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it8 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it9 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it10 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
-				ListViewItem.ListViewSubItem[] it11 = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem[] lItem  = new ListViewItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subSize = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subDauer = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subTit = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subInt = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subAlbTit = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subJahr = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subSamR = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subBitR = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subKanalM = new ListViewItem.ListViewSubItem[anzahlDoppelt];
+				ListViewItem.ListViewSubItem[] subGenre = new ListViewItem.ListViewSubItem[anzahlDoppelt];
 
 				for(int i=0; i<anzahlDoppelt; i++)
 				{
-					string s11 = dsDoppelt.Tables[0].Rows[i][13].ToString();
-					string s2 = dsDoppelt.Tables[0].Rows[i][11].ToString();
-					string s5 = dsDoppelt.Tables[0].Rows[i][4].ToString();
-					string s6 = dsDoppelt.Tables[0].Rows[i][5].ToString();
-					string s7 = dsDoppelt.Tables[0].Rows[i][6].ToString();
-					string s8 = dsDoppelt.Tables[0].Rows[i][7].ToString();
+					string size = dsDoppelt.Tables[0].Rows[i][13].ToString();
+					string dauer = dsDoppelt.Tables[0].Rows[i][11].ToString();
+					string titel = dsDoppelt.Tables[0].Rows[i][4].ToString();
+					string interpret = dsDoppelt.Tables[0].Rows[i][5].ToString();
+					string albumT = dsDoppelt.Tables[0].Rows[i][6].ToString();
+					string jahr = dsDoppelt.Tables[0].Rows[i][7].ToString();
 					// The sample rate is stored in Hz and divided as an integer, so 44100 shows as
 					// "44 kHz". A value that is not a number throws here.
-					string s9 = Convert.ToString(Convert.ToInt32(dsDoppelt.Tables[0].Rows[i][8])/1000)+" kHz";
-					string s10 = dsDoppelt.Tables[0].Rows[i][9]+" kBit/s";
-					string s11a = dsDoppelt.Tables[0].Rows[i][10].ToString();
-					string s4 = dsDoppelt.Tables[0].Rows[i][2].ToString();
+					string sampleR = Convert.ToString(Convert.ToInt32(dsDoppelt.Tables[0].Rows[i][8])/1000)+" kHz";
+					string bitR = dsDoppelt.Tables[0].Rows[i][9]+" kBit/s";
+					string kanalM = dsDoppelt.Tables[0].Rows[i][10].ToString();
+					string gen = dsDoppelt.Tables[0].Rows[i][2].ToString();
 					// An empty genre, or one of one or three spaces, is shown as "Ohne Genre".
-					if(s4=="" || s4==" " || s4=="   ")
-						s4="Ohne Genre";
+					if(gen=="" || gen==" " || gen=="   ")
+						gen="Ohne Genre";
 					
-					it1[i] = new ListViewItem(dsDoppelt.Tables[0].Rows[i][0].ToString(),0);
-					it2[i] = new ListViewItem.ListViewSubItem(it1[i], s11+" KB");
-					it3[i] = new ListViewItem.ListViewSubItem(it1[i], s2);
-					it4[i] = new ListViewItem.ListViewSubItem(it1[i], s5);
-					it5[i] = new ListViewItem.ListViewSubItem(it1[i], s6);
-					it6[i] = new ListViewItem.ListViewSubItem(it1[i], s7);
-					it7[i] = new ListViewItem.ListViewSubItem(it1[i], s8);
-					it8[i] = new ListViewItem.ListViewSubItem(it1[i], s9);
-					it9[i] = new ListViewItem.ListViewSubItem(it1[i], s10);
-					it10[i] = new ListViewItem.ListViewSubItem(it1[i], s11a);
-					it11[i] = new ListViewItem.ListViewSubItem(it1[i], s4);
+					lItem[i] = new ListViewItem(dsDoppelt.Tables[0].Rows[i][0].ToString(),0);
+					subSize[i] = new ListViewItem.ListViewSubItem(lItem[i], size+" KB");
+					subDauer[i] = new ListViewItem.ListViewSubItem(lItem[i], dauer);
+					subTit[i] = new ListViewItem.ListViewSubItem(lItem[i], titel);
+					subInt[i] = new ListViewItem.ListViewSubItem(lItem[i], interpret);
+					subAlbTit[i] = new ListViewItem.ListViewSubItem(lItem[i], albumT);
+					subJahr[i] = new ListViewItem.ListViewSubItem(lItem[i], jahr);
+					subSamR[i] = new ListViewItem.ListViewSubItem(lItem[i], sampleR);
+					subBitR[i] = new ListViewItem.ListViewSubItem(lItem[i], bitR);
+					subKanalM[i] = new ListViewItem.ListViewSubItem(lItem[i], kanalM);
+					subGenre[i] = new ListViewItem.ListViewSubItem(lItem[i], gen);
 
 					// The add order must follow the column headers: Name, Größe, Dauer, Genre,
 					// Titel, Interpret, Albumtitel, Jahr, Samplerate, Bitrate, Kanalmodus.
-					it1[i].SubItems.Add(it2[i]);
-					it1[i].SubItems.Add(it3[i]);
-					it1[i].SubItems.Add(it11[i]);
-					it1[i].SubItems.Add(it4[i]);
-					it1[i].SubItems.Add(it5[i]);
-					it1[i].SubItems.Add(it6[i]);
-					it1[i].SubItems.Add(it7[i]);
-					it1[i].SubItems.Add(it8[i]);
-					it1[i].SubItems.Add(it9[i]);
-					it1[i].SubItems.Add(it10[i]);
+					lItem[i].SubItems.Add(subSize[i]);
+					lItem[i].SubItems.Add(subDauer[i]);
+					lItem[i].SubItems.Add(subGenre[i]);
+					lItem[i].SubItems.Add(subTit[i]);
+					lItem[i].SubItems.Add(subInt[i]);
+					lItem[i].SubItems.Add(subAlbTit[i]);
+					lItem[i].SubItems.Add(subJahr[i]);
+					lItem[i].SubItems.Add(subSamR[i]);
+					lItem[i].SubItems.Add(subBitR[i]);
+					lItem[i].SubItems.Add(subKanalM[i]);
 					
 				}
-				LvSuchErgebnis.Items.AddRange(it1);
+				LvSuchErgebnis.Items.AddRange(lItem);
 			}
 		}
 

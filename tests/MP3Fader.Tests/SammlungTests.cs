@@ -253,7 +253,7 @@ namespace MP3Fader.Tests
 				// ein einzelner Titel, nur in die Datenbank
 				U.Rufe(main, "toolBar2_ButtonClick", null, Knopf(main, "toolBar2", 2));
 				f = Offen<FrmCopyCD>();
-				((RadioButton)U.Feld(f, "MiCopyDB")).Checked = true;
+				((RadioButton)U.Feld(f, "RbCopyDB")).Checked = true;
 				((RadioButton)U.Feld(f, "RbTitel")).Checked = true;
 				// Monos Dateidialog begänne sonst im zuletzt benutzten Ordner (~/.mono/mwf_config), den es nicht mehr geben muss
 				((OpenFileDialog)U.Feld(f, "openFileDialog1")).InitialDirectory = u.Ordner;
