@@ -9,8 +9,8 @@ using U = MP3Fader.Tests.Umgebung;
 
 namespace MP3Fader.Tests
 {
-	// Jobs 2–8 (Musikordner, Blättern, CD-Archiv, Brennordner, Tags, Interpret/Titel-Erkennung,
-	// Löschen), danach die Regeln und Fehlerwege, auf denen sie ruhen.
+	// Musikordner, Blättern, CD-Archiv, Brennordner, Tags, Interpret/Titel-Erkennung und
+	// Löschen, danach die Regeln und Fehlerwege, auf denen sie ruhen.
 	// Daten: ton_128k_44k_js_tag.mp3 (Testtitel/Testinterpret/Testalbum/2004/Kommentar, Rock),
 	// stille_64k_22k_mono_tag.mp3 (Stille/Niemand/Leer/1999, Ambient), stille_64k_22k_mono.mp3 (ohne Tag).
 	public class BibliothekTests
@@ -19,10 +19,10 @@ namespace MP3Fader.Tests
 		const string Stille = "stille_64k_22k_mono_tag.mp3";
 		const string OhneTag = "stille_64k_22k_mono.mp3";
 
-		#region Jobs
+		#region Abläufe
 
 		[Fact]
-		public void Job2_Musikordner_WaehlenEinlesenAktualisieren()
+		public void Musikordner_WaehlenEinlesenAktualisieren()
 		{
 			using (U u = new U()) {
 				string leer = Path.Combine(u.Ordner, "Leer");
@@ -71,7 +71,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job3_Blaettern_GenreMusikordnerCDArchivSortieren()
+		public void Blaettern_GenreMusikordnerCDArchivSortieren()
 		{
 			using (U u = new U()) {
 				u.Mp3(Ton, "Rock/a.mp3");
@@ -104,7 +104,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job4_CDArchiv_EinlesenUndLoeschen()
+		public void CDArchiv_EinlesenUndLoeschen()
 		{
 			using (U u = new U()) {
 				u.Mp3(Ton, "a.mp3");
@@ -137,7 +137,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job5_Brennordner_WaehlenKopierenCDHinweis()
+		public void Brennordner_WaehlenKopierenCDHinweis()
 		{
 			using (U u = new U()) {
 				u.Mp3(Ton, "a.mp3");
@@ -177,7 +177,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job6_Tags_EinTitelMehrereTitelUndCDTitel()
+		public void Tags_EinTitelMehrereTitelUndCDTitel()
 		{
 			using (U u = new U()) {
 				string a = u.Mp3(Ton, "a.mp3");
@@ -242,7 +242,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job7_InterpretTitelAusDateinameUndDateinameAusInterpretTitel()
+		public void InterpretTitelAusDateinameUndDateinameAusInterpretTitel()
 		{
 			using (U u = new U()) {
 				string eins = u.Mp3(Ton, "the_BEATLES - let_IT_be.mp3");
@@ -299,7 +299,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job8_TitelLoeschen()
+		public void TitelLoeschen()
 		{
 			using (U u = new U()) {
 				string a = u.Mp3(Ton, "a.mp3");
@@ -582,7 +582,7 @@ namespace MP3Fader.Tests
 				string cd = cdOrdner(u, "MeineCD", Ton, Stille);
 				File.Copy(Path.Combine(cd, "x.mp3"), Path.Combine(cd, "z.mp3"));
 				// abgewiesen wird die Datei, die der Ordner zuerst liefert
-				string erste = weise(u, "Titel", u.Musik), ersteCD = weise(u, "CDTitel", cd);
+				string erste = weiseAb(u, "Titel", u.Musik), ersteCD = weiseAb(u, "CDTitel", cd);
 				u.OrdnerWahl(u.Musik);
 				U.Klick(main, "MiMusikordner_Click");
 				cdEinlesen(u, main, cd);
@@ -633,7 +633,7 @@ namespace MP3Fader.Tests
 		#region Hilfen
 
 		/// <summary>Die Datenbank weist die erste Datei von ordner in tabelle ab (wie Jet einen ungültigen Wert); gibt ihren Namen.</summary>
-		static string weise(U u, string tabelle, string ordner)
+		static string weiseAb(U u, string tabelle, string ordner)
 		{
 			string name = new DirectoryInfo(ordner).GetFiles()[0].Name;
 			u.Db.ExecuteNonQuery("CREATE TRIGGER abweisen" + tabelle + " BEFORE INSERT ON " + tabelle + " WHEN NEW.Name='" + name + "' BEGIN SELECT RAISE(ABORT, 'abgewiesen'); END");

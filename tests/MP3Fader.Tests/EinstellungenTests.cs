@@ -7,8 +7,8 @@ using U = MP3Fader.Tests.Umgebung;
 
 namespace MP3Fader.Tests
 {
-	// Job 20: Einstellungen (FrmEinstellungen, FrmErkennungsoptionen, Musikordner korrigieren);
-	// Job 21: Datenbank speichern und laden.
+	// Einstellungen (FrmEinstellungen, FrmErkennungsoptionen, Musikordner korrigieren);
+	// Datenbank speichern und laden.
 	public class EinstellungenTests
 	{
 		[Fact]

@@ -9,7 +9,7 @@ using U = MP3Fader.Tests.Umgebung;
 
 namespace MP3Fader.Tests
 {
-	// Job 22: Umwandeln CD→WAV, WAV→MP3, CD→MP3 (toolBar5); Job 23: Update (toolBar4, Menü).
+	// Umwandeln CD→WAV, WAV→MP3, CD→MP3 (toolBar5); Update (toolBar4, Menü).
 	// Die CD ist der Ordner in MP3FADER_CD mit WAV-Dateien als Titeln; die WAVs entstehen hier im Test.
 	public class KonverterTests
 	{

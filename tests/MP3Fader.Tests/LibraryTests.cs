@@ -11,7 +11,7 @@ namespace MP3Fader.Tests
 	// without it the name would find MP3Fader's own copy of the class first
 	using MpegAudioFile = Apex.Mpeg.MpegAudioFile;
 
-	// Job 24: the two libraries MP3Fader builds on.
+	// The two libraries MP3Fader builds on.
 	// Data/ holds 2 s of sox audio encoded by Debian's lame 3.100:
 	//   ton_128k_44k_js_tag.mp3      440 Hz tone, -b 128 -m j, ID3v1 (--id3v1-only --tt Testtitel --ta Testinterpret
 	//                                --tl Testalbum --ty 2004 --tc Kommentar --tn 7 --tg Rock)

@@ -9,13 +9,13 @@ using Deck = MP3Fader.FrmMain.CurrentPlayer;
 
 namespace MP3Fader.Tests
 {
-	// Jobs 15-19: Playlistdateien, Decklisten, Player, Überblenden, Demo und Lizenz.
+	// Playlistdateien, Decklisten, Player, Überblenden, Demo und Lizenz.
 	// Data/stille_30s_8k_tag.mp3: 30 s Stille (sox), lame 3.100 -b 8 -m m --resample 8 --id3v1-only
 	//   --tt "Lange Stille" --ta Niemand --tl Leer --ty 2001 --tg Ambient
 	// Die Wiedergabe ist der DirectX-Ersatz: statt zu warten wird seine Position nahe ans Ende gesetzt.
 	public class PlayerTests
 	{
-		#region Jobs
+		#region Abläufe
 
 		[Fact]
 		public void Playlistdateien()

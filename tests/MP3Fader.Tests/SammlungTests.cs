@@ -9,7 +9,7 @@ using U = MP3Fader.Tests.Umgebung;
 
 namespace MP3Fader.Tests
 {
-	// Jobs 9–14: Titel auf ein Genre ziehen, Suche mit Ergebnismenü, Duplikate, in den Musikordner
+	// Titel auf ein Genre ziehen, Suche mit Ergebnismenü, Duplikate, in den Musikordner
 	// kopieren, Statistik, eigene Ordner; danach die Regeln und Fehlerpfade, auf denen sie ruhen.
 	public class SammlungTests
 	{
@@ -47,7 +47,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job09_TitelAufGenreZiehen()
+		public void TitelAufGenreZiehen()
 		{
 			using (U u = new U()) {
 				FrmMain main = Starte(u);
@@ -96,7 +96,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job10_Suche_ErgebnisseUndMenue()
+		public void Suche_ErgebnisseUndMenue()
 		{
 			using (U u = new U()) {
 				string band = u.Mp3("ton_128k_44k_js_tag.mp3", "Band - Lied.mp3");
@@ -167,7 +167,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job11_Duplikate_FindenLoeschenAlleLoeschen()
+		public void Duplikate_FindenLoeschenAlleLoeschen()
 		{
 			using (U u = new U()) {
 				string pop = u.Mp3("ton_128k_44k_js_tag.mp3", "Pop/a.mp3");
@@ -215,7 +215,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job12_InMusikordnerKopieren_OrdnerMitKopieUndTitelNurInDatenbank()
+		public void InMusikordnerKopieren_OrdnerMitKopieUndTitelNurInDatenbank()
 		{
 			using (U u = new U()) {
 				string stick = Path.Combine(u.Ordner, "Stick");
@@ -368,7 +368,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job13_Statistik()
+		public void Statistik()
 		{
 			using (U u = new U()) {
 				u.Mp3("stille_64k_22k_mono.mp3", "ohne.mp3");
@@ -413,7 +413,7 @@ namespace MP3Fader.Tests
 		}
 
 		[Fact]
-		public void Job14_EigeneOrdner()
+		public void EigeneOrdner()
 		{
 			using (U u = new U()) {
 				FrmMain main = Starte(u);

@@ -8,7 +8,7 @@ using U = MP3Fader.Tests.Umgebung;
 
 namespace MP3Fader.Tests
 {
-	// Job 1: erster Start (Willkommen, Musikordner wählen und einlesen), späterer Start aus der
+	// Erster Start (Willkommen, Musikordner wählen und einlesen), späterer Start aus der
 	// Datenbank (Demo-Hinweis, Panel-Einstellungen), Beenden speichert Lautstärken und Fenstergröße.
 	public class StartTests
 	{

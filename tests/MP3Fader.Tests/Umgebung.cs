@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -154,7 +155,7 @@ namespace MP3Fader.Tests
 		void antworte(object sender, EventArgs e)
 		{
 			foreach (Form f in Application.OpenForms) {
-				if (!f.Modal || !f.Visible || f.Tag == (object)this)
+				if (!f.Modal || !f.Visible || f.Tag == this)
 					continue;
 				// markiert, damit ein Dialog, der während seiner Antwort weiterläuft, nur eine bekommt
 				f.Tag = this;
@@ -313,7 +314,7 @@ namespace MP3Fader.Tests
 				if (m.audioFileR != null)
 					m.audioFileR.Stop();
 			}
-			foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+			foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
 				f.Dispose();
 			Pumpe(50);
 			Environment.CurrentDirectory = altesVerzeichnis;
@@ -322,15 +323,6 @@ namespace MP3Fader.Tests
 				Directory.Delete(Ordner, true);
 			} catch (IOException) {
 			}
-		}
-	}
-
-	static class FormListe
-	{
-		public static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach (Form f in forms)
-				yield return f;
 		}
 	}
 }
